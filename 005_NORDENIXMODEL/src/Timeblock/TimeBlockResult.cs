@@ -283,7 +283,7 @@ namespace NORDENIX.MODEL.Timeblock
             // The resource key is the prefix plus the enum member name, and the short name is the
             // text before the first "-". Without a "-", the whole message is returned.
             return RESOURCE.getMsg.getSysMsg(
-                "AllocationAlgorithmOption" + allocationAlgorithmOption.ToString()).Split("-")[0];
+                "AllocationAlgorithmOption" + allocationAlgorithmOption.ToString()).Split('-')[0];
         }
 
         public string GetAlgorithmChoiceDesc()
@@ -337,7 +337,7 @@ namespace NORDENIX.MODEL.Timeblock
             }
             // The short name is the part of the resource text before the first "-".
             return RESOURCE.getMsg.getSysMsg(
-                "AllocationDistributionOption" + allocationDistributionOption.ToString()).Split("-")[0];
+                "AllocationDistributionOption" + allocationDistributionOption.ToString()).Split('-')[0];
         }
 
         public string GetSubjectGroupDistributionDesc()

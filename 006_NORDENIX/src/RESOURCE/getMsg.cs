@@ -94,7 +94,7 @@ namespace NORDENIX.RESOURCE
                 return SysMsgID;
             }
         }
-        public static string getSysMsg(string SysMsgID, Object[] Param)
+        public static string getSysMsg(string SysMsgID, params Object[] Param)
         {
             try
             {
