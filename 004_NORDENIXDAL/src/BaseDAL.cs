@@ -119,11 +119,7 @@ namespace NORDENIX.DAL
 
         public static Database CreateDB(string path)
         {
-            // Since .NET Core there is no machine-wide provider list, so the OleDb factory must be
-            // registered before GetFactory. Registering again on each call replaces the same
-            // entry.
-            DbProviderFactories.RegisterFactory("System.Data.OleDb", OleDbFactory.Instance);
-
+            // The provider comes from the program's configuration (DbProviderFactories section).
             DbProviderFactory factory = DbProviderFactories.GetFactory(_dbProviderName);
             // The decrypted connection string supplies everything except the file. Any ACE 12.0
             // provider name in it is rewritten to 16.0, and its data source is replaced by path,

@@ -48,7 +48,7 @@ namespace NORDENIX.DAL.FileOperation
             List<RecentFile> recentFiles = new List<RecentFile>();
             for (int i = 0; i < iCount; i++)
             {
-                string[] items = rRegKey.Read(i.ToString()).Split("|");
+                string[] items = rRegKey.Read(i.ToString()).Split('|');
                 string fpath = items[0];
                 // Entries written without a time have no second field and get a modified time of
                 // 0. A time that does not parse also falls back to 0.
@@ -146,7 +146,7 @@ namespace NORDENIX.DAL.FileOperation
             {
                 // The split is limited to two parts so a path containing "|" stays whole. A value
                 // with no "|" or a non-numeric pid throws.
-                string[] items = lKey.Read(i.ToString()).Split("|",2);
+                string[] items = lKey.Read(i.ToString()).Split(new[] { '|' }, 2);
                 int pid=int.Parse(items[0]);
                 string fpath = items[1];
 
