@@ -18,6 +18,12 @@ namespace NORDENIX
         /// <summary>
         /// No Display of the exception message, no exception message
         /// </summary>
-        None = 2
+        None = 2,
+        /// <summary>
+        /// Names BaseForm shows with the warning, error and plain message box; Info has no exception yet
+        /// </summary>
+        Warning = Exclamation,
+        Alert = Error,
+        Info = 3
     }
 }

@@ -11,18 +11,18 @@ namespace NORDENIX.UI.SubjectAllocation {
                 // The result is rebuilt from the radio buttons on every read; the field only keeps
                 // the last value returned.
                 if(rdoAlgorithmOption1.Checked) {
-                    _allocationAlgorithmOption = AllocationAlgorithmOption.FulfillOneChoiceInEachPass;
+                    _allocationAlgorithmOption = AllocationAlgorithmOption.OnePass;
                 }
                 else if(rdoAlgorithmOption2.Checked) {
-                    _allocationAlgorithmOption = AllocationAlgorithmOption.FulfillOneChoiceInFirstPass;
+                    _allocationAlgorithmOption = AllocationAlgorithmOption.TwoPass;
                 }
                 else if(rdoAlgorithmOption4.Checked) {
-                    _allocationAlgorithmOption = AllocationAlgorithmOption.FulfillTwoChoicesInFirstPass;
+                    _allocationAlgorithmOption = AllocationAlgorithmOption.ThreePass;
                 }
                 else {
                     // Option 3 and the case where no button is checked both end here, so
-                    // AllChoicesInOnePass is the fallback.
-                    _allocationAlgorithmOption = AllocationAlgorithmOption.AllChoicesInOnePass;
+                    // AllocationOrder (all choices in one pass) is the fallback.
+                    _allocationAlgorithmOption = AllocationAlgorithmOption.AllocationOrder;
                 }
                 return _allocationAlgorithmOption;
             }

@@ -12,21 +12,21 @@ namespace NORDENIX.UI.SubjectAllocation
 
         public AllocationDistributionOption AllocationDistributionOption
         {
-            // Error takes precedence over the radio buttons. Otherwise anything but Evenly counts
-            // as by-result.
+            // None (no valid choice) takes precedence over the radio buttons. Otherwise anything but
+            // Evenly counts as by-result.
             get
             {
                 if (invalidOptions)
                 {
-                    _allocationDistributionOption = AllocationDistributionOption.Error;
+                    _allocationDistributionOption = AllocationDistributionOption.None;
                 }
                 else if (rdoStreamingEvenly.Checked)
                 {
-                    _allocationDistributionOption = AllocationDistributionOption.EvenByOptionPercentage;
+                    _allocationDistributionOption = AllocationDistributionOption.Evenly;
                 }
                 else
                 {
-                    _allocationDistributionOption = AllocationDistributionOption.EvenByResultClassRatio;
+                    _allocationDistributionOption = AllocationDistributionOption.ByResult;
                 }
                 return _allocationDistributionOption;
             }
@@ -44,7 +44,7 @@ namespace NORDENIX.UI.SubjectAllocation
             invalidOptions = false;
 
             // The check runs once, at construction. With no multi-group subject, both choices stay
-            // unticked and disabled, and the property always reports Error.
+            // unticked and disabled, and the property always reports None.
             if (!_subjectGroupBLL.ExistSubjectsWithMultiGroup())
             {
                 this.rdoStreamingEvenly.Checked = false;

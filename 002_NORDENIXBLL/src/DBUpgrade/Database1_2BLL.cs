@@ -15,7 +15,6 @@ using NORDENIX.DAL.Timetable;
 using NORDENIX.DAL.StudentOptions;
 using NORDENIX.DAL.SubjectAllocation;
 
-using NORDENIX.MODEL.StudentInformation;
 
 namespace NORDENIX.BLL.DBUpgrade
 {

@@ -1,4 +1,4 @@
-using NORDENIX.DAL.BaseDAL;
+using NORDENIX.DAL;
 using NORDENIX.DAL.Main;
 using NORDENIX.DAL.Preparation;
 using NORDENIX.DAL.StudentInformation;

@@ -141,7 +141,7 @@ namespace NORDENIX.BLL.Main
         /// </summary>
         public AllocationDistributionOption GetDistributionOption()
         {
-            // Any failure while reading or parsing, including a missing setting, gives Unassigned.
+            // Any failure while reading or parsing, including a missing setting, gives None.
             ApplicationSetting as1 = DistributionOptionApplicationSetting;
             try
             {
@@ -149,7 +149,7 @@ namespace NORDENIX.BLL.Main
             }
             catch (Exception)
             {
-                return AllocationDistributionOption.Unassigned;
+                return AllocationDistributionOption.None;
             }
         }
 
@@ -172,7 +172,9 @@ namespace NORDENIX.BLL.Main
         public enum AllocationMethodType
         {
             ByOverallRanking = 0,
-            BySubjectQueue
+            BySubjectQueue,
+            OverallRanking = ByOverallRanking, Overall = ByOverallRanking, Rank = ByOverallRanking, Block = ByOverallRanking,
+            GroupThenStudent = BySubjectQueue, GradeBasedDataConsistency = BySubjectQueue, Manual = BySubjectQueue, Twice = BySubjectQueue
         }
 
         //Section: Public methods of different databases

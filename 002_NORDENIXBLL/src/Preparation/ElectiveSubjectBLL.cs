@@ -311,7 +311,7 @@ namespace NORDENIX.BLL.Preparation
 
                                 // The sequence is looked up with the same key built in the first
                                 // pass, so every non-blank row has an entry.
-                                Insert(new ElectiveSubject(electiveSubjectCode, shortName, description, ElectiveSubjectType.Optional, moi, subjectToSeq[electiveSubjectCode.Substring(0, electiveSubjectCode.Length - 1)], cloudsamsCode, DefinedBy.SchoolPlan, enable), database, dbTransaction);
+                                Insert(new ElectiveSubject(electiveSubjectCode, shortName, description, ElectiveSubjectType.N, moi, subjectToSeq[electiveSubjectCode.Substring(0, electiveSubjectCode.Length - 1)], cloudsamsCode, DefinedBy.SchoolPlan, enable), database, dbTransaction);
 
 
 

@@ -153,7 +153,7 @@ namespace NORDENIX.BLL.Preparation
             foreach (DataRow row in GetOfferOptions().Rows)
             {
                 OfferOption offerOption = new OfferOption(row);
-                if (offerOption.Type == OfferOptionType.Single)
+                if (offerOption.Type == OfferOptionType.S)
                 {
                     sortedList.Add(offerOption.ElectiveSubjectCode, offerOption);
                 }

@@ -107,6 +107,8 @@ namespace NORDENIX.BLL.Report {
                 return "StatisticsOfElectiveSubjectsReport";
             }
         }
+        public bool RequiredFiltering => false;
+        public void SetFilter(IDictionary<string, string> filters) { }
 
         private ReportDataSource _reportDataSource;
 

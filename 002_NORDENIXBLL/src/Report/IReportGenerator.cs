@@ -5,7 +5,7 @@ namespace NORDENIX.BLL.Report
 {
 
     /// <summary>
-    /// A report the viewer can show; filtering is opt-in through the default members.
+    /// A report the viewer can show; filtering is opt-in through RequiredFiltering.
     /// </summary>
     public interface IReportGenerator
     {
@@ -13,10 +13,10 @@ namespace NORDENIX.BLL.Report
         string ReportPath { get; }
 
         /// <summary>
-        /// Reports without filters keep these defaults: no filter step and SetFilter does nothing.
+        /// Reports without filters return false here and ignore SetFilter.
         /// </summary>
-        bool RequiredFiltering => false;
-        void SetFilter(IDictionary<string, string> filters) { }
+        bool RequiredFiltering { get; }
+        void SetFilter(IDictionary<string, string> filters);
         IEnumerable<ReportDataSource> DataSources { get; }
         IEnumerable<ReportParameter> ReportParameters { get; }
     }

@@ -47,6 +47,8 @@ namespace NORDENIX.BLL.Report
                 return "ListOfInsufficientAllocation";
             }
         }
+        public bool RequiredFiltering => false;
+        public void SetFilter(IDictionary<string, string> filters) { }
 
         /// <summary>
         /// Gets the data sources.

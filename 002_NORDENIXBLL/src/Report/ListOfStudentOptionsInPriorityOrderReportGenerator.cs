@@ -92,6 +92,8 @@ namespace NORDENIX.BLL.Report
                 return "ListOfStudentPrioritySubjects";
             }
         }
+        public bool RequiredFiltering => false;
+        public void SetFilter(IDictionary<string, string> filters) { }
 
         /// <summary>
         /// Gets the data sources.

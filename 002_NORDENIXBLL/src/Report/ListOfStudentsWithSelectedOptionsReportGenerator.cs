@@ -23,6 +23,8 @@ namespace NORDENIX.BLL.Report
 
         public string ReportName => "List of Students with Offered Subjects / Modules";
         public string ReportPath => "ListingOfStudentSelectedOptions";
+        public bool RequiredFiltering => false;
+        public void SetFilter(IDictionary<string, string> filters) { }
         public IEnumerable<ReportDataSource> DataSources => GenerateDataSource();
         public IEnumerable<ReportParameter> ReportParameters => GenerateReportParameters();
 

@@ -30,6 +30,8 @@ namespace NORDENIX.BLL.Report
         public string ReportName { get { return "Time Blocks with Satisfaction Rate"; } }
 
         public string ReportPath { get { return "TimeBlocksWithSatisfactionRate"; } }
+        public bool RequiredFiltering => false;
+        public void SetFilter(IDictionary<string, string> filters) { }
 
         /// <summary>
         /// Each read of this property rebuilds nothing after the first call, because
@@ -145,7 +147,7 @@ namespace NORDENIX.BLL.Report
                     totalPriority++;
                     OfferOption offerOption = _offerOptionBLL.SortedListInOptionCode[studentSelectedOption.OptionCode];
                     bool isAssigned = false;
-                    if (offerOption.Type == OfferOptionType.Elective)
+                    if (offerOption.Type == OfferOptionType.S)
                     {
                         if (!allocatedSubjGrpCodes.Contains(offerOption.ElectiveSubjectCode) && allocatedElectiveSubjectCodes.Contains(offerOption.ElectiveSubjectCode))
                         {
@@ -153,7 +155,7 @@ namespace NORDENIX.BLL.Report
                             allocatedSubjGrpCodes.Add(offerOption.ElectiveSubjectCode);
                         }
                     }
-                    else if (offerOption.Type == OfferOptionType.CombineSubject)
+                    else if (offerOption.Type == OfferOptionType.C)
                     {
                         // A combined option counts as met when every elective subject in any one
                         // of its alternatives is allocated and not yet credited; the first such

@@ -18,6 +18,8 @@ namespace NORDENIX.BLL.Report
         //Section: Properties
         public string ReportName { get { return "Vacancies of Elective Subjects"; }  }
         public string ReportPath { get { return "UnallocatedSeatForSubjectClass"; } }
+        public bool RequiredFiltering => false;
+        public void SetFilter(IDictionary<string, string> filters) { }
         public IEnumerable<ReportDataSource> DataSources { get { return GenerateDataSource();  } }
         public IEnumerable<ReportParameter> ReportParameters { get { return GenerateReportParameters(); } }
 

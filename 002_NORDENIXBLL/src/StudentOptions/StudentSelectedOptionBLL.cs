@@ -1,7 +1,6 @@
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using NORDENIX.BLL.Preparation;
 using NORDENIX.BLL.StudentInformation;
-using NORDENIX.COMMON.CSVExport;
 using NORDENIX.DAL.StudentOptions;
 using NORDENIX.MODEL.Preference;
 using NORDENIX.MODEL.Preparation;
@@ -266,7 +265,7 @@ namespace NORDENIX.BLL.StudentOptions
             {
                 if (offerOption.Offer)
                 {
-                    if (offerOption.Type == OfferOptionType.ELECTIVE)
+                    if (offerOption.Type == OfferOptionType.S)
                     {
                         isInsertCombine = true;
                         break;
@@ -355,7 +354,7 @@ namespace NORDENIX.BLL.StudentOptions
                                     throw new Exception($"Duplicated Offer Option Priority Value: {priority} for student: {studentNumber}");
                                 }
                                 dictionaryInStudentSelectedOptionSortedListOfferOption[studentNumber][priority] = offerOption;
-                                if (offerOption.Type == OfferOptionType.ELECTIVE)
+                                if (offerOption.Type == OfferOptionType.S)
                                 {
                                     dictionaryStudentIsElective[studentNumber] = true;
                                 }
@@ -462,7 +461,7 @@ namespace NORDENIX.BLL.StudentOptions
                             StudentSelectedOption unit = new StudentSelectedOption(row);
                             // Combinations are attached to the first elective option row returned
                             // for the student.
-                            if (offerOptionBLL.SortedListInOptionCode[unit.OptionCode].Type == OfferOptionType.ELECTIVE)
+                            if (offerOptionBLL.SortedListInOptionCode[unit.OptionCode].Type == OfferOptionType.S)
                             {
                                 studentSelectedOption = unit;
                                 break;

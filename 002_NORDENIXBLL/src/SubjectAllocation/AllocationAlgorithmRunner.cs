@@ -191,7 +191,7 @@ namespace NORDENIX.BLL.SubjectAllocation
                 List<StudentSelectedOption> listSelectedOption = _selectedOptionBLL.DictionaryInStudentOrderByPriority[student.Number];
                 foreach (StudentSelectedOption optionRecord in listSelectedOption) {
                     OfferOption offerOption = _offerOptionBLL.SortedListInOptionCode[optionRecord.OptionCode];
-                    if (offerOption.Type == OfferOptionType.ElectiveSubject) {
+                    if (offerOption.Type == OfferOptionType.S) {
                         AllocationAlgorithms.Subject subject = subjects[offerOption.ElectiveSubjectCode];
                         // The subject is null when its option is not offered, and the choice is
                         // then dropped silently.
@@ -203,7 +203,7 @@ namespace NORDENIX.BLL.SubjectAllocation
                             student.AddChoice(choice);
                         }
                     }
-                    else if (offerOption.Type == OfferOptionType.CombineOption) {
+                    else if (offerOption.Type == OfferOptionType.C) {
                         // A combined option expands into several combined sub-options, each with
                         // its own sub-priority. For example, option priority 2 with sub-priorities
                         // 1 and 2 gives choices Priority(2,1) and Priority(2,2).
@@ -328,7 +328,7 @@ namespace NORDENIX.BLL.SubjectAllocation
                     }
                 }
             }
-            List<StudentAllocationResult> lstStudentAllocationResult = _studentAllocationResultBLL.GetStudentAllocationResults();
+            List<StudentAllocationResult> lstStudentAllocationResult = _studentAllocationResultBLL.GetStudentAllocationResults().ToList();
             foreach (StudentAllocationResult s in lstStudentAllocationResult)
             {
                 // Stored results for students no longer in the collection are skipped.
@@ -503,7 +503,7 @@ namespace NORDENIX.BLL.SubjectAllocation
         {
             List<string> allocatedSubjects = new List<string>();
             AllocationAlgorithms.Student student = StudentCollection[studentNumber];
-            List<AllocationAlgorithms.Choice> choicesOrderedBySubPriority = student.GetChoicesOrderBySubPriority(prioirtyValue);
+            List<AllocationAlgorithms.Choice> choicesOrderedBySubPriority = student.GetChoicesOrderBySubPriority(prioirtyValue).ToList();
 
             foreach (AllocationAlgorithms.Choice choice in choicesOrderedBySubPriority)
             {
@@ -566,14 +566,14 @@ namespace NORDENIX.BLL.SubjectAllocation
             if (debugLog | fileLog) {
                 systemLogEntry.StepName = "Start Subject Allocation";
                 switch (algorithmOption) {
-                    case AllocationAlgorithmOption.CWC: systemLogEntry.Parameter = "Choice 1"; break;
-                    case AllocationAlgorithmOption.RoundRobin: systemLogEntry.Parameter = "Choice 2"; break;
-                    case AllocationAlgorithmOption.Greedy: systemLogEntry.Parameter = "Choice 3"; break;
-                    case AllocationAlgorithmOption.ChoiceOrder: systemLogEntry.Parameter = "Choice 4"; break;
+                    case AllocationAlgorithmOption.OnePass: systemLogEntry.Parameter = "Choice 1"; break;
+                    case AllocationAlgorithmOption.TwoPass: systemLogEntry.Parameter = "Choice 2"; break;
+                    case AllocationAlgorithmOption.AllocationOrder: systemLogEntry.Parameter = "Choice 3"; break;
+                    case AllocationAlgorithmOption.ThreePass: systemLogEntry.Parameter = "Choice 4"; break;
                     default : systemLogEntry.Parameter = "No Choice"; break;
                 }
                 switch( distributionOption) {
-                    case AllocationDistributionOption.Straemed: systemLogEntry.Parameter += " + Streamed"; break;
+                    case AllocationDistributionOption.ByResult: systemLogEntry.Parameter += " + Streamed"; break;
                     case AllocationDistributionOption.Evenly: systemLogEntry.Parameter += " + Evenly"; break;
                     default: systemLogEntry.Parameter += " + No distribution"; break;
                 }
@@ -706,14 +706,14 @@ namespace NORDENIX.BLL.SubjectAllocation
             if (debugLog | fileLog) {
                 systemLogEntry.StepName = "Start Subject Allocation Simulation";
                 switch (algorithmOption) {
-                    case AllocationAlgorithmOption.CWC: systemLogEntry.Parameter = "Choice 1"; break;
-                    case AllocationAlgorithmOption.RoundRobin: systemLogEntry.Parameter = "Choice 2"; break;
-                    case AllocationAlgorithmOption.Greedy: systemLogEntry.Parameter = "Choice 3"; break;
-                    case AllocationAlgorithmOption.ChoiceOrder: systemLogEntry.Parameter = "Choice 4"; break;
+                    case AllocationAlgorithmOption.OnePass: systemLogEntry.Parameter = "Choice 1"; break;
+                    case AllocationAlgorithmOption.TwoPass: systemLogEntry.Parameter = "Choice 2"; break;
+                    case AllocationAlgorithmOption.AllocationOrder: systemLogEntry.Parameter = "Choice 3"; break;
+                    case AllocationAlgorithmOption.ThreePass: systemLogEntry.Parameter = "Choice 4"; break;
                     default: systemLogEntry.Parameter = "No Choice"; break;
                 }
                 switch (distributionOption) {
-                    case AllocationDistributionOption.Straemed: systemLogEntry.Parameter += " + Streamed"; break;
+                    case AllocationDistributionOption.ByResult: systemLogEntry.Parameter += " + Streamed"; break;
                     case AllocationDistributionOption.Evenly: systemLogEntry.Parameter += " + Evenly"; break;
                     default: systemLogEntry.Parameter += " + No distribution"; break;
                 }

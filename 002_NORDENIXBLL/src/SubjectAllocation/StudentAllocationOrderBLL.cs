@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using NORDENIX.COMMON;
-using NORDENIX.COMMON.LOGIC;
-using NORDENIX.COMMON.QUERY;
 using NORDENIX.BLL.Main;
 using NORDENIX.BLL.StudentInformation;
 using NORDENIX.BLL.Preparation;

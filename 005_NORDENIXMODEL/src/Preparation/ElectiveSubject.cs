@@ -225,7 +225,7 @@ public class ElectiveSubject : BaseModel
 /// <summary>
 /// Enumerator for who defined the elective subject
 /// </summary>
-public enum DefinedBy { E = 0, S = 1 }
+public enum DefinedBy { E = 0, S = 1, Client = E, School = S, SchoolPlan = S, Subject = S }
 
 /// <summary>
 /// Enumerator for elective subject type

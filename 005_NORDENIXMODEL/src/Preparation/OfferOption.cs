@@ -136,8 +136,9 @@ public enum OfferOptionType { S, C }; // "Subject" or "Combined" subjects
 /// KeepExisting = 1: Keep the existing value
 /// ByOverallRanking  = 2: Overall Ranking
 /// ByRandom = 3: Random
+/// Delete = 4: given to the options the subject import creates; their insert does not store it
 /// </summary>
-public enum OrderAllocationAssignmentMethod { KeepExisting = 1, ByOverallRanking = 2, ByRandom = 3 }
+public enum OrderAllocationAssignmentMethod { KeepExisting = 1, ByOverallRanking = 2, ByRandom = 3, Delete = 4 }
 
 /// <summary>
 /// Helper

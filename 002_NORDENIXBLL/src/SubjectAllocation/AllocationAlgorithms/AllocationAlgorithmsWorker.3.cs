@@ -76,7 +76,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
             // hence
             // fine-tune has to be taken effect after the first failure
 
-            if (algorithmOption == AllocationAlgorithmOption.AllocationFirstThenTwoPassFineTuning)
+            if (algorithmOption == AllocationAlgorithmOption.OnePass)
             {
 
                 // Each pass raises the per-student cap by one. Every student gets a first subject
@@ -92,7 +92,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                         );
                 }
             }
-            else if (algorithmOption == AllocationAlgorithmOption.FinishingTheMissingFinallyFineTunning)
+            else if (algorithmOption == AllocationAlgorithmOption.ThreePass)
             {
                 // The first pass places up to two subjects per student. int.MaxValue in the second
                 // pass removes the cap, so each student is filled to NumberOfUnit.
@@ -110,7 +110,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                     , debugLog
                     , fileLog);
             }
-            else if (algorithmOption == AllocationAlgorithmOption.TwoPassAllocationThenFinallyFineTunning)
+            else if (algorithmOption == AllocationAlgorithmOption.TwoPass)
             {
                 // A single subject per student is placed first, so that everyone gets one seat
                 // before the uncapped pass fills the rest.

@@ -1,8 +1,6 @@
 using CsvHelper.Configuration.Attributes;
 using NORDENIX.BLL.Common;
-using NORDENIX.COMMON.MSSQL;
 using NORDENIX.MODEL.Common;
-using NORDENIX.MODEL.DataControl;
 using NORDENIX.MODEL.SubjectAllocation;
 using System;
 using System.Collections.Concurrent;
@@ -104,7 +102,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                             // Classmates are listed once per target, before the
                                             // trial moves, so every candidate class3 is tested
                                             // against the same list.
-                                            var pairList = generateStudentClassByAllocationOrder(student, classToAllocated);
+                                            var pairList = generateStudentClassByAllocationOrder(student, classToAllocated, -1);
 
                                             foreach (Class class3 in lstClassToSwap)
                                             {
@@ -418,7 +416,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                 // Unlike case A, the classmate list is built per
                                                 // candidate class3, because each candidate is a
                                                 // different full class.
-                                                foreach (var pair in generateStudentClassByAllocationOrder(student, class3))
+                                                foreach (var pair in generateStudentClassByAllocationOrder(student, class3, -1))
                                                 {
                                                     Student student2 = pair.Item1;
                                                     var lstClassToCheck = pair.Item2;

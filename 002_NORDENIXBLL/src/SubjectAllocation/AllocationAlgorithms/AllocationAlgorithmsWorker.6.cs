@@ -7,8 +7,6 @@ using NORDENIX.MODEL.SubjectAllocation;
 using System.Threading;
 
 using NORDENIX.RESOURCE;
-using NORDENIX.RESOURCE.Common;
-using NORDENIX.MODEL.ReportViewer;
 
 namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
 {

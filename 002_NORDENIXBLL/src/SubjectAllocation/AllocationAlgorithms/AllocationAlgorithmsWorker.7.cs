@@ -1,25 +1,13 @@
 using NORDENIX.DAL.Common;
-using NORDENIX.DAL.DataAdaptor;
-using NORDENIX.DAL.GeneralDataAdaptor;
-using NORDENIX.DAL.ProgammeUnitStructure;
-using NORDENIX.DAL.PublicGeneralDataAdaptor;
-using NORDENIX.DAL.RMCourseSelection;
-using NORDENIX.DAL.StudentRegistration;
 using NORDENIX.DAL.SubjectAllocation;
 using NORDENIX.MODEL;
-using NORDENIX.MODEL.GeneralData;
-using NORDENIX.MODEL.Programme;
-using NORDENIX.MODEL.ProgrammeUnitStructure;
-using NORDENIX.MODEL.StudentRegistration;
 using NORDENIX.MODEL.SubjectAllocation;
-using NORDENIX.MODEL.SubjectAllocation.StudMenuOption;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Dynamic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using System.Runtime.Intrinsics.X86;
 using System.Threading;
 
 namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms

@@ -265,10 +265,9 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                 sort = -1;
                             else
                                 sort = 1;
-                            // The isSameBlock argument is passed as true to
-                            // generateStudentClassByAllocationOrder, which yields each other
-                            // student together with a list of that student's classes.
-                            foreach ((var at, var acList) in generateStudentClassByAllocationOrder(student, cn, sort,isSameBlock:true))
+                            // generateStudentClassByAllocationOrder yields each other student
+                            // together with a list of that student's classes.
+                            foreach ((var at, var acList) in generateStudentClassByAllocationOrder(student, cn, sort))
                             {
                                 foreach (var ac in acList)
                                 {
@@ -425,7 +424,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                     sort = -1;
                                 else
                                     sort = 1;
-                                foreach ((var at,var acList) in generateStudentClassByAllocationOrder(student, spareClass, sort,isSameBlock:true))
+                                foreach ((var at,var acList) in generateStudentClassByAllocationOrder(student, spareClass, sort))
                                 {
                                     foreach (var ac in acList)
                                     {
@@ -590,7 +589,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                 sort = -1;
                             else
                                 sort = 1;
-                            foreach ((var at, var atClassList) in generateStudentClassByAllocationOrder(student, cn, sort,isSameBlock:true))
+                            foreach ((var at, var atClassList) in generateStudentClassByAllocationOrder(student, cn, sort))
                             {
                                 foreach (var ac in atClassList)
                                 {

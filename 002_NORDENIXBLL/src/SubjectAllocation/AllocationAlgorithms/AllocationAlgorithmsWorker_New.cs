@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 using NORDENIX.BLL.Common;
-using NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms.Criteria;
 using NORDENIX.MODEL.SubjectAllocation;
 using NORDENIX.MODEL.Common;
 using NORDENIX.BLL.Main;

@@ -1,10 +1,7 @@
-using NORDENIX.Common.Logging;
 using NORDENIX.MODEL.SubjectAllocation;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
-using static NORDENIX.Common.Logging.LogEntry;
-using static NORDENIX.HelpUs.ErrorRepositoryComponent;
 using SystemMessages = NORDENIX.RESOURCE.SystemMessages;
 
 namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms {
@@ -269,7 +266,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms {
                 // the capacity makes the ascending SortedList descend. For example, capacities 30,
                 // 25 and 20 become keys -30, -25 and -20. The class in the key breaks ties between
                 // equal capacities.
-                if (distributionOption == AllocationDistributionOption.EvenlyDistributeTimeBlock) {
+                if (distributionOption == AllocationDistributionOption.Evenly) {
                     // sort ajsegg by capcity in decreasing order
                     SortedList<(int decresegCapacity, Class ajsegClass), Class> sortedAjsegCompClass = new SortedList<(int decresegCapacity, Class ajsegClass), Class>();
                     foreach (Class c in availClasses) {
@@ -487,7 +484,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms {
                     if (valueOfCurrent < bestValue) {
                         isBetter = true;
                     }
-                } else if (distributionOption == AllocationDistributionOption.EvenlyDistributeTimeBlock) {
+                } else if (distributionOption == AllocationDistributionOption.Evenly) {
                     // In evenly-distribute mode, a combination with no class at its divided
                     // request count beats one that has such a class. When both are equal on that
                     // test, the higher allocation total wins.
