@@ -1,5 +1,5 @@
-// Stand-in for the ReportViewer control's ReportDataSource type: only the constructor the report
-// generators call. No renderer is rebuilt; the UI will add the viewer and local report later.
+// Stand-in for the ReportViewer control's ReportDataSource type: a named set of report rows. No
+// renderer is rebuilt; the viewer stand-in shows the rows it is given.
 using System.Collections;
 
 namespace Microsoft.Reporting.WinForms
@@ -8,6 +8,12 @@ namespace Microsoft.Reporting.WinForms
     {
         public ReportDataSource(string name, IEnumerable dataSourceValue)
         {
+            Name = name;
+            Value = dataSourceValue;
         }
+
+        public string Name { get; }
+
+        public object Value { get; }
     }
 }

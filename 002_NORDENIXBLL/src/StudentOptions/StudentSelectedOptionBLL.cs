@@ -265,7 +265,7 @@ namespace NORDENIX.BLL.StudentOptions
             {
                 if (offerOption.Offer)
                 {
-                    if (offerOption.Type == OfferOptionType.S)
+                    if (offerOption.Type == OfferOptionType.C)
                     {
                         isInsertCombine = true;
                         break;
@@ -354,7 +354,7 @@ namespace NORDENIX.BLL.StudentOptions
                                     throw new Exception($"Duplicated Offer Option Priority Value: {priority} for student: {studentNumber}");
                                 }
                                 dictionaryInStudentSelectedOptionSortedListOfferOption[studentNumber][priority] = offerOption;
-                                if (offerOption.Type == OfferOptionType.S)
+                                if (offerOption.Type == OfferOptionType.C)
                                 {
                                     dictionaryStudentIsElective[studentNumber] = true;
                                 }
@@ -447,7 +447,7 @@ namespace NORDENIX.BLL.StudentOptions
                 DataTable studentSelectedOptionDataTable = _studentSelectedOptionDAL.GetStudentSelectedOptions(database);
                 foreach (KeyValuePair<string, SortedList<decimal, CombineOption>> item in dictionaryInStudentSelectedOptionSortedListCombineOption)
                 {
-                    // Combination choices are kept only for students who picked an elective
+                    // Combination choices are kept only for students who picked the combined
                     // option. Other students' combination columns are dropped and add no progress
                     // step.
                     if (dictionaryStudentIsElective[item.Key])
@@ -459,9 +459,9 @@ namespace NORDENIX.BLL.StudentOptions
                         foreach (DataRow row in studentSelectedOptionDataTable.Select("Student_Number = '" + item.Key.Replace("'", "''") + "'"))
                         {
                             StudentSelectedOption unit = new StudentSelectedOption(row);
-                            // Combinations are attached to the first elective option row returned
+                            // Combinations are attached to the first combined option row returned
                             // for the student.
-                            if (offerOptionBLL.SortedListInOptionCode[unit.OptionCode].Type == OfferOptionType.S)
+                            if (offerOptionBLL.SortedListInOptionCode[unit.OptionCode].Type == OfferOptionType.C)
                             {
                                 studentSelectedOption = unit;
                                 break;
