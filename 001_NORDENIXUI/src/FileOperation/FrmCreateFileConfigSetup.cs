@@ -1,5 +1,4 @@
 using NORDENIX.BLL.Main;
-using NORDENIX.COMMON.BLL;
 using NORDENIX.MODEL.Main;
 using NORDENIX.UI.Common.Control;
 using NORDENIX.UI.Common.Control.Buttons;
@@ -12,7 +11,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using NORDENIX.UI.BLL;
 
 namespace NORDENIX.UI.FileOperation
 {

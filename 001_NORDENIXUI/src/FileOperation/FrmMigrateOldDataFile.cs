@@ -1,6 +1,5 @@
 using NORDENIX.BLL;
 using NORDENIX.BLL.DBUpgrade;
-using NORDENIX.Global;
 using NORDENIX.RESOURCE;
 using NORDENIX.UI.Common.Control.Buttons;
 using NORDENIX.UI.Common.Control.ProgressBars;
@@ -160,13 +159,13 @@ namespace NORDENIX.UI.FileOperation
             // Every ".accde" in the full path is replaced, case-insensitively. For example,
             // "C:\d\old.ACCDE" becomes "C:\d\old.nordenix", then "C:\d\old (1).nordenix", then "(2)", until
             // a name is free. The input is expected to contain ".accde".
-            newFile = origFile.Replace(".accde", ".nordenix", StringComparison.OrdinalIgnoreCase);
+            newFile = System.Text.RegularExpressions.Regex.Replace(origFile, @"\.accde", ".nordenix", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             int fileNumber = 1;
             while (File.Exists(newFile))
             {
                 // Each candidate is built from origFile, not from the previous candidate, so
                 // suffixes never stack.
-                newFile = origFile.Replace(".accde", $" ({fileNumber}).nordenix", StringComparison.OrdinalIgnoreCase);
+                newFile = System.Text.RegularExpressions.Regex.Replace(origFile, @"\.accde", $" ({fileNumber}).nordenix", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 fileNumber++;
             }
             return newFile;

@@ -1,7 +1,6 @@
 using System.Text.RegularExpressions;
 using NORDENIX.BLL;
 using NORDENIX.MODEL;
-using NORDENIX.UI.Common.Control.ComboBox;
 using NORDENIX.UI.Common.Control.TextBoxes;
 
 namespace NORDENIX.UI.FileOperation

@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using System.Linq;
 using System.IO;
 
-using NORDENIX.MODEL.StudentInformation;
-using NORDENIX.MODEL.StudentOptions;
 using NORDENIX.MODEL.Preparation;
 using NORDENIX.MODEL.Main;
 using NORDENIX.COMMON;

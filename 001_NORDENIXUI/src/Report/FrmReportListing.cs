@@ -4,7 +4,6 @@ using NORDENIX.UI.Common.Control;
 using NORDENIX.UI.Common.Control.Breadcrumbs;
 using NORDENIX.UI.Common.Control.DataGridViews;
 using NORDENIX.UI.Common.Control.TextBoxes;
-using NORDENIX.UI.Common.Helper;
 using System.Collections.Generic;
 using System.Windows.Forms;
 

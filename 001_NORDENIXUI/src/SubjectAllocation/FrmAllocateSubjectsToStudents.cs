@@ -252,7 +252,7 @@ namespace NORDENIX.UI.SubjectAllocation
                 // Option codes with no offer option are skipped, and so are CB-type options, so
                 // _subjectOrderByStudents holds only options that map to a single elective
                 // subject.
-                if (_sortedListInOptionCode.ContainsKey(studentOrderOptionCode) && _sortedListInOptionCode[studentOrderOptionCode].Type != MODEL.Preparation.OfferOptionType.CB)
+                if (_sortedListInOptionCode.ContainsKey(studentOrderOptionCode) && _sortedListInOptionCode[studentOrderOptionCode].Type != MODEL.Preparation.OfferOptionType.C)
                 {
                     string subjectCode = _sortedListInOptionCode[studentOrderOptionCode].ElectiveSubjectCode;
                     // The inner dictionary is created fresh for each option code, so if two option

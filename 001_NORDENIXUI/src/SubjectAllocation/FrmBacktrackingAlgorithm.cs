@@ -166,7 +166,7 @@ namespace NORDENIX.UI.SubjectAllocation
             // code. Entries are not trimmed, so "A, B" keeps the leading space in " B".
             if (mandatoryBlockCodes != "")
             {
-                mandatoryBlockCodesList.AddRange(mandatoryBlockCodes.Split(",", StringSplitOptions.None));
+                mandatoryBlockCodesList.AddRange(mandatoryBlockCodes.Split(','));
             }
 
             try

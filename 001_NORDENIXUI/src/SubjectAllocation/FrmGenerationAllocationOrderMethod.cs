@@ -1,5 +1,4 @@
 using NORDENIX.BLL.Preparation;
-using NORDENIX.Global;
 using NORDENIX.MODEL.Preparation;
 using NORDENIX.UI.Common.Control;
 using NORDENIX.UI.Common.Control.Buttons;

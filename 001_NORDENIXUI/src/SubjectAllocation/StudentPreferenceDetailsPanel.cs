@@ -3,13 +3,10 @@ using NORDENIX.BLL.Main;
 using NORDENIX.BLL.Preparation;
 using NORDENIX.BLL.StudentOptions;
 using NORDENIX.BLL.SubjectAllocation;
-using NORDENIX.COMMON.STATIC;
 using NORDENIX.MODEL.Main;
 using NORDENIX.MODEL.Preference;
 using NORDENIX.MODEL.Preparation;
 using NORDENIX.MODEL.SubjectAllocation;
-using NORDENIX.RESOURCE.Languages;
-using NORDENIX.UI.Common.Assets;
 using System.ComponentModel;
 
 

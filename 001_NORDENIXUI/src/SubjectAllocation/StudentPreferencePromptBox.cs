@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using NORDENIX.BLL.Main.ApplicationSettingBLL;
+using static NORDENIX.BLL.Main.ApplicationSettingBLL;
 
 namespace NORDENIX.UI.SubjectAllocation
 {
