@@ -76,9 +76,7 @@
  *    priority order (bounded by kBtNodeBudget nodes), sorted, and handed out one per call.
  *
  * Paths: files are joined to the folder with '/' (or directly when the folder already
- * ends with a separator). The caller reads the answers from folder + "\design.csv" and
- * folder + "\allocation.csv"; on Linux that names a file beside the folder, not in it, so
- * the answer is also written to that exact path, and the Delete functions remove it.
+ * ends with a separator); the Delete functions remove the answer file.
  */
 
 #include <algorithm>
