@@ -339,24 +339,21 @@ namespace AccessEngine
             if (!Regex.IsMatch(verb, @"^CREATE (PROCEDURE|PROC|VIEW)$"))
                 return false;
             // Parameters "[@a] Text(10), [@b] Long" are kept as "name<tab>type" lines.
-            List<string> parameters = new List<string>(), item = new List<string>();
-            int k = 3;
-            for (int depth = 0; k < w.Count && all[w[3]] == "("; k++)
+            List<string> parameters = new List<string>();
+            int next = AccessSql.Next(all, w[2], all.Count);
+            if (next < all.Count && all[next] == "(")
             {
-                string x = all[w[k]];
-                depth += x == "(" ? 1 : x == ")" ? -1 : 0;
-                if (depth == 0 || (depth == 1 && x == ","))
+                int close = AccessSql.Close(all, next, all.Count);
+                foreach (Tuple<int, int> item in AccessSql.Split(all, next + 1, close))
                 {
-                    if (item.Count > 1) parameters.Add(item[0].Trim('[', ']') + "\t" + item[1]);
-                    item.Clear();
-                    if (depth == 0) { k++; break; }
+                    List<string> words = all.GetRange(item.Item1, item.Item2 - item.Item1).Where(x => x != " ").ToList();
+                    if (words.Count > 1) parameters.Add(words[0].Trim('[', ']') + "\t" + words[1]);
                 }
-                else if (depth > 1 || x != "(")
-                    item.Add(x);
+                next = AccessSql.Next(all, close, all.Count);
             }
-            if (k >= w.Count || !all[w[k]].Equals("AS", StringComparison.OrdinalIgnoreCase))
+            if (next >= all.Count || !all[next].Equals("AS", StringComparison.OrdinalIgnoreCase))
                 throw new InvalidOperationException("Syntax error in CREATE PROCEDURE statement.");
-            string body = string.Concat(all.Skip(w[k] + 1)).Trim().TrimEnd(';', ' ');
+            string body = string.Concat(all.Skip(next + 1)).Trim().TrimEnd(';', ' ');
             // Checks that the statement compiles, as Access does when it saves a query.
             AccessSql sql = new AccessSql(parameters.Select(p => p.Split('\t')[0]));
             foreach (string statement in sql.Statements(body))
@@ -385,6 +382,8 @@ namespace AccessEngine
             else if (parameter.DbType == DbType.Date || parameter.DbType == DbType.DateTime) type = "DATETIME";
             else if (parameter.DbType == DbType.Double || parameter.DbType == DbType.Single || parameter.DbType == DbType.Decimal) type = "DOUBLE";
             else if (parameter.DbType == DbType.Int16 || parameter.DbType == DbType.Int32 || parameter.DbType == DbType.Int64 || parameter.DbType == DbType.Byte) type = "INTEGER";
+            else if (value is bool) type = "BOOLEAN";
+            else if (value is DateTime) type = "DATETIME";
             CultureInfo invariant = CultureInfo.InvariantCulture;
             string text = value as string;
             switch (type)
@@ -401,10 +400,6 @@ namespace AccessEngine
             }
             if (text != null)
                 return parameter.Size > 0 && text.Length > parameter.Size ? text.Substring(0, parameter.Size) : text;
-            if (value is bool)
-                return (bool)value ? 1L : 0L;
-            if (value is DateTime)
-                return ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", invariant);
             if (value is char || value is Enum)
                 return value is char ? value.ToString() : (object)Convert.ToInt64(value, invariant);
             return value;

@@ -233,7 +233,7 @@ namespace AccessEngine
         }
 
         /// <summary>The index of the next token after i that is not blank (or to).</summary>
-        private static int Next(List<string> t, int i, int to)
+        internal static int Next(List<string> t, int i, int to)
         {
             for (i++; i < to && t[i] == " "; i++) { }
             return i;
@@ -245,7 +245,7 @@ namespace AccessEngine
         }
 
         /// <summary>The index of the ")" that closes the "(" at open.</summary>
-        private static int Close(List<string> t, int open, int to)
+        internal static int Close(List<string> t, int open, int to)
         {
             for (int depth = 0, i = open; i < to; i++)
                 if (t[i] == "(") depth++;
@@ -254,7 +254,7 @@ namespace AccessEngine
         }
 
         /// <summary>Ranges of the comma-separated items between from and to, outside parentheses.</summary>
-        private static List<Tuple<int, int>> Split(List<string> t, int from, int to)
+        internal static List<Tuple<int, int>> Split(List<string> t, int from, int to)
         {
             List<Tuple<int, int>> items = new List<Tuple<int, int>>();
             int depth = 0, start = from;

@@ -1,11 +1,10 @@
 // Stand-in for System.Data.OleDb (Mono's OleDb classes are not implemented): compiled as linked source
 // into the projects that name these types, where it takes the place of System.Data's own (CS0436).
-using System.Data.Common;
-
 namespace System.Data.OleDb
 {
-    /// <summary>A command parameter; the engine binds parameters by position, as OLE DB does.</summary>
-    public class OleDbParameter : DbParameter
+    /// <summary>A command parameter of the Access engine stand-in, typed by OleDbType; the engine binds
+    /// parameters by position, as OLE DB does.</summary>
+    public class OleDbParameter : AccessEngine.AccessParameter
     {
         private OleDbType _oleDbType = OleDbType.WChar;
 
@@ -67,14 +66,6 @@ namespace System.Data.OleDb
                 }
             }
         }
-
-        public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
-        public override bool IsNullable { get; set; }
-        public override string ParameterName { get; set; }
-        public override int Size { get; set; }
-        public override string SourceColumn { get; set; } = "";
-        public override bool SourceColumnNullMapping { get; set; }
-        public override object Value { get; set; }
 
         public override void ResetDbType()
         {

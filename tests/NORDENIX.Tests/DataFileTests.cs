@@ -2,7 +2,6 @@ using System.Data;
 using System.Data.Common;
 using System.IO;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using NORDENIX.COMMON;
 using NORDENIX.DAL;
 using NORDENIX.DAL.Common;
 using NORDENIX.DAL.DBUpgrade;
@@ -33,9 +32,7 @@ namespace NORDENIX.Tests
 
         public DataFileTests()
         {
-            BaseDAL.DBProviderName = "AccessEngine";
-            BaseDAL.EncryptedConnectionString = new Cryptography().Encrypt("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=x;Persist Security Info=False");
-            BaseDAL.TemplateMainDataBasePath = Path.Combine(Path.GetDirectoryName(typeof(BaseDAL).Assembly.Location), "Template.nordenix");
+            School.Configure();
             Directory.CreateDirectory(_folder);
             _path = Path.Combine(_folder, "school.nordenix");
             BaseDAL.NewDataBase(_path, "secret", new Dictionary<string, string> { ["1000000001"] = "3" });

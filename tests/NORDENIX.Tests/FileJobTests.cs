@@ -4,7 +4,6 @@ using NORDENIX.BLL;
 using NORDENIX.BLL.DBUpgrade;
 using NORDENIX.BLL.FileOperation;
 using NORDENIX.BLL.Main;
-using NORDENIX.COMMON;
 using Xunit;
 
 namespace NORDENIX.Tests
@@ -22,9 +21,7 @@ namespace NORDENIX.Tests
             // As frmMain: the path-changed event is subscribed before any path is set.
             BaseBLL.CurrentMainDataBasePathChanged -= PathChanged;
             BaseBLL.CurrentMainDataBasePathChanged += PathChanged;
-            BaseBLL.DBProviderName = "AccessEngine";
-            BaseBLL.EncryptedConnectionString = new Cryptography().Encrypt("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=x;Persist Security Info=False");
-            BaseBLL.TemplateMainDataBasePath = Path.Combine(Path.GetDirectoryName(typeof(BaseBLL).Assembly.Location), "Template.nordenix");
+            School.Configure();
             Directory.CreateDirectory(_folder);
             _path = Path.Combine(_folder, "school.nordenix");
             BaseBLL.NewDataBase(_path, "Passw0rd!", new Dictionary<string, string> { ["1000000001"] = "4", ["1000000002"] = "3", ["1000000004"] = "0" });

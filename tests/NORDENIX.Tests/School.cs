@@ -31,15 +31,22 @@ namespace NORDENIX.Tests
         /// combinations names the two combinations of 2Sci.</summary>
         public School(int allocationMethod = 0, params string[] combinations)
         {
-            BaseBLL.DBProviderName = "AccessEngine";
-            BaseBLL.EncryptedConnectionString = new Cryptography().Encrypt("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=x;Persist Security Info=False");
-            BaseBLL.TemplateMainDataBasePath = Path.Combine(Path.GetDirectoryName(typeof(BaseBLL).Assembly.Location), "Template.nordenix");
+            Configure();
             Directory.CreateDirectory(Folder);
             string path = Path.Combine(Folder, "school.nordenix");
             BaseBLL.NewDataBase(path, "secret", new Dictionary<string, string> { ["1000000001"] = "3", ["1000000002"] = "2", ["1000000004"] = allocationMethod.ToString() });
             BaseBLL.CurrentMainDataBasePathChanged += Opened;
             BaseBLL.CurrentMainDataBasePath = path;
             Fill(combinations.Length > 0 ? combinations : new[] { "(2Sci)BIO1+CHEM1", "(2Sci)CHEM1+PHY1" });
+        }
+
+        /// <summary>What the program's configuration sets before any database call: the Access engine's provider
+        /// name, the encrypted connection string and the built template.</summary>
+        public static void Configure()
+        {
+            BaseBLL.DBProviderName = "AccessEngine";
+            BaseBLL.EncryptedConnectionString = new Cryptography().Encrypt("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=x;Persist Security Info=False");
+            BaseBLL.TemplateMainDataBasePath = Path.Combine(Path.GetDirectoryName(typeof(BaseBLL).Assembly.Location), "Template.nordenix");
         }
 
         /// <summary>Stands for the main window's handler: the path setter raises the event unchecked.</summary>
