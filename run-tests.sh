@@ -5,7 +5,7 @@ cd "$(dirname "$0")"
 dotnet build NORDENIX.slnx -nologo -v q -clp:ErrorsOnly || exit 1
 export MONO_IOMAP=all
 out=$(mktemp)
-mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
   tests/NORDENIX.Tests/bin/Debug/net48/NORDENIX.Tests.dll -noshadow -parallel none 2>&1 | tee "$out"
 status=${PIPESTATUS[0]}
 total=$(grep -oE 'Total: [0-9]+' "$out" | tail -1 | grep -oE '[0-9]+')
