@@ -58,7 +58,6 @@ namespace NORDENIX.UI
             ToolStripMenuItem mnuPreparation = AddMenu("Preparation");
             AddItem(mnuPreparation, "System Settings", true, () => ShowPage(new SubjectAllocation.FrmSystemSettings()));
             AddItem(mnuPreparation, "Student Particulars", true, () => ShowPage(new Preparation.frmStudentPaticular()));
-            AddItem(mnuPreparation, "Find Student...", true, () => OpenDialogForm(new Common.frmFindStudentAdvanced()));
             AddItem(mnuPreparation, "Subject Information", true, () => ShowPage(new Preparation.frmOfferSubject()));
 
             ToolStripMenuItem mnuOptions = AddMenu("Student Options");

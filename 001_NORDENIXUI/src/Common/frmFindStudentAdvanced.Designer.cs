@@ -115,7 +115,7 @@ namespace NORDENIX.UI.Common
             this.dgvShowStudents.RowHeadersVisible = false;
             this.dgvShowStudents.Size = new System.Drawing.Size(632, 307);
             this.dgvShowStudents.TabIndex = 17;
-            this.dgvShowStudents.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvShowStudents_CellContentDoubleClick);
+            this.dgvShowStudents.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvShowStudents_CellContentDoubleClick);
             // 
             // panel1
             // 
