@@ -72,8 +72,9 @@ namespace NORDENIX.UI.Preparation
         }
 
         /// <summary>
-        /// Checks every row the grid holds, then deletes, updates and inserts the changed ones.
-        /// Returns false, with the message shown, when a row is wrong or a write fails.
+        /// Checks every row the grid holds, then deletes, updates and inserts the changed ones;
+        /// each row written is marked saved, so a failure part way leaves only the unsaved rows to
+        /// save again. Returns false, with the message shown, when a row is wrong or a write fails.
         /// </summary>
         private bool SaveStudentParticulars()
         {
@@ -84,18 +85,12 @@ namespace NORDENIX.UI.Preparation
                 CheckStudentParticulars();
 
                 foreach (DataRow row in _studentParticulars.Select("", "", DataViewRowState.Deleted))
-                {
-                    if (!_studentParticularBLL.DeleteStudentParticular(row[StudentParticular.Fields.StudentNumber, DataRowVersion.Original].ToString()))
-                        throw new NORDENIXExclamationException("Err0021");
-                }
+                    Saved(_studentParticularBLL.DeleteStudentParticular(row[StudentParticular.Fields.StudentNumber, DataRowVersion.Original].ToString()), "Err0021", row);
                 DataTable modified = _studentParticulars.GetChanges(DataRowState.Modified);
-                if (modified != null && !_studentParticularBLL.UpdateStudentParticulars(modified))
-                    throw new NORDENIXExclamationException("Err0011");
+                if (modified != null)
+                    Saved(_studentParticularBLL.UpdateStudentParticulars(modified), "Err0011", _studentParticulars.Select("", "", DataViewRowState.ModifiedCurrent));
                 foreach (DataRow row in _studentParticulars.Select("", "", DataViewRowState.Added))
-                {
-                    if (!_studentParticularBLL.InsertStudentParticular(new StudentParticular(row)))
-                        throw new NORDENIXExclamationException("Err0011");
-                }
+                    Saved(_studentParticularBLL.InsertStudentParticular(new StudentParticular(row)), "Err0011", row);
 
                 SetLastModifiedBy();
                 RefreshFormData();
@@ -106,6 +101,14 @@ namespace NORDENIX.UI.Preparation
                 this.ShowMessageBox(ex);
                 return false;
             }
+        }
+
+        private static void Saved(bool isSaved, string errorId, params DataRow[] rows)
+        {
+            if (!isSaved)
+                throw new NORDENIXExclamationException(errorId);
+            foreach (DataRow row in rows)
+                row.AcceptChanges();
         }
 
         /// <summary>
@@ -135,7 +138,8 @@ namespace NORDENIX.UI.Preparation
                     if (row[field] == DBNull.Value)
                         throw CellError(gridRow, field, new NORDENIXExclamationException("Err0002", dgvStudentParticulars.Columns[field].HeaderText));
                 }
-                row[StudentParticular.Fields.Gender] = gender;
+                if (row[StudentParticular.Fields.Gender].ToString() != gender)
+                    row[StudentParticular.Fields.Gender] = gender;
             }
         }
 

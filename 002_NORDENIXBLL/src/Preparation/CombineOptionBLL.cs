@@ -125,9 +125,9 @@ namespace NORDENIX.BLL.Preparation
                 else
                     elm--;
             }
-            // Fewer distinct blocks than subjects means at least two subjects would share a block.
-            // Example: 3 subjects over blocks {B1,B2} fails.
-            if (blockList.Count < ct.Rows.Count)
+            // Once subjects have groups, fewer distinct blocks than subjects means at least two
+            // subjects would share a block. Example: 3 subjects over blocks {B1,B2} fails.
+            if (elm != 0 && blockList.Count < ct.Rows.Count)
                 return false;
             // Mixed cases fail: some subjects have groups and others have none. elm equal to 0 or
             // to the row count passes this check.
