@@ -3,7 +3,6 @@ using CsvHelper.Configuration;
 using NORDENIX.BLL.Main;
 using NORDENIX.BLL.Preparation;
 using NORDENIX.BLL.StudentInformation;
-using NORDENIX.COMMON.Functions;
 using NORDENIX.LIB.CsvHelperCustomization;
 using NORDENIX.MODEL.Main;
 using NORDENIX.MODEL.Preparation;

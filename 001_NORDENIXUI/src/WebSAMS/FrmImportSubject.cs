@@ -1,7 +1,6 @@
 using CsvHelper;
 using CsvHelper.Configuration;
 using NORDENIX.BLL.Preparation;
-using NORDENIX.COMMON.Functions;
 using NORDENIX.LIB.CsvHelperCustomization;
 using NORDENIX.MODEL.WebSAMS;
 using NORDENIX.RESOURCE;

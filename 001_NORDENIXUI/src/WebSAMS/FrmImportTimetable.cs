@@ -1,7 +1,6 @@
 using CsvHelper;
 using CsvHelper.Configuration;
 using NORDENIX.BLL.Timetable;
-using NORDENIX.COMMON.Functions;
 using NORDENIX.LIB.CsvHelperCustomization;
 using NORDENIX.MODEL.Timetable;
 using NORDENIX.MODEL.WebSAMS;
@@ -13,6 +12,8 @@ using System.Windows.Forms;
 
 namespace NORDENIX.UI.WebSAMS
 {
+    using Timetable = NORDENIX.MODEL.WebSAMS.Timetable;
+
     public class FrmImportTimetable : FrmImport
     {
         TimetableDetailBLL _timetableDetailBLL;

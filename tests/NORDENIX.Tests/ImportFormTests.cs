@@ -1,0 +1,82 @@
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using NORDENIX.BLL.Preparation;
+using NORDENIX.BLL.StudentInformation;
+using NORDENIX.MODEL.Preparation;
+using NORDENIX.UI.Common;
+using NORDENIX.UI.WebSAMS;
+using Xunit;
+
+namespace NORDENIX.Tests
+{
+    /// <summary>The import forms as the pages open them: a CSV file read through the form's own Open, then its Import
+    /// button, which runs the BLL import and ends the dialog with OK.</summary>
+    public class ImportFormTests
+    {
+        private static string Csv(School school, string name, params string[] lines)
+        {
+            string path = Path.Combine(school.Folder, name);
+            File.WriteAllLines(path, lines, new UTF8Encoding(false));
+            return path;
+        }
+
+        /// <summary>The Import button's handler, as a click runs it.</summary>
+        private static DialogResult ClickImport(Form form)
+        {
+            (form is FrmImport ? typeof(FrmImport) : form.GetType()).GetMethod("btnImport_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { null, EventArgs.Empty });
+            return form.DialogResult;
+        }
+
+        private static DataRow Student(string number) =>
+            new StudentParticularBLL().GetStudentParticulars().Rows.Cast<DataRow>().Single(row => row["Student_Number"].ToString() == number);
+
+        [Fact]
+        public void WizardImportsTheStudentsOfAFile()
+        {
+            using School school = new School();
+            string path = Csv(school, "students.csv", "Student No.,Student Name,Gender,Class,Class No.,Next Year Class,Rank,No. of Elective Subjects",
+                "A1,Chan Tai Man,M,3A,1,4A,2,2", "A2,\"Lee, Siu Ming\",f,3B,7,4B,1,3");
+            using FrmImportWizard wizard = new FrmImportWizard(FrmImportWizard.ImportDataType.StudentParticular);
+            wizard.OpenFile(path);
+            Assert.Equal(DialogResult.OK, ClickImport(wizard));
+            Assert.Equal(2, new StudentParticularBLL().GetStudentParticulars().Rows.Count);
+            Assert.Equal("Lee, Siu Ming", Student("A2")["Student_Name"]);
+            Assert.Equal("F", Student("A2")["Gender"]);
+        }
+
+        [Fact]
+        public void CloudSamsStudentFileImportsWithTheChosenNameAndRank()
+        {
+            using School school = new School();
+            string ranks = string.Join(",", Enumerable.Range(1, 26).Select(i => "Rank_ATA" + i));
+            string scores = string.Join(",", Enumerable.Range(1, 25).Select(i => "Score_ATA" + i));
+            string path = Csv(school, "cloudsams-students.csv", "Reg_Number,Student_Name_ENG,Student_Name_CHI,Gender,Class_Name,Class_Number,Next_School_Year_Class_Name," + ranks + "," + scores,
+                "#S2021001,Chan Tai Man,陳大文,M,3A,1,4A,5,12" + new string(',', 24 + 25), "#S2021002,Lee Siu Ming,李小明,F,3A,2,4B,3,9" + new string(',', 24 + 25),
+                new string(',', 6 + 26 + 25));
+            using FrmImportStudent form = new FrmImportStudent();
+            form.OpenFile(path);
+            Assert.Equal(DialogResult.OK, ClickImport(form));
+            Assert.Equal(2, new StudentParticularBLL().GetStudentParticulars().Rows.Count);
+            Assert.Equal("Chan Tai Man", Student("S2021001")["Student_Name"]);
+            Assert.Equal("3", Student("S2021002")["Rank"].ToString());
+        }
+
+        [Fact]
+        public void CloudSamsSubjectFileAddsElectiveSubjects()
+        {
+            using School school = new School();
+            string path = Csv(school, "cloudsams-subjects.csv", "Subject_Code,Description_ENG,Description_CHI,Subject_Abbreviated_Name_ENG,Subject_Abbreviated_Name_CHI,Subject_Short_Name_ENG,Subject_Short_Name_CHI",
+                "#GEOG,Geography,地理,GEOG,地理,Geog,地理", "#ICT,Information and Communication Technology,資訊及通訊科技,ICT,資通,ICT,資通");
+            using FrmImportSubject form = new FrmImportSubject();
+            form.OpenFile(path);
+            Assert.Equal(DialogResult.OK, ClickImport(form));
+            List<ElectiveSubject> subjects = new ElectiveSubjectBLL().GetElectiveSubjects().Rows.Cast<DataRow>().Select(row => new ElectiveSubject(row)).ToList();
+            Assert.Contains(subjects, subject => subject.WebSAMSCode == "#GEOG");
+            Assert.Contains(subjects, subject => subject.WebSAMSCode == "#ICT");
+        }
+    }
+}
