@@ -58,6 +58,7 @@ namespace NORDENIX.UI.Common
             // 
             this.dgvPreview.AllowUserToAddRows = false;
             this.dgvPreview.AllowUserToDeleteRows = false;
+            this.dgvPreview.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.DisplayedCells;
             this.dgvPreview.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvPreview.Name = "dgvPreview";
             this.dgvPreview.ReadOnly = true;

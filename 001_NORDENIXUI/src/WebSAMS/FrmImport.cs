@@ -54,16 +54,16 @@ namespace NORDENIX.UI.WebSAMS
         protected void SetPreviewData(FieldCollection fields, IEnumerable<Entity> entities)
         {
             List<Field> columns = fields.Enumerable.ToList();
-            dgvPreview.Rows.Clear();
-            dgvPreview.Columns.Clear();
+            DataTable preview = new DataTable();
             foreach (Field field in columns)
             {
-                dgvPreview.Columns.Add(field.ShortName, field.Description);
+                preview.Columns.Add(field.Description);
             }
             foreach (Entity entity in entities)
             {
-                dgvPreview.Rows.Add(columns.Select(field => entity[field]).ToArray());
+                preview.Rows.Add(columns.Select(field => entity[field] ?? DBNull.Value).ToArray());
             }
+            dgvPreview.DataSource = preview;
         }
 
         protected void ReportProgress(int percent)
