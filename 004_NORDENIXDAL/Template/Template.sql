@@ -616,8 +616,9 @@ CREATE PROCEDURE AccessControl_DeleteAllStudentForm3SubjectAcademicResult AS
 DELETE FROM Student_Form3_Subject_Academic_Result;
 
 -- J. Student_Particular
+-- The Find Student dialog also reads a Score column, which it keeps hidden; no table holds one.
 CREATE PROCEDURE AccessControl_GetStudentParticulars AS
-SELECT Student_Number, Student_Name, Gender, Class, Class_Number, Next_Year_Class, [Rank], Allocation_Order, Number_Of_Unit
+SELECT Student_Number, Student_Name, Gender, Class, Class_Number, Next_Year_Class, [Rank], Allocation_Order, Number_Of_Unit, Null AS Score
 FROM Student_Particular ORDER BY Student_Number;
 
 CREATE PROCEDURE AccessControl_GetStudentParticularByStudentNumber ([@Student_Number] Text(10)) AS

@@ -184,9 +184,7 @@ namespace NORDENIX.UI.Preference
             try
             {
                 frmFindStudentAdvanced frmFind = new frmFindStudentAdvanced();
-                MaskForm();
-                frmFind.ShowDialog(this);
-                RevealForm();
+                FrmMain.OpenDialogForm(frmFind);
                 if (frmFind.FindStudentResults != null && frmFind.FindStudentResults.Rows.Count > 0)
                 {
                     string studentNumber = frmFind.FindStudentResults.Rows[0]["Student_Number"].ToString();
@@ -210,17 +208,13 @@ namespace NORDENIX.UI.Preference
         {
             try
             {
-                MaskForm();
-                FrmImportWizard frmImport = new FrmImportWizard(FrmImportWizard.ImportDataType.StudentSelectedOption);
-                if (frmImport.ShowDialog(this) == DialogResult.OK)
+                if (FrmMain.OpenDialogForm(new FrmImportWizard(FrmImportWizard.ImportDataType.StudentSelectedOption)) == DialogResult.OK)
                 {
                     RefreshStudentOptions();
                 }
-                RevealForm();
             }
             catch (Exception ex)
             {
-                RevealForm();
                 ShowMessageBox(ex);
             }
         }
