@@ -1,0 +1,69 @@
+using NORDENIX.BLL.Main;
+using NORDENIX.BLL.Timeblock;
+using NORDENIX.MODEL.Main;
+using NORDENIX.MODEL.SubjectAllocation;
+using NORDENIX.MODEL.Timeblock;
+using NORDENIX.UI.Timeblock;
+using Xunit;
+
+namespace NORDENIX.Tests
+{
+    /// <summary>The jobs of the time-block page through the code it runs, on the small school.</summary>
+    public class TimeBlockPageTests
+    {
+        [Fact]
+        public void GeneratedLayoutsKeepTheRulesAndAreScoredAndStored()
+        {
+            using (new School())
+            {
+                BlockBLL blocks = new BlockBLL();
+                blocks.DeleteAllBlocks();
+                for (int i = 1; i <= 3; i++)
+                    Assert.True(blocks.InsertBlock(new Block("Block " + i, "Block " + i, (short)(i < 3 ? 3 : 2))));
+                SubjectGroupConstraintBLL constraints = new SubjectGroupConstraintBLL();
+                Assert.True(constraints.InsertSubjectGroupConstraint(new SubjectGroupConstraint("PHY1_1", "HIST1_1", 'S')));
+                Assert.True(constraints.InsertSubjectGroupConstraint(new SubjectGroupConstraint("BIO1_1", "ECON1_1", 'D')));
+                List<TimeBlockAssignment> pinned = new List<TimeBlockAssignment> { new TimeBlockAssignment(0, "ECON1_2", "Block 1", true) };
+
+                int made = FrmGenerateAndMaintainTimeBlock.GenerateLayouts(3, pinned, AllocationAlgorithmOption.OnePass, AllocationDistributionOption.Evenly, new List<string> { "Block 3" }, null);
+
+                List<TimeBlockResult> stored = new GenerateTimeBlockBLL().QueryTimeBlockResults().Values.ToList();
+                Assert.True(made >= 2);
+                Assert.Equal(Enumerable.Range(1, made).Select(i => "Combination " + i), stored.Select(r => r.Name));
+                foreach (TimeBlockResult result in stored)
+                {
+                    Dictionary<string, TimeBlockAssignment> layout = result.Assignments.ToDictionary(a => a.SubjectGroupCode);
+                    Assert.Equal(School.Groups.Select(g => g.Item1).OrderBy(g => g), layout.Keys.OrderBy(g => g));
+                    Assert.Equal(new[] { true, true, true, true }, new[] { layout["PHY1_1"].BlockCode == layout["HIST1_1"].BlockCode,
+                        layout["BIO1_1"].BlockCode != layout["ECON1_1"].BlockCode, layout["ECON1_2"].BlockCode == "Block 1", layout["ECON1_2"].Pinned });
+                    Assert.Equal(new object[] { "1", "2", "Block 3", TimeBlockResult.ResultStatus.ReadyToDisplay },
+                        new object[] { result.AlgorithmChoice, result.SubjectGroupDistribution, result.CompulsoryBlock, result.Status });
+                    // Scored by a simulated allocation: a share of the students' top choices met, as a percentage.
+                    Assert.InRange(result.SatisfactionRate.Value, 1, 100);
+                    Assert.NotNull(result.Rating);
+                }
+                Assert.Equal(made, stored.Select(r => string.Join(",", r.Assignments.OrderBy(a => a.SubjectGroupCode).Select(a => a.BlockCode))).Distinct().Count());
+            }
+        }
+
+        [Fact]
+        public void ConfirmingALayoutGivesTheGroupsItsBlocksAndUnconfirmsTheOther()
+        {
+            using (new School())
+            {
+                GenerateTimeBlockBLL timeBlocks = new GenerateTimeBlockBLL();
+                string[] columns = { "Block 1", "Block 2", "Block 3" };
+                timeBlocks.Import(School.Table(columns, new object[] { "BIO1_1", "CHEM1_1", "PHY1_1" }, new object[] { "ECON1_1", "ECON1_2", "HIST1_1" }), p => { });
+                timeBlocks.Import(School.Table(columns, new object[] { "CHEM1_1", "PHY1_1", "BIO1_1" }, new object[] { "HIST1_1", "ECON1_1", "ECON1_2" }), p => { });
+
+                FrmGenerateAndMaintainTimeBlock.ConfirmTimeBlockResult(2);
+                FrmGenerateAndMaintainTimeBlock.ConfirmTimeBlockResult(1);
+
+                Dictionary<int, TimeBlockResult> results = timeBlocks.QueryTimeBlockResults();
+                Assert.Equal(new[] { true, false }, new[] { results[1].IsConfirmed, results[2].IsConfirmed });
+                Assert.Equal(results[1].Assignments.Select(a => a.SubjectGroupCode + " " + a.BlockCode).OrderBy(a => a),
+                    new SubjectGroupBLL().GetSortedList().Values.Select(g => g.SubjectGroupCode + " " + g.BlockCode).OrderBy(a => a));
+            }
+        }
+    }
+}
