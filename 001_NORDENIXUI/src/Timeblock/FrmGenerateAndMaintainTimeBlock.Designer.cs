@@ -334,41 +334,48 @@ namespace NORDENIX.UI.Timeblock
             // colName
             // 
             this.colName.HeaderText = "Name";
+            this.colName.FillWeight = 200F;
             this.colName.Name = "colName";
             // 
             // colAlgorithm
             // 
             this.colAlgorithm.HeaderText = "Algorithm";
+            this.colAlgorithm.FillWeight = 90F;
             this.colAlgorithm.Name = "colAlgorithm";
             this.colAlgorithm.ReadOnly = true;
             // 
             // colDistribution
             // 
             this.colDistribution.HeaderText = "Distribution";
+            this.colDistribution.FillWeight = 100F;
             this.colDistribution.Name = "colDistribution";
             this.colDistribution.ReadOnly = true;
             // 
             // colCompulsoryBlock
             // 
             this.colCompulsoryBlock.HeaderText = "Compulsory Blocks";
+            this.colCompulsoryBlock.FillWeight = 110F;
             this.colCompulsoryBlock.Name = "colCompulsoryBlock";
             this.colCompulsoryBlock.ReadOnly = true;
             // 
             // colSatisfactionRate
             // 
             this.colSatisfactionRate.HeaderText = "Satisfaction Rate";
+            this.colSatisfactionRate.FillWeight = 130F;
             this.colSatisfactionRate.Name = "colSatisfactionRate";
             this.colSatisfactionRate.ReadOnly = true;
             // 
             // colRating
             // 
             this.colRating.HeaderText = "Rating";
+            this.colRating.FillWeight = 80F;
             this.colRating.Name = "colRating";
             this.colRating.ReadOnly = true;
             // 
             // colStatus
             // 
             this.colStatus.HeaderText = "Status";
+            this.colStatus.FillWeight = 100F;
             this.colStatus.Name = "colStatus";
             this.colStatus.ReadOnly = true;
             // 

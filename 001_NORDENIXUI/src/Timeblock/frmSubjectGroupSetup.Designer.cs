@@ -29,6 +29,7 @@ namespace NORDENIX.UI.Timeblock
             this.dgvGroups = new NORDENIX.UI.Common.Control.DataGridViews.NORDENIXDataGridView();
             this.colGroupCode = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colGroupSubject = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colGroupBlock = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colCapacity = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.pnlFunction.SuspendLayout();
             this.tlpMain.SuspendLayout();
@@ -82,8 +83,8 @@ namespace NORDENIX.UI.Timeblock
             // tlpMain
             // 
             this.tlpMain.ColumnCount = 2;
-            this.tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
-            this.tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
+            this.tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 55F));
+            this.tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 45F));
             this.tlpMain.Controls.Add(this.dgvSubjects, 0, 0);
             this.tlpMain.Controls.Add(this.dgvGroups, 1, 0);
             this.tlpMain.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -147,6 +148,7 @@ namespace NORDENIX.UI.Timeblock
             this.dgvGroups.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.colGroupCode,
             this.colGroupSubject,
+            this.colGroupBlock,
             this.colCapacity});
             this.dgvGroups.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvGroups.Name = "dgvGroups";
@@ -165,6 +167,12 @@ namespace NORDENIX.UI.Timeblock
             this.colGroupSubject.HeaderText = "Subject";
             this.colGroupSubject.Name = "colGroupSubject";
             this.colGroupSubject.ReadOnly = true;
+            // 
+            // colGroupBlock
+            // 
+            this.colGroupBlock.HeaderText = "Time Block";
+            this.colGroupBlock.Name = "colGroupBlock";
+            this.colGroupBlock.ReadOnly = true;
             // 
             // colCapacity
             // 
@@ -202,6 +210,7 @@ namespace NORDENIX.UI.Timeblock
         private NORDENIX.UI.Common.Control.DataGridViews.NORDENIXDataGridView dgvGroups;
         private System.Windows.Forms.DataGridViewTextBoxColumn colGroupCode;
         private System.Windows.Forms.DataGridViewTextBoxColumn colGroupSubject;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colGroupBlock;
         private System.Windows.Forms.DataGridViewTextBoxColumn colCapacity;
     }
 }

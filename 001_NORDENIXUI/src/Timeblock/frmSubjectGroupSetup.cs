@@ -72,7 +72,7 @@ namespace NORDENIX.UI.Timeblock
             {
                 SubjectGroup group = new SubjectGroup(row);
                 _originalGroups[group.SubjectGroupCode] = group;
-                dgvGroups.Rows.Add(group.SubjectGroupCode, group.ElectiveSubjectCode, group.ClassCapacity.ToString());
+                dgvGroups.Rows.Add(group.SubjectGroupCode, group.ElectiveSubjectCode, group.BlockCode, group.ClassCapacity.ToString());
             }
 
             dgvSubjects.ResetError();
@@ -97,7 +97,7 @@ namespace NORDENIX.UI.Timeblock
             List<DataGridViewRow> groupRows = dgvGroups.Rows.Cast<DataGridViewRow>().Where(r => r.Cells[colGroupSubject.Index].Value.ToString() == subjectCode).ToList();
             int insertAt = groupRows.Count > 0 ? groupRows.Last().Index + 1 : dgvGroups.Rows.Count;
             for (int i = groupRows.Count + 1; i <= count; i++)
-                dgvGroups.Rows.Insert(insertAt++, subjectCode + "_" + i, subjectCode, _subjectGroupBLL.GetDefaultClassSize().ToString());
+                dgvGroups.Rows.Insert(insertAt++, subjectCode + "_" + i, subjectCode, "", _subjectGroupBLL.GetDefaultClassSize().ToString());
             for (int i = groupRows.Count; i > count; i--)
                 dgvGroups.Rows.Remove(groupRows[i - 1]);
         }
