@@ -5,6 +5,8 @@ using System.Text;
 using System.Windows.Forms;
 using NORDENIX.BLL.Preparation;
 using NORDENIX.BLL.StudentInformation;
+using NORDENIX.BLL.SubjectAllocation;
+using NORDENIX.BLL.Timeblock;
 using NORDENIX.MODEL.Preparation;
 using NORDENIX.UI.Common;
 using NORDENIX.UI.WebSAMS;
@@ -23,9 +25,14 @@ namespace NORDENIX.Tests
             return path;
         }
 
-        /// <summary>The Import button's handler, as a click runs it.</summary>
-        private static DialogResult ClickImport(Form form)
+        /// <summary>Opens the file through the form, then runs the Import button's handler as a click does. A failure shows a
+        /// message box; the timer, run by the box's modal loop, closes it, so the test fails instead of waiting.</summary>
+        private static DialogResult OpenAndImport(Form form, Action open)
         {
+            using System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 3000 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(shown => shown != form).ToList().ForEach(shown => shown.Close());
+            timer.Start();
+            open();
             (form is FrmImport ? typeof(FrmImport) : form.GetType()).GetMethod("btnImport_Click", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(form, new object[] { null, EventArgs.Empty });
             return form.DialogResult;
@@ -41,15 +48,36 @@ namespace NORDENIX.Tests
             string path = Csv(school, "students.csv", "Student No.,Student Name,Gender,Class,Class No.,Next Year Class,Rank,No. of Elective Subjects",
                 "A1,Chan Tai Man,M,3A,1,4A,2,2", "A2,\"Lee, Siu Ming\",f,3B,7,4B,1,3");
             using FrmImportWizard wizard = new FrmImportWizard(FrmImportWizard.ImportDataType.StudentParticular);
-            wizard.OpenFile(path);
-            Assert.Equal(DialogResult.OK, ClickImport(wizard));
+            Assert.Equal(DialogResult.OK, OpenAndImport(wizard, () => wizard.OpenFile(path)));
             Assert.Equal(2, new StudentParticularBLL().GetStudentParticulars().Rows.Count);
             Assert.Equal("Lee, Siu Ming", Student("A2")["Student_Name"]);
             Assert.Equal("F", Student("A2")["Gender"]);
         }
 
         [Fact]
-        public void CloudSamsStudentFileImportsWithTheChosenNameAndRank()
+        public void WizardImportsAllocationOrderPerSubjectQueueInAFileOfThatMethod()
+        {
+            using School school = new School(1);
+            string path = Csv(school, "order.csv", "Student No.,BIO1 Order", "S1,2", "S2,1", "S3,NA");
+            using FrmImportWizard wizard = new FrmImportWizard(FrmImportWizard.ImportDataType.AllocationOrder);
+            Assert.Equal(DialogResult.OK, OpenAndImport(wizard, () => wizard.OpenFile(path)));
+            Assert.Equal(new[] { ("S1", 2), ("S2", 1) }, new StudentAllocationOrderBLL().GetStudentAllocationOrderDictionaryByOption()["BIO1"]
+                .Select(order => (order.StudentNumber, order.AllocationOrder)).OrderBy(order => order.Item1));
+        }
+
+        [Fact]
+        public void WizardShowsTimeBlockRowErrorsAndImportsNothing()
+        {
+            using School school = new School();
+            string path = Csv(school, "blocks.csv", "Block 1,Block 2,Block 3", "BIO1_1,CHEM1_1,PHY1_1", "BIO1_1,ECON1_2,HIST1_1");
+            int results = new GenerateTimeBlockBLL().QueryTimeBlockResults().Count;
+            using FrmImportWizard wizard = new FrmImportWizard(FrmImportWizard.ImportDataType.TimeBlock);
+            Assert.NotEqual(DialogResult.OK, OpenAndImport(wizard, () => wizard.OpenFile(path)));
+            Assert.Equal(results, new GenerateTimeBlockBLL().QueryTimeBlockResults().Count);
+        }
+
+        [Fact]
+        public void CloudSamsStudentFileImportsByEnglishNameAndFirstRank()
         {
             using School school = new School();
             string ranks = string.Join(",", Enumerable.Range(1, 26).Select(i => "Rank_ATA" + i));
@@ -58,8 +86,7 @@ namespace NORDENIX.Tests
                 "#S2021001,Chan Tai Man,陳大文,M,3A,1,4A,5,12" + new string(',', 24 + 25), "#S2021002,Lee Siu Ming,李小明,F,3A,2,4B,3,9" + new string(',', 24 + 25),
                 new string(',', 6 + 26 + 25));
             using FrmImportStudent form = new FrmImportStudent();
-            form.OpenFile(path);
-            Assert.Equal(DialogResult.OK, ClickImport(form));
+            Assert.Equal(DialogResult.OK, OpenAndImport(form, () => form.OpenFile(path)));
             Assert.Equal(2, new StudentParticularBLL().GetStudentParticulars().Rows.Count);
             Assert.Equal("Chan Tai Man", Student("S2021001")["Student_Name"]);
             Assert.Equal("3", Student("S2021002")["Rank"].ToString());
@@ -72,8 +99,7 @@ namespace NORDENIX.Tests
             string path = Csv(school, "cloudsams-subjects.csv", "Subject_Code,Description_ENG,Description_CHI,Subject_Abbreviated_Name_ENG,Subject_Abbreviated_Name_CHI,Subject_Short_Name_ENG,Subject_Short_Name_CHI",
                 "#GEOG,Geography,地理,GEOG,地理,Geog,地理", "#ICT,Information and Communication Technology,資訊及通訊科技,ICT,資通,ICT,資通");
             using FrmImportSubject form = new FrmImportSubject();
-            form.OpenFile(path);
-            Assert.Equal(DialogResult.OK, ClickImport(form));
+            Assert.Equal(DialogResult.OK, OpenAndImport(form, () => form.OpenFile(path)));
             List<ElectiveSubject> subjects = new ElectiveSubjectBLL().GetElectiveSubjects().Rows.Cast<DataRow>().Select(row => new ElectiveSubject(row)).ToList();
             Assert.Contains(subjects, subject => subject.WebSAMSCode == "#GEOG");
             Assert.Contains(subjects, subject => subject.WebSAMSCode == "#ICT");
