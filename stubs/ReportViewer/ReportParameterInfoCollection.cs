@@ -1,4 +1,5 @@
 // Stand-in for a report's parameters as the report sees them, looked up by name.
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 
@@ -7,6 +8,10 @@ namespace Microsoft.Reporting.WinForms
     public sealed class ReportParameterInfoCollection : ReadOnlyCollection<ReportParameterInfo>
     {
         public ReportParameterInfoCollection() : base(new ReportParameterInfo[0])
+        {
+        }
+
+        internal ReportParameterInfoCollection(IList<ReportParameterInfo> parameters) : base(parameters)
         {
         }
 
