@@ -1,5 +1,5 @@
 // Stand-in for the ReportViewer control's ReportParameter type: only the constructor the report
-// generators call. No renderer is rebuilt; the UI will add the viewer and local report later.
+// generators call. No report layout is rendered, so LocalReport.SetParameters takes them unused.
 namespace Microsoft.Reporting.WinForms
 {
     public sealed class ReportParameter
