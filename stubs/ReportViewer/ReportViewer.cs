@@ -1,6 +1,6 @@
 // Stand-in for the ReportViewer control. It renders no report layout (.rdlc): RefreshReport shows the
 // report's name and, under it, the rows of each of its data sources in a grid (a DataTable as it is,
-// other rows by their public properties). Selecting a row of the first (main) data source raises
+// other rows by their public properties). Selecting (or clicking) a row of the first (main) data source raises
 // LocalReport.SubreportProcessing with that row's values as parameters by column name and shows the
 // data sources the handler adds under the main grid. The Export list holds the formats LocalReport
 // renders and leaves visible (Excel .xls and .xlsx); ExportDialog asks for a file name and writes it.
@@ -20,6 +20,7 @@ namespace Microsoft.Reporting.WinForms
         private readonly Panel pnlData = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
         private readonly List<Control> subreportControls = new List<Control>();
         private DataGridView mainGrid;
+        private DataRowView subreportRow;
 
         public ReportViewer()
         {
@@ -55,8 +56,12 @@ namespace Microsoft.Reporting.WinForms
                 DataGridView grid = (DataGridView)AddDataSource(dataSource, 0)[1];
                 mainGrid = mainGrid ?? grid;
             }
+            subreportRow = null;
             if (mainGrid != null && LocalReport.HasSubreport)
+            {
                 mainGrid.SelectionChanged += (sender, e) => ShowSubreport();
+                mainGrid.CellClick += (sender, e) => ShowSubreport();
+            }
             btnExport.DropDownItems.Clear();
             foreach (RenderingExtension extension in LocalReport.ListRenderingExtensions().Where(format => format.Visible))
                 btnExport.DropDownItems.Add("Excel (." + LocalReport.FileNameExtension(extension.Name) + ")", null, (sender, e) => Export(extension));
@@ -81,8 +86,9 @@ namespace Microsoft.Reporting.WinForms
 
         private void ShowSubreport()
         {
-            if (!(mainGrid.CurrentRow?.DataBoundItem is DataRowView rowView))
+            if (!(mainGrid.CurrentRow?.DataBoundItem is DataRowView rowView) || rowView == subreportRow)
                 return;
+            subreportRow = rowView;
             foreach (Control control in subreportControls)
             {
                 pnlData.Controls.Remove(control);
