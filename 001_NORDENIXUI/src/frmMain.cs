@@ -73,7 +73,6 @@ namespace NORDENIX.UI
             ToolStripMenuItem mnuAllocation = AddMenu("Allocation");
             AddItem(mnuAllocation, "Allocation Order", true, () => ShowPage(new SubjectAllocation.FrmMaintainStudentAllocationOrder()));
             AddItem(mnuAllocation, "Fix / Unfix Subjects", true, () => ShowPage(new SubjectAllocation.FrmFixUnfixSubjects()));
-            AddItem(mnuAllocation, "Generate Allocation Order...", true, () => GenerateAllocationOrder());
             AddItem(mnuAllocation, "Allocation Result Listing...", true, () => OpenDialogForm(new Report.AllocationResultReportPrintPreview { Width = (int)(Width * 0.8), Height = (int)(Height * 0.8) }));
 
             ToolStripMenuItem mnuReports = AddMenu("Reports");
@@ -189,21 +188,6 @@ namespace NORDENIX.UI
                 }
             }
             return true;
-        }
-
-        /// <summary>
-        /// The dialog of the allocation-order page, here for every offered option.
-        /// </summary>
-        private void GenerateAllocationOrder()
-        {
-            OfferOptionBLL offerOptionBLL = new OfferOptionBLL();
-            DataTable offerOptions = offerOptionBLL.GetOfferOptionsAndShortName();
-            OpenDialogForm(new SubjectAllocation.FrmGenerationAllocationOrderMethod
-            {
-                OfferOptionBLL = offerOptionBLL,
-                OfferOptionSource = offerOptions,
-                SelectedSubjectList = offerOptions.AsEnumerable().Select(row => row["Option_Code"].ToString()).ToList(),
-            });
         }
 
         #endregion
