@@ -350,7 +350,7 @@ namespace NORDENIX.UI.SubjectAllocation
             dgvGenAllocationOrderMethod.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             cellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             cellStyle.BackColor = Color.White;
-            cellStyle.Font = new Font("Segoe UI", 16F, FontStyle.Regular, GraphicsUnit.Point);
+            cellStyle.Font = new Font("Segoe UI", 16F, FontStyle.Regular, GraphicsUnit.Pixel);
             cellStyle.ForeColor = Color.FromArgb(54, 54, 54);
             cellStyle.SelectionBackColor = Color.FromArgb(203, 228, 255);
             cellStyle.SelectionForeColor = Color.FromArgb(54, 54, 54);

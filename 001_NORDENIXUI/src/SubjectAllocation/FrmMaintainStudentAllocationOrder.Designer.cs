@@ -259,6 +259,7 @@ namespace NORDENIX.UI.SubjectAllocation
             this.Controls.Add(this.pnlFunctionButtons);
             this.Controls.Add(this.nordenixBreadcrumb1);
             this.Name = "FrmMaintainStudentAllocationOrder";
+            this.saveMsg = "Do you want to save the data before closing the Allocation Order form?";
             this.Text = "Allocation Order";
             this.Load += new System.EventHandler(this.FrmMaintainStudentAllocationOrder_Load);
             this.pnlFunctionButtons.ResumeLayout(false);

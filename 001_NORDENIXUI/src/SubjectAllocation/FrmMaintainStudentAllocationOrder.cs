@@ -72,7 +72,10 @@ namespace NORDENIX.UI.SubjectAllocation
             }
             else
             {
-                _orders = new StudentParticularBLL().GetStudentOrderByAllocationOrder().DefaultView.ToTable(false, "Student_Number", "Student_Name", "Rank", "Allocation_Order");
+                _orders = OrderTable();
+                foreach (DataRow student in new StudentParticularBLL().GetStudentOrderByAllocationOrder().Rows)
+                    _orders.Rows.Add(student["Student_Number"], student["Student_Name"], student["Rank"], student["Allocation_Order"]);
+                _orders.AcceptChanges();
                 dgvAllocationOrder.DataSource = _orders;
             }
             lblReadiness.Text = new StudentAllocationOrderBLL().IsStudentAllocationOrderReady(new StudentParticularBLL()) ? "" : getMsg.getError("Err0502a");
@@ -88,11 +91,7 @@ namespace NORDENIX.UI.SubjectAllocation
             SortedList<string, StudentParticular> students = new StudentParticularBLL().SortedList;
             Dictionary<string, List<StudentSelectedOption>> choices = new StudentSelectedOptionBLL().GetDictionaryInOptionCode();
             Dictionary<string, List<StudentAllocationOrderByOption>> stored = new StudentAllocationOrderBLL().GetStudentAllocationOrderDictionaryByOption();
-            DataTable orders = new DataTable();
-            orders.Columns.Add("Student_Number", typeof(string));
-            orders.Columns.Add("Student_Name", typeof(string));
-            orders.Columns.Add("Rank", typeof(int));
-            orders.Columns.Add("Allocation_Order", typeof(int));
+            DataTable orders = OrderTable();
             orders.Columns.Add("Option_Code", typeof(string));
             foreach (DataRow option in _offerOptions.Select("Offer = True"))
             {
@@ -107,6 +106,17 @@ namespace NORDENIX.UI.SubjectAllocation
                 }
             }
             orders.AcceptChanges();
+            return orders;
+        }
+
+        /// <summary>
+        /// The orders as the user types them: text, checked when saved.
+        /// </summary>
+        private static DataTable OrderTable()
+        {
+            DataTable orders = new DataTable();
+            foreach (string column in new[] { "Student_Number", "Student_Name", "Rank", "Allocation_Order" })
+                orders.Columns.Add(column, typeof(string));
             return orders;
         }
 
@@ -154,8 +164,8 @@ namespace NORDENIX.UI.SubjectAllocation
 
         /// <summary>
         /// Writes the edited orders: the changed students under overall ranking, the whole order
-        /// of each changed option under subject queue. A student left without an order under
-        /// overall ranking fails the save.
+        /// of each changed option under subject queue (a student left without one has none). An
+        /// order that is not a whole number, or missing under overall ranking, fails the save.
         /// </summary>
         private bool SaveAllocationOrder()
         {
@@ -170,10 +180,18 @@ namespace NORDENIX.UI.SubjectAllocation
                     if (_bySubjectQueue)
                     {
                         List<string> optionCodes = changes.AsEnumerable().Select(row => row["Option_Code"].ToString()).Distinct().ToList();
+                        List<StudentAllocationOrderByOption> orders = new List<StudentAllocationOrderByOption>();
+                        foreach (DataRow row in _orders.Rows)
+                        {
+                            string order = row["Allocation_Order"].ToString().Trim();
+                            if (!optionCodes.Contains(row["Option_Code"].ToString()) || order.Length == 0)
+                                continue;
+                            if (!int.TryParse(order, out int allocationOrder))
+                                throw new NORDENIXExclamationException("Err0502b");
+                            orders.Add(new StudentAllocationOrderByOption(row["Student_Number"].ToString(), row["Option_Code"].ToString(), allocationOrder));
+                        }
                         StudentAllocationOrderBLL studentAllocationOrderBLL = new StudentAllocationOrderBLL();
-                        if (!studentAllocationOrderBLL.DeleteByOptionCodes(optionCodes) || !studentAllocationOrderBLL.InsertStudentAllocationOrder(_orders.AsEnumerable()
-                            .Where(row => optionCodes.Contains(row["Option_Code"].ToString()) && row["Allocation_Order"] != DBNull.Value)
-                            .Select(row => new StudentAllocationOrderByOption(row["Student_Number"].ToString(), row["Option_Code"].ToString(), (int)row["Allocation_Order"]))))
+                        if (!studentAllocationOrderBLL.DeleteByOptionCodes(optionCodes) || !studentAllocationOrderBLL.InsertStudentAllocationOrder(orders))
                             throw new NORDENIXExclamationException("Err0011");
                     }
                     else if (!new StudentParticularBLL().BatchUpdateAllocationOrder(changes))
