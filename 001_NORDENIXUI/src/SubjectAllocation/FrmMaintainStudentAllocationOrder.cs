@@ -67,7 +67,10 @@ namespace NORDENIX.UI.SubjectAllocation
                 _offerOptions = _offerOptionBLL.GetOfferOptionsAndShortName();
                 _offerOptions.Columns.Add("Subject", typeof(string), "ISNULL(Short_Name, Description)");
                 _orders = GetOrdersByOption();
+                int currentOption = dgvOptions.CurrentRow == null ? 0 : dgvOptions.CurrentRow.Index;
                 dgvOptions.DataSource = new DataView(_offerOptions, "Offer = True", "", DataViewRowState.CurrentRows);
+                if (currentOption < dgvOptions.Rows.Count)
+                    dgvOptions.CurrentCell = dgvOptions.Rows[currentOption].Cells[0];
                 ShowOptionOrders();
             }
             else
