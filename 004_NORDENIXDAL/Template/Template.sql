@@ -456,11 +456,12 @@ DELETE FROM Elective_Subject WHERE Elective_Subject_Code = [@Elective_Subject_Co
 CREATE PROCEDURE AccessControl_GetOfferOptions AS
 SELECT Option_Code, Description, Elective_Subject_Code, [Type], Offer, RankBy FROM Offer_Option ORDER BY Option_Code;
 
+-- The option form prints the combined option ('C') in its first row, so it comes first.
 CREATE PROCEDURE AccessControl_GetOfferOptionsAndShortName AS
 SELECT Offer_Option.Option_Code, Offer_Option.Description, Offer_Option.Elective_Subject_Code, Offer_Option.[Type], Offer_Option.Offer,
   Offer_Option.RankBy, Elective_Subject.Short_Name
 FROM Offer_Option LEFT JOIN Elective_Subject ON Offer_Option.Elective_Subject_Code = Elective_Subject.Elective_Subject_Code
-ORDER BY Offer_Option.[Type] DESC, Elective_Subject.Seq, Offer_Option.Option_Code;
+ORDER BY Offer_Option.[Type], Elective_Subject.Seq, Offer_Option.Option_Code;
 
 CREATE PROCEDURE AccessControl_GetOfferOptionByOptionCode ([@Option_Code] Text(10)) AS
 SELECT Option_Code, Description, Elective_Subject_Code, [Type], Offer, RankBy FROM Offer_Option WHERE Option_Code = [@Option_Code];

@@ -396,7 +396,7 @@ namespace NORDENIX.UI.Preparation
 
         private void importWSAMtoolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Import(null); // PENDING-MERGE new WebSAMS.FrmImportSubject()
+            Import(new WebSAMS.FrmImportSubject());
         }
     }
 }

@@ -78,6 +78,8 @@ namespace NORDENIX.UI.Preparation
             // 
             // importStudentParticularsToolStripMenuItem
             // 
+            this.importStudentParticularsToolStripMenuItem.Font = new System.Drawing.Font("Segoe UI Semibold", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
+            this.importStudentParticularsToolStripMenuItem.ForeColor = System.Drawing.Color.FromArgb(62, 62, 62);
             this.importStudentParticularsToolStripMenuItem.Name = "importStudentParticularsToolStripMenuItem";
             this.importStudentParticularsToolStripMenuItem.Size = new System.Drawing.Size(240, 36);
             this.importStudentParticularsToolStripMenuItem.Text = "Student Particulars";
@@ -85,6 +87,8 @@ namespace NORDENIX.UI.Preparation
             // 
             // importS3AcademicResultsToolStripMenuItem
             // 
+            this.importS3AcademicResultsToolStripMenuItem.Font = new System.Drawing.Font("Segoe UI Semibold", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
+            this.importS3AcademicResultsToolStripMenuItem.ForeColor = System.Drawing.Color.FromArgb(62, 62, 62);
             this.importS3AcademicResultsToolStripMenuItem.Name = "importS3AcademicResultsToolStripMenuItem";
             this.importS3AcademicResultsToolStripMenuItem.Size = new System.Drawing.Size(240, 36);
             this.importS3AcademicResultsToolStripMenuItem.Text = "S3 Academic Results";

@@ -266,7 +266,7 @@ namespace NORDENIX.UI.Preparation
 
         private void importWSAMtoolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Import(null); // PENDING-MERGE new WebSAMS.FrmImportStudent()
+            Import(new WebSAMS.FrmImportStudent());
         }
     }
 }
