@@ -1,4 +1,5 @@
 using System.Data;
+using System.Reflection;
 using System.Windows.Forms;
 using NORDENIX.BLL.Preparation;
 using NORDENIX.BLL.StudentInformation;
@@ -15,8 +16,10 @@ namespace NORDENIX.Tests
     /// deleted in their grids, then the page's own Save.</summary>
     public class PreparationPageTests
     {
-        private static DataTable Rows(BaseForm page, string grid) =>
-            (DataTable)page.GetAllChildren(page).OfType<NORDENIXDataGridView>().Single(g => g.Name == grid).DataSource;
+        private static NORDENIXDataGridView Grid(BaseForm page, string name) =>
+            page.GetAllChildren(page).OfType<NORDENIXDataGridView>().Single(grid => grid.Name == name);
+
+        private static DataTable Rows(BaseForm page, string grid) => (DataTable)Grid(page, grid).DataSource;
 
         private static DataRow Add(DataTable table, params (string, object)[] values)
         {
@@ -46,7 +49,10 @@ namespace NORDENIX.Tests
                 page.Show();
                 DataTable students = Rows(page, "dgvStudentParticulars");
                 students.Select("Student_Number = 'S1'")[0]["Student_Name"] = "Chan Tai Man";
-                students.Select("Student_Number = 'S2'")[0].Delete();
+                // Deleted as the Delete button deletes the row that holds the current cell.
+                NORDENIXDataGridView grid = Grid(page, "dgvStudentParticulars");
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(row => row.Cells["Student_Number"].Value.ToString() == "S2").Cells[0];
+                typeof(frmStudentPaticular).GetMethod("btnDelete_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty });
                 // The number of electives is left to the file's usual 2.
                 Add(students, ("Student_Number", "S8"), ("Student_Name", "Lee Siu Ling"), ("Gender", "f"), ("Class", "3B"), ("Rank", 8));
                 Assert.True(Save(page));

@@ -353,7 +353,7 @@ namespace NORDENIX.UI.Preparation
                 return;
             }
             foreach (DataGridViewRow row in rows)
-                grid.Rows.Remove(row);
+                ((DataRowView)row.DataBoundItem).Row.Delete();
         }
 
         /// <summary>

@@ -186,7 +186,7 @@ namespace NORDENIX.UI.Preparation
                 return;
             }
             foreach (DataGridViewRow row in rows)
-                dgvStudentParticulars.Rows.Remove(row);
+                ((DataRowView)row.DataBoundItem).Row.Delete();
         }
 
         /// <summary>
