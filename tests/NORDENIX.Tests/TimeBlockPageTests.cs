@@ -1,8 +1,11 @@
+using System.Data;
+using System.Windows.Forms;
 using NORDENIX.BLL.Main;
 using NORDENIX.BLL.Timeblock;
 using NORDENIX.MODEL.Main;
 using NORDENIX.MODEL.SubjectAllocation;
 using NORDENIX.MODEL.Timeblock;
+using NORDENIX.UI.Common.Control.DataGridViews;
 using NORDENIX.UI.Timeblock;
 using Xunit;
 
@@ -63,6 +66,36 @@ namespace NORDENIX.Tests
                 Assert.Equal(new[] { true, false }, new[] { results[1].IsConfirmed, results[2].IsConfirmed });
                 Assert.Equal(results[1].Assignments.Select(a => a.SubjectGroupCode + " " + a.BlockCode).OrderBy(a => a),
                     new SubjectGroupBLL().GetSortedList().Values.Select(g => g.SubjectGroupCode + " " + g.BlockCode).OrderBy(a => a));
+            }
+        }
+
+        [Fact]
+        public void FewerGroupsDropTheConstraintsOfTheGroupsGoneAndLayoutsStillGenerate()
+        {
+            using (new School())
+            using (frmSubjectGroupSetup page = new frmSubjectGroupSetup())
+            {
+                SubjectGroupConstraintBLL constraints = new SubjectGroupConstraintBLL();
+                Assert.True(constraints.InsertSubjectGroupConstraint(new SubjectGroupConstraint("PHY1_1", "HIST1_1", 'S')));
+                Assert.True(constraints.InsertSubjectGroupConstraint(new SubjectGroupConstraint("BIO1_1", "ECON1_2", 'D')));
+                BlockBLL blocks = new BlockBLL();
+                blocks.DeleteAllBlocks();
+                for (int i = 1; i <= 3; i++)
+                    Assert.True(blocks.InsertBlock(new Block("Block " + i, "Block " + i, (short)(i < 3 ? 2 : 1))));
+                page.Show();
+                // ECON1 down to one group, typed in the subjects' grid; the page's Save shows its success box, which
+                // the timer closes.
+                NORDENIXDataGridView subjects = page.GetAllChildren(page).OfType<NORDENIXDataGridView>().Single(grid => grid.Name == "dgvSubjects");
+                subjects.Rows.Cast<DataGridViewRow>().Single(row => row.Cells[0].Value.ToString() == "ECON1").Cells["colNoOfGroups"].Value = "1";
+                using System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 3000 };
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(shown => shown != page).ToList().ForEach(shown => shown.Close());
+                timer.Start();
+                Assert.True(page.saveAction());
+
+                Assert.Equal(new[] { "PHY1_1 HIST1_1 S" }, constraints.GetSubjectGroupConstraints().Rows.Cast<DataRow>()
+                    .Select(row => row["Subject_Group_Code_1"] + " " + row["Subject_Group_Code_2"] + " " + row["Action"]));
+                Assert.Equal(1, FrmGenerateAndMaintainTimeBlock.GenerateLayouts(1, new List<TimeBlockAssignment>(), AllocationAlgorithmOption.OnePass,
+                    AllocationDistributionOption.Evenly, new List<string>(), null));
             }
         }
     }

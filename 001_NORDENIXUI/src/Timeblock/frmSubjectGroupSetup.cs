@@ -5,7 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using NORDENIX.BLL.Main;
 using NORDENIX.BLL.Preparation;
+using NORDENIX.BLL.Timeblock;
 using NORDENIX.MODEL.Main;
+using NORDENIX.MODEL.Timeblock;
 
 namespace NORDENIX.UI.Timeblock
 {
@@ -138,6 +140,19 @@ namespace NORDENIX.UI.Timeblock
                     {
                         if (!_subjectGroupBLL.InsertSubjectGroup(group))
                             throw new NORDENIXErrorException("Err0011");
+                    }
+                    // A constraint naming a group that is gone would stop the time-block solver.
+                    SubjectGroupConstraintBLL constraintBLL = new SubjectGroupConstraintBLL();
+                    List<DataRow> constraints = constraintBLL.GetSubjectGroupConstraints().Rows.Cast<DataRow>().ToList();
+                    List<DataRow> kept = constraints.Where(r => groups.ContainsKey(r["Subject_Group_Code_1"].ToString()) && groups.ContainsKey(r["Subject_Group_Code_2"].ToString())).ToList();
+                    if (kept.Count < constraints.Count)
+                    {
+                        constraintBLL.DeleteAllBlocks();
+                        foreach (DataRow row in kept)
+                        {
+                            if (!constraintBLL.InsertSubjectGroupConstraint(new SubjectGroupConstraint(row["Subject_Group_Code_1"].ToString(), row["Subject_Group_Code_2"].ToString(), row["Action"].ToString()[0])))
+                                throw new NORDENIXErrorException("Err0011");
+                        }
                     }
                 }
                 else
