@@ -66,6 +66,16 @@ namespace NORDENIX.Tests
                 Assert.Equal(new[] { true, false }, new[] { results[1].IsConfirmed, results[2].IsConfirmed });
                 Assert.Equal(results[1].Assignments.Select(a => a.SubjectGroupCode + " " + a.BlockCode).OrderBy(a => a),
                     new SubjectGroupBLL().GetSortedList().Values.Select(g => g.SubjectGroupCode + " " + g.BlockCode).OrderBy(a => a));
+
+                // ECON1_2 removed, as the Subject Groups page rebuilds the groups: layout 2 names it, so it is refused
+                // and layout 1 stays confirmed, its blocks with the groups.
+                SubjectGroupBLL groups = new SubjectGroupBLL();
+                List<SubjectGroup> kept = groups.GetSortedList().Values.Where(g => g.SubjectGroupCode != "ECON1_2").ToList();
+                groups.DeleteAllSubjectGroups();
+                Assert.True(kept.All(groups.InsertSubjectGroup));
+                Assert.Throws<NORDENIXExclamationException>(() => FrmGenerateAndMaintainTimeBlock.ConfirmTimeBlockResult(2));
+                Assert.True(timeBlocks.QueryTimeBlockResults()[1].IsConfirmed);
+                Assert.Equal(kept.Select(g => g.BlockCode), groups.GetSortedList().Values.Select(g => g.BlockCode));
             }
         }
 

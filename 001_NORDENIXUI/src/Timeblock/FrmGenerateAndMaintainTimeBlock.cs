@@ -428,17 +428,21 @@ namespace NORDENIX.UI.Timeblock
         {
             GenerateTimeBlockBLL generateTimeBlockBLL = new GenerateTimeBlockBLL();
             Dictionary<int, TimeBlockResult> results = generateTimeBlockBLL.QueryTimeBlockResults();
+            TimeBlockResult result = results[id];
+            SubjectGroupBLL subjectGroupBLL = new SubjectGroupBLL();
+            // A layout made before the groups were rebuilt may name a group that is gone: nothing is changed.
+            SortedList<string, SubjectGroup> groups = subjectGroupBLL.GetSortedList();
+            if (result.Assignments.Any(a => !groups.ContainsKey(a.SubjectGroupCode)))
+                throw new NORDENIXExclamationException("Err0422");
             foreach (TimeBlockResult other in results.Values.Where(r => r.IsConfirmed && r.Id != id))
             {
                 other.Status = TimeBlockResult.ResultStatus.ReadyToDisplay;
                 if (!generateTimeBlockBLL.UpdateTimeResult(other))
                     throw new NORDENIXErrorException("Err0418");
             }
-            TimeBlockResult result = results[id];
             result.Status = TimeBlockResult.ResultStatus.MarkAsConfirmed;
             if (!generateTimeBlockBLL.UpdateTimeResult(result))
                 throw new NORDENIXErrorException("Err0418");
-            SubjectGroupBLL subjectGroupBLL = new SubjectGroupBLL();
             subjectGroupBLL.UpdateAllSubjectGroupResetBlockCode();
             if (!subjectGroupBLL.UpdateSubjectGroups(result.Assignments.ToDictionary(a => a.SubjectGroupCode, a => a.BlockCode)))
                 throw new NORDENIXErrorException("Err0011");
