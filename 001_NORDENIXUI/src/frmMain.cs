@@ -76,6 +76,9 @@ namespace NORDENIX.UI
             AddItem(mnuAllocation, "Generate Allocation Order...", true, () => GenerateAllocationOrder());
             AddItem(mnuAllocation, "Allocation Result Listing...", true, () => OpenDialogForm(new Report.AllocationResultReportPrintPreview { Width = (int)(Width * 0.8), Height = (int)(Height * 0.8) }));
 
+            ToolStripMenuItem mnuTimetable = AddMenu("Timetable");
+            AddItem(mnuTimetable, "Timetable", true, () => ShowPage(new Timetable.FrmStudentTimeTable()));
+
             ToolStripMenuItem mnuReports = AddMenu("Reports");
             AddItem(mnuReports, "Reports", true, () => ShowPage(new Report.FrmReportListing()));
 

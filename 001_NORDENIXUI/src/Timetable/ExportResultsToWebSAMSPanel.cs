@@ -6,9 +6,6 @@ using System.IO;
 using System.Collections.Generic;
 
 using NORDENIX.COMMON;
-using NORDENIX.COMMON.Logging;
-using NORDENIX.COMMON.CommandInput;
-using NORDENIX.UI.Common.Utilities;
 using NORDENIX.UI.Common.Control;
 using NORDENIX.MODEL;
 using NORDENIX.MODEL.Main;
