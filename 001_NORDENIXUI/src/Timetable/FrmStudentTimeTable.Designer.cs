@@ -17,6 +17,8 @@ namespace NORDENIX.UI.Timetable
         {
             this.nordenixBreadcrumb1 = new NORDENIX.UI.Common.Control.Breadcrumbs.NORDENIXBreadcrumb();
             this.tabTimeTable = new System.Windows.Forms.TabControl();
+            this.tpManageTimeTable = new System.Windows.Forms.TabPage();
+            this.manageTimeTablePanel = new NORDENIX.UI.Timetable.ManageTimeTablePanel();
             this.tpPrintTimeTable = new System.Windows.Forms.TabPage();
             this.printTimeTablePanel = new NORDENIX.UI.Timetable.PrintTimeTablePanel();
             this.tpExportTimeBlock = new System.Windows.Forms.TabPage();
@@ -24,6 +26,7 @@ namespace NORDENIX.UI.Timetable
             this.tpExportAllocation = new System.Windows.Forms.TabPage();
             this.exportAllocationPanel = new NORDENIX.UI.Timetable.ExportResultsToWebSAMSPanel();
             this.tabTimeTable.SuspendLayout();
+            this.tpManageTimeTable.SuspendLayout();
             this.tpPrintTimeTable.SuspendLayout();
             this.tpExportTimeBlock.SuspendLayout();
             this.tpExportAllocation.SuspendLayout();
@@ -44,6 +47,7 @@ namespace NORDENIX.UI.Timetable
             // 
             // tabTimeTable
             // 
+            this.tabTimeTable.Controls.Add(this.tpManageTimeTable);
             this.tabTimeTable.Controls.Add(this.tpPrintTimeTable);
             this.tabTimeTable.Controls.Add(this.tpExportTimeBlock);
             this.tabTimeTable.Controls.Add(this.tpExportAllocation);
@@ -54,6 +58,19 @@ namespace NORDENIX.UI.Timetable
             this.tabTimeTable.SelectedIndex = 0;
             this.tabTimeTable.Size = new System.Drawing.Size(1300, 718);
             this.tabTimeTable.TabIndex = 1;
+            // 
+            // tpManageTimeTable
+            // 
+            this.tpManageTimeTable.Controls.Add(this.manageTimeTablePanel);
+            this.tpManageTimeTable.Name = "tpManageTimeTable";
+            this.tpManageTimeTable.Text = "Timetables";
+            this.tpManageTimeTable.UseVisualStyleBackColor = true;
+            // 
+            // manageTimeTablePanel
+            // 
+            this.manageTimeTablePanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.manageTimeTablePanel.Name = "manageTimeTablePanel";
+            this.manageTimeTablePanel.TabIndex = 0;
             // 
             // tpPrintTimeTable
             // 
@@ -104,6 +121,7 @@ namespace NORDENIX.UI.Timetable
             this.Name = "FrmStudentTimeTable";
             this.Text = "Timetable";
             this.tabTimeTable.ResumeLayout(false);
+            this.tpManageTimeTable.ResumeLayout(false);
             this.tpPrintTimeTable.ResumeLayout(false);
             this.tpExportTimeBlock.ResumeLayout(false);
             this.tpExportAllocation.ResumeLayout(false);
@@ -112,6 +130,8 @@ namespace NORDENIX.UI.Timetable
 
         private NORDENIX.UI.Common.Control.Breadcrumbs.NORDENIXBreadcrumb nordenixBreadcrumb1;
         private System.Windows.Forms.TabControl tabTimeTable;
+        private System.Windows.Forms.TabPage tpManageTimeTable;
+        private NORDENIX.UI.Timetable.ManageTimeTablePanel manageTimeTablePanel;
         private System.Windows.Forms.TabPage tpPrintTimeTable;
         private NORDENIX.UI.Timetable.PrintTimeTablePanel printTimeTablePanel;
         private System.Windows.Forms.TabPage tpExportTimeBlock;

@@ -24,6 +24,10 @@ namespace NORDENIX.UI.Timetable
         {
             InitializeComponent();
 
+            manageTimeTablePanel.TimetableHeaderBLL = _timetableHeaderBLL;
+            manageTimeTablePanel.TimetableDetailBLL = _timetableDetailBLL;
+            manageTimeTablePanel.TimetableImported = TimetableImported;
+
             printTimeTablePanel.TimetableHeaderBLL = _timetableHeaderBLL;
             printTimeTablePanel.TimetableDetailBLL = _timetableDetailBLL;
             printTimeTablePanel.SubjectGroupBLL = _subjectGroupBLL;
@@ -40,6 +44,15 @@ namespace NORDENIX.UI.Timetable
 
             SetDoubleBuffering();
             nordenixBreadcrumb1.ParentBaseForm = this;
+        }
+
+        /// <summary>
+        /// After an import both timetable lists are read again.
+        /// </summary>
+        private void TimetableImported()
+        {
+            manageTimeTablePanel.ReloadTimeTableID();
+            printTimeTablePanel.ReloadTimeTableID();
         }
 
         public void ShowErrorMessage(Exception ex)

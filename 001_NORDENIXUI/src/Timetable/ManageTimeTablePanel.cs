@@ -1,6 +1,3 @@
-using NORDENIX.Common.Extensions;
-using NORDENIX.Global;
-using NORDENIX.UI.Common.Extensions;
 using System.ComponentModel;
 using System.Data;
 using System.Data.OleDb;
