@@ -72,9 +72,8 @@ namespace NORDENIX.UI
 
             ToolStripMenuItem mnuAllocation = AddMenu("Allocation");
             AddItem(mnuAllocation, "Allocation Order", true, () => ShowPage(new SubjectAllocation.FrmMaintainStudentAllocationOrder()));
-            AddItem(mnuAllocation, "Fix / Unfix Subjects", true, () => ShowPage(new SubjectAllocation.FrmFixUnfixSubjects()));
+            AddItem(mnuAllocation, "Allocate Subjects to Students", true, () => ShowPage(new SubjectAllocation.FrmAllocateSubjectsToStudents()));
             AddItem(mnuAllocation, "Generate Allocation Order...", true, () => GenerateAllocationOrder());
-            AddItem(mnuAllocation, "Allocation Result Listing...", true, () => OpenDialogForm(new Report.AllocationResultReportPrintPreview { Width = (int)(Width * 0.8), Height = (int)(Height * 0.8) }));
 
             ToolStripMenuItem mnuReports = AddMenu("Reports");
             AddItem(mnuReports, "Reports", true, () => ShowPage(new Report.FrmReportListing()));

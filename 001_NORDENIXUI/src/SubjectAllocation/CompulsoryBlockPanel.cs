@@ -28,13 +28,13 @@ namespace NORDENIX.UI.SubjectAllocation
                 {
                     _mandatBlocks.Clear();
                     List<Block> blocks = new List<Block>(_blockBLL.SortedList.Values);
-                    // Item i corresponds to block i - 1 in SortedList order, and item 0 is
-                    // skipped. The combo items must be added in that same order.
-                    for (int i = 1; i < this.cboMandatoryBlock.CheckBoxItems.Count; i++)
+                    // Item i corresponds to block i in SortedList order, as Load adds them and
+                    // the setter ticks them.
+                    for (int i = 0; i < this.cboMandatoryBlock.CheckBoxItems.Count; i++)
                     {
                         if (this.cboMandatoryBlock.CheckBoxItems[i].Checked)
                         {
-                            _mandatBlocks.Add(blocks[i - 1]);
+                            _mandatBlocks.Add(blocks[i]);
                         }
                     }
                 }

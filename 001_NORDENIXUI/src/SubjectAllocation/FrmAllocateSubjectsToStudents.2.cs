@@ -365,7 +365,7 @@ namespace NORDENIX.UI.SubjectAllocation
             foreach (StudentParticular student in studentList)
             {
                 Dictionary<string, bool> subjectGroupAllocationDict
-                    = _studentAllocationResultBLL.GetSubjectGroups(student.StudentNumber);
+                    = _studentAllocationResultBLL.GetSubjectGroups(student.StudentNumber).ToDictionary(pair => pair.Key, pair => pair.Value);
                 foreach (KeyValuePair<string, bool> item in subjectGroupAllocationDict)
                 {
                     string subjectGroupCode = item.Key;

@@ -3,11 +3,9 @@ using Microsoft.Reporting.WinForms;
 using NORDENIX.BLL.Main;
 using NORDENIX.BLL.Preparation;
 using NORDENIX.BLL.SubjectAllocation;
-using NORDENIX.Common.FileParser;
 using NORDENIX.MODEL.Main;
 using NORDENIX.MODEL.Preparation;
 using NORDENIX.UI.Common.Control;
-using NORDENIX.UI.Common.Control.DataGridView;
 
 using System;
 using System.Runtime.InteropServices;

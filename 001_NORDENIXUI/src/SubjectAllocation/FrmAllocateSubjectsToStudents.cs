@@ -5,12 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using NORDENIX.BLL.Main;
-using COM = NORDENIX.Global;
-using EX = NORDENIX.Global.Extension;
-using FN = NORDENIX.Global.FormatNumber;
-using EN = NORDENIX.Global.EncryptionAndDecryption;
 using NORDENIX.MODEL.SubjectAllocation;
-using NORDENIX.Global;
 
 namespace NORDENIX.UI.SubjectAllocation
 {
@@ -228,6 +223,7 @@ namespace NORDENIX.UI.SubjectAllocation
             #region initialize dictionary
             _studentAssignedSubjectPriorities = new Dictionary<string, Dictionary<string, string>>();
             _studentAssignedRefinedPriorities = new Dictionary<string, Dictionary<string, int>>();
+            _studentCountDictionaryInSubjectGroupCode = new Dictionary<string, int>();
             #endregion
 
             // The method, satisfaction rate and rating are read once here. The legend, panel
@@ -365,8 +361,8 @@ namespace NORDENIX.UI.SubjectAllocation
                 this.cbSubjectSelected.Items.Add("   " + subjectOption.ShortName);
             }
 
-            this.cbSubjectSelected.SelectAllItemIndex = 1;
-            (this.cbSubjectSelected.CheckBoxItems[1]).Checked = true;
+            this.cbSubjectSelected.SelectAllItemIndex = 0;
+            (this.cbSubjectSelected.CheckBoxItems[0]).Checked = true;
             #endregion
 
             #region student preference dictionaries
@@ -607,6 +603,342 @@ namespace NORDENIX.UI.SubjectAllocation
                 this.dgvAllStudents.Columns.Add(ColumnBlock);
             }
             #endregion
+        }
+        #endregion
+
+        #region student table
+
+        /// <summary>
+        /// Reads the students and their allocation results into _dtAllStudents, one row a student
+        /// with one column per block (the allocated subject and its priority), and shows a copy of
+        /// it. With reload, the allocation settings shown under the table are read again as well.
+        /// The subject-group counts are refilled in the same dictionary the details panel holds.
+        /// </summary>
+        private void RefreshAllStudentDataGridView(bool reload)
+        {
+            if (reload)
+            {
+                ReloadAllocationSettingLabels();
+            }
+            if (_allocationOrderWidth == 0)
+            {
+                _allocationOrderWidth = dgvAllStudents.Columns["Allocation"].Width;
+                _priorityWidth = dgvAllStudents.Columns["Priority"].Width;
+            }
+
+            _studentCountDictionaryInSubjectGroupCode.Clear();
+            foreach (KeyValuePair<string, int> count in _studentAllocationResultBLL.GetStudentCountDictionaryInSubjectGroupCode())
+            {
+                _studentCountDictionaryInSubjectGroupCode[count.Key] = count.Value;
+            }
+
+            Dictionary<string, List<StudentAllocationResult>> allocations = new Dictionary<string, List<StudentAllocationResult>>();
+            foreach (StudentAllocationResult allocation in _studentAllocationResultBLL.GetStudentAllocationResults())
+            {
+                if (!allocations.ContainsKey(allocation.StudentNumber))
+                {
+                    allocations[allocation.StudentNumber] = new List<StudentAllocationResult>();
+                }
+                allocations[allocation.StudentNumber].Add(allocation);
+            }
+
+            DataTable dt = new DataTable();
+            dt.Columns.Add("Id", typeof(int));
+            dt.Columns.Add("Student_Number", typeof(string));
+            dt.Columns.Add("Student_Name", typeof(string));
+            dt.Columns.Add("Class", typeof(string));
+            dt.Columns.Add("Converted_Class_Number", typeof(int));
+            dt.Columns.Add("Rank", typeof(int));
+            dt.Columns.Add("Allocation_Order", typeof(int));
+            dt.Columns.Add("Priority", typeof(int));
+            dt.Columns.Add("Number_Of_Unit", typeof(int));
+            dt.Columns.Add("Number_Of_Unit_Allocated", typeof(int));
+            dt.Columns.Add("Filter_String", typeof(string));
+            foreach (string blockCode in _blockDictionary.Keys)
+            {
+                dt.Columns.Add(blockCode, typeof(string));
+                dt.Columns.Add(blockCode + "_SubjectCode", typeof(string));
+                dt.Columns.Add(blockCode + "_SubjectGroupCode", typeof(string));
+                dt.Columns.Add(blockCode + "_Priority", typeof(double));
+                dt.Columns.Add(blockCode + "_Fixed", typeof(bool));
+            }
+
+            // GetBlockPriorties reads each block's allocated subject from an Option_Code column.
+            DataTable blockOptions = new DataTable();
+            blockOptions.Columns.Add("Option_Code", typeof(string));
+
+            foreach (MODEL.Preparation.StudentParticular student in _studentParticularBLL.GetStudentParticularsAsEnum())
+            {
+                DataRow dr = dt.NewRow();
+                dr["Student_Number"] = student.StudentNumber;
+                dr["Student_Name"] = student.StudentName;
+                dr["Class"] = student.Class;
+                int classNumber;
+                dr["Converted_Class_Number"] = int.TryParse(student.ClassNumber, out classNumber) ? (object)classNumber : DBNull.Value;
+                dr["Rank"] = student.Rank;
+                dr["Allocation_Order"] = student.AllocationOrder.HasValue ? (object)student.AllocationOrder.Value : DBNull.Value;
+                dr["Number_Of_Unit"] = student.NumberOfUnit;
+
+                // The filter string holds the codes of the subjects the student chose or holds.
+                HashSet<string> filterSubjectCodes = new HashSet<string>();
+                if (_selectedOptionsInStudentOrderByPriority.ContainsKey(student.StudentNumber))
+                {
+                    foreach (MODEL.Preference.StudentSelectedOption option in _selectedOptionsInStudentOrderByPriority[student.StudentNumber])
+                    {
+                        if (_sortedListInOptionCode.ContainsKey(option.OptionCode) && _sortedListInOptionCode[option.OptionCode].ElectiveSubjectCode != null)
+                        {
+                            filterSubjectCodes.Add(_sortedListInOptionCode[option.OptionCode].ElectiveSubjectCode);
+                        }
+                    }
+                }
+
+                Dictionary<string, DataRow> blockAllocationResult = new Dictionary<string, DataRow>();
+                List<StudentAllocationResult> studentAllocations = allocations.ContainsKey(student.StudentNumber) ? allocations[student.StudentNumber] : new List<StudentAllocationResult>();
+                foreach (StudentAllocationResult allocation in studentAllocations)
+                {
+                    MODEL.Main.SubjectGroup subjectGroup;
+                    if (!_subjectGroupSortedListInSubjectGroupCode.TryGetValue(allocation.SubjectGroupCode, out subjectGroup) || subjectGroup.BlockCode == null || !_blockDictionary.ContainsKey(subjectGroup.BlockCode))
+                    {
+                        continue;
+                    }
+                    dr[subjectGroup.BlockCode] = _electiveSubjectSortedListInSubjectCode[subjectGroup.ElectiveSubjectCode].ShortName;
+                    dr[subjectGroup.BlockCode + "_SubjectCode"] = subjectGroup.ElectiveSubjectCode;
+                    dr[subjectGroup.BlockCode + "_SubjectGroupCode"] = subjectGroup.SubjectGroupCode;
+                    dr[subjectGroup.BlockCode + "_Fixed"] = allocation.Pinned;
+                    filterSubjectCodes.Add(subjectGroup.ElectiveSubjectCode);
+
+                    DataRow optionRow = blockOptions.NewRow();
+                    optionRow["Option_Code"] = subjectGroup.ElectiveSubjectCode;
+                    blockAllocationResult[subjectGroup.BlockCode] = optionRow;
+                }
+
+                Dictionary<string, string> priorities = GetBlockPriorties(student.StudentNumber, blockAllocationResult);
+                _studentAssignedSubjectPriorities[student.StudentNumber] = priorities;
+                foreach (KeyValuePair<string, DataRow> blockResult in blockAllocationResult)
+                {
+                    string priority = priorities.ContainsKey(blockResult.Value["Option_Code"].ToString()) ? priorities[blockResult.Value["Option_Code"].ToString()] : "";
+                    dr[blockResult.Key + "_Priority"] = priority == "" ? 0 : double.Parse(priority, System.Globalization.CultureInfo.InvariantCulture);
+                    if (priority != "")
+                    {
+                        dr[blockResult.Key] = $"{dr[blockResult.Key]} ({priority})";
+                    }
+                }
+
+                dr["Number_Of_Unit_Allocated"] = blockAllocationResult.Count;
+                dr["Filter_String"] = "|" + string.Join("|", filterSubjectCodes) + "|";
+                dt.Rows.Add(dr);
+            }
+
+            dt.DefaultView.Sort = "Allocation_Order ASC, Class ASC, Converted_Class_Number ASC, Student_Name ASC";
+            _dtAllStudents = dt.DefaultView.ToTable();
+            int id = 0;
+            foreach (DataRow dr in _dtAllStudents.Rows)
+            {
+                dr["Id"] = id++;
+            }
+
+            txtTotalNumberOfStudents.Text = _dtAllStudents.Rows.Count.ToString();
+            dgvAllStudents.DataSource = _dtAllStudents.Copy();
+            dgvAllStudents.TriggerFilterStringChanged();
+        }
+
+        /// <summary>
+        /// Shows the algorithm choice, distribution choice and compulsory blocks of the last run.
+        /// The compulsory block codes stay in lblCompulsoryBlock's Tag for the details panel.
+        /// </summary>
+        private void ReloadAllocationSettingLabels()
+        {
+            int value;
+            string algorithm = int.TryParse(_applicationSettingBLL.AlgorithmOptionApplicationSetting.Value, out value) && value >= 0
+                ? RESOURCE.getMsg.getSysMsg("AllocationAlgorithmOption" + ((AllocationAlgorithmOption)value).ToString()) : null;
+            lblAlgorithmChoice.Text = algorithm ?? "-";
+            string distribution = int.TryParse(_applicationSettingBLL.DistributionOptionApplicationSetting.Value, out value) && value >= 0
+                ? RESOURCE.getMsg.getSysMsg("AllocationDistributionOption" + ((AllocationDistributionOption)value).ToString()) : null;
+            lblGroupDistribution.Text = distribution ?? "-";
+
+            string compulsoryBlockCodes = _applicationSettingBLL.MandatoryBlockCodeApplicationSetting.Value ?? "";
+            lblCompulsoryBlock.Tag = compulsoryBlockCodes;
+            List<string> descriptions = new List<string>();
+            foreach (string blockCode in compulsoryBlockCodes.Split(','))
+            {
+                if (_blockDictionary.ContainsKey(blockCode))
+                {
+                    descriptions.Add(_blockDictionary[blockCode].Description.Trim());
+                }
+            }
+            lblCompulsoryBlock.Text = descriptions.Count > 0 ? string.Join(", ", descriptions) : "-";
+        }
+
+        private void RefreshStudentPreferenceDataGridView()
+        {
+            string studentNumber = GetCurrentSelectedStudentNumber();
+            if (studentNumber != null)
+            {
+                pnlStudentPreferenceDetails.RefreshDisplayData(studentNumber, lblCompulsoryBlock.Tag as string);
+            }
+        }
+
+        /// <summary>
+        /// The right-hand column holds the subject-group table over the student's options; each
+        /// takes its row's height only while shown.
+        /// </summary>
+        private void ShowSubjectAllocationDetailsPanel(bool show)
+        {
+            pnlStudentPreferenceDetails.Visible = show;
+            tableLayoutPanel1.RowStyles[3].Height = show ? 50F : 0F;
+            AdjustMainTableColumnWidth();
+        }
+
+        private void ShowSubjectListPanel(bool show)
+        {
+            ShowSubjectTablePanel(show);
+            btnHideSubjectList.Visible = show;
+        }
+
+        private void ShowSubjectTablePanel(bool show)
+        {
+            borderDgvSubjectGroup.Visible = show;
+            pnlMainTBLegendSubjectRanking.Visible = show;
+            tableLayoutPanel1.RowStyles[1].Height = show ? 50F : 0F;
+            AdjustMainTableColumnWidth();
+        }
+
+        private void ShowMainLegendOverallRankingAlightLeft(bool alignLeft)
+        {
+            pnlMainTBLegendOverallRanking.FlowDirection = alignLeft ? FlowDirection.LeftToRight : FlowDirection.RightToLeft;
+        }
+
+        /// <summary>
+        /// The student table takes the whole width while neither the subject-group table nor the
+        /// student's options are shown.
+        /// </summary>
+        private void AdjustMainTableColumnWidth()
+        {
+            bool rightShown = tableLayoutPanel1.RowStyles[1].Height > 0 || tableLayoutPanel1.RowStyles[3].Height > 0;
+            pnlStudentAllocation.ColumnStyles[0].Width = rightShown ? 55F : 100F;
+            pnlStudentAllocation.ColumnStyles[1].Width = rightShown ? 45F : 0F;
+            tableLayoutPanel1.Visible = rightShown;
+        }
+
+        private void EnableAllocateWithdrawnButtons()
+        {
+            bool oneEach = dgvAllStudents.SelectedRows.Count == 1 && dgvSubjectGroup.SelectedRows.Count == 1;
+            btnAllocateSubjectSR.Enabled = oneEach;
+            btnWithdrawSubjectSR.Enabled = oneEach;
+        }
+
+        private void dgvAllStudents_SelectionChanged(object sender, EventArgs e)
+        {
+            dgvAllStudents_selectionHasChanged = true;
+        }
+
+        /// <summary>
+        /// One student chosen shows his options beside the table; clicking the chosen row again
+        /// clears the choice, as in the subject-group table.
+        /// </summary>
+        private void dgvAllStudents_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
+            try
+            {
+                if (dgvAllStudents_selectionHasChanged == false)
+                {
+                    dgvAllStudents.ClearSelection();
+                }
+                dgvAllStudents_selectionHasChanged = false;
+                EnableAllocateWithdrawnButtons();
+
+                if (GetCurrentSelectedStudentNumber() == null)
+                {
+                    ShowSubjectAllocationDetailsPanel(false);
+                    return;
+                }
+                RefreshStudentPreferenceDataGridView();
+                ShowSubjectAllocationDetailsPanel(true);
+            }
+            catch (Exception ex)
+            {
+                ShowMessageBox(ex);
+            }
+        }
+
+        /// <summary>
+        /// Shows the students who chose or hold any ticked subject; "All" ticked, or nothing
+        /// ticked, shows everyone.
+        /// </summary>
+        private void dgvAllStudents_FilterStringChanged(object sender, EventArgs e)
+        {
+            DataTable dt = dgvAllStudents.DataSource as DataTable;
+            if (dt == null)
+            {
+                return;
+            }
+            List<string> conditions = new List<string>();
+            if (!cbSubjectSelected.CheckBoxItems[(int)NORDENIX.UI.Common.Control.Buttons.NORDENIXElectivePoolLabel.SubjectSelectedType.NoChosenSubject].Checked)
+            {
+                for (int i = 1; i < cbSubjectSelected.CheckBoxItems.Count; i++)
+                {
+                    if (cbSubjectSelected.CheckBoxItems[i].Checked)
+                    {
+                        conditions.Add($"Filter_String LIKE '%|{_subjectOptions[i].SubjectCode.Replace("'", "''")}|%'");
+                    }
+                }
+            }
+            dt.DefaultView.RowFilter = string.Join(" OR ", conditions);
+            txtNumberOfStudentsFiltered.Text = dt.DefaultView.Count.ToString();
+        }
+
+        /// <summary>
+        /// Colours the cells as the legends under the table tell: too few electives, a subject
+        /// outside the top priorities, an empty compulsory block, a fixed subject, and the subject
+        /// chosen in the subject-group table.
+        /// </summary>
+        private void dgvAllStudents_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
+            {
+                return;
+            }
+            DataRowView row = dgvAllStudents.Rows[e.RowIndex].DataBoundItem as DataRowView;
+            if (row == null)
+            {
+                return;
+            }
+            string columnName = dgvAllStudents.Columns[e.ColumnIndex].Name;
+            int toBeTaken = row["Number_Of_Unit"] == DBNull.Value ? 0 : Convert.ToInt32(row["Number_Of_Unit"]);
+            if (columnName == "NoClassAllcated" && Convert.ToInt32(row["Number_Of_Unit_Allocated"]) < toBeTaken)
+            {
+                e.CellStyle.BackColor = lgdInsufficientAllocated.BackColor;
+            }
+            if (!_blockDictionary.ContainsKey(columnName))
+            {
+                return;
+            }
+
+            string subjectCode = row[columnName + "_SubjectCode"] as string;
+            string selectedSubjectCode = dgvSubjectGroup.SelectedRows.Count == 1 ? dgvSubjectGroup.SelectedRows[0].Cells["SubjectCode"].Value as string : null;
+            if (subjectCode == null)
+            {
+                if (Array.IndexOf(((lblCompulsoryBlock.Tag as string) ?? "").Split(','), columnName) >= 0)
+                {
+                    e.CellStyle.BackColor = lgdComBlockNotAllocated.BackColor;
+                }
+            }
+            else if (subjectCode == selectedSubjectCode)
+            {
+                e.CellStyle.BackColor = lgdSelectedSubject.BackColor;
+            }
+            else if (row[columnName + "_Fixed"] is bool pinned && pinned)
+            {
+                e.CellStyle.BackColor = lgdPinned.BackColor;
+            }
+            else if (Convert.ToDouble(row[columnName + "_Priority"]) == 0 || Convert.ToDouble(row[columnName + "_Priority"]) >= toBeTaken + 1)
+            {
+                e.CellStyle.BackColor = lgdNotInTopPriority.BackColor;
+            }
         }
         #endregion
 

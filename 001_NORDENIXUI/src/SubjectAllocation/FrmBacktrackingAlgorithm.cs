@@ -1,10 +1,8 @@
 using NORDENIX.BLL.Main;
 using NORDENIX.BLL.StudentInformation;
-using NORDENIX.BLL.Subject;
 using NORDENIX.BLL.SubjectAllocation;
 using NORDENIX.MODEL.Main;
 using NORDENIX.MODEL.SubjectAllocation;
-using NORDENIX.MODEL.Utility;
 using NORDENIX.UI.Common.Control;
 using System;
 using System.Collections.Generic;
@@ -136,7 +134,7 @@ namespace NORDENIX.UI.SubjectAllocation
 
         private void timerProcess_Tick(object sender, EventArgs e)
         {
-            Timer t = (Timer)sender;
+            System.Windows.Forms.Timer t = (System.Windows.Forms.Timer)sender;
 
             DateTime startTime = (DateTime)t.Tag;
             TimeSpan ts = DateTime.Now.Subtract(startTime);

@@ -1,7 +1,6 @@
 using NORDENIX.BLL.Common;
 using NORDENIX.BLL.Main;
 using NORDENIX.BLL.SubjectAllocation;
-using NORDENIX.COMMON.Logging;
 using NORDENIX.MODEL.Common;
 using NORDENIX.MODEL.Main;
 using NORDENIX.MODEL.Preparation;

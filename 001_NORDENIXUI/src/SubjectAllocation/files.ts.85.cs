@@ -9,6 +9,7 @@ using NORDENIX.BLL.Main;
 using NORDENIX.MODEL.Main;
 using NORDENIX.MODEL.Preference;
 using NORDENIX.MODEL.Preparation;
+using static NORDENIX.UI.Common.Control.Buttons.NORDENIXElectivePoolLabel;
 
 namespace NORDENIX.UI.SubjectAllocation
 {
@@ -771,7 +772,7 @@ namespace NORDENIX.UI.SubjectAllocation
             // The business layer fills in which groups would be dropped, re-prioritised or
             // conflict; each one asks for confirmation in turn and any refusal stops the
             // allocation.
-            if (_studentAllocationResultBLL.CanAllocate(studentNumber, subjectGroupCode, true, ref conflictSubjectGroup, ref bestDropSubjectGroup, ref adjustPrioritySubjectGroup))
+            if (_studentAllocationResultBLL.CanAllocate(studentNumber, subjectGroupCode, true, out conflictSubjectGroup, out bestDropSubjectGroup, out adjustPrioritySubjectGroup))
             {
                 // ConflictSubjectGroup needs to withdraw first
                 bool confirmToAllocate = true;
@@ -888,6 +889,35 @@ namespace NORDENIX.UI.SubjectAllocation
             try
             {
                 var index = e.RowIndex;
+                if (index < 0)
+                {
+                    return;
+                }
+
+                using (StudentPreferencePromptBox frmStudentPreference = new StudentPreferencePromptBox())
+                {
+                    frmStudentPreference.StudentNumber = dgvAllStudents.Rows[index].Cells["StudentNumber"].Value.ToString();
+                    frmStudentPreference.CompulsoryTimeBlock = lblCompulsoryBlock.Tag as string;
+
+                    StudentPreferenceDetailsPanel panel = frmStudentPreference.StudentPreferenceDetailsPanel;
+                    panel.AllocationMethod = _allocationMethod;
+                    panel.BlockDictionary = _blockDictionary;
+                    panel.StudentSelectedOptionBLL = _studentSelectedOptionBLL;
+                    panel.StudentSelectedCombineOptionBLL = _studentSelectedCombineOptionBLL;
+                    panel.StudentAllocationResultBLL = _studentAllocationResultBLL;
+                    panel.ElectiveSubjectSortedListInSubjectCode = _electiveSubjectSortedListInSubjectCode;
+                    panel.StudentAssignedSubjectPriorities = _studentAssignedSubjectPriorities;
+                    panel.OfferOptionSortedListInSubjectCode = _offerOptionSortedListInSubjectCode;
+                    panel.CombineOptionListDictionaryInSubjectCode = _combineOptionListDictionaryInSubjectCode;
+                    panel.SubjectGroupSortedListInSubjectGroupCode = _subjectGroupSortedListInSubjectGroupCode;
+                    panel.StudentCountDictionaryInSubjectGroupCode = _studentCountDictionaryInSubjectGroupCode;
+                    panel.SubjectOrderByStudents = _subjectOrderByStudents;
+                    panel.LegendPinned = lgdPinned;
+
+                    MaskForm();
+                    frmStudentPreference.ShowDialog(this);
+                    RevealForm();
+                }
             }
             catch (Exception ex)
             {
