@@ -274,6 +274,7 @@ namespace NORDENIX.UI.SubjectAllocation
             this.pnlTotalNumberOfStudents.Controls.Add(this.lblNumberOfStudentsFiltered);
             this.pnlTotalNumberOfStudents.Controls.Add(this.txtNumberOfStudentsFiltered);
             this.pnlTotalNumberOfStudents.Name = "pnlTotalNumberOfStudents";
+            this.pnlTotalNumberOfStudents.WrapContents = false;
             this.lblTotalNumberOfStudents.AutoSize = true;
             this.lblTotalNumberOfStudents.Margin = new System.Windows.Forms.Padding(20, 8, 3, 0);
             this.lblTotalNumberOfStudents.Name = "lblTotalNumberOfStudents";
@@ -306,7 +307,7 @@ namespace NORDENIX.UI.SubjectAllocation
             // 
             this.dgvAllStudents.AllowUserToAddRows = false;
             this.dgvAllStudents.AllowUserToDeleteRows = false;
-            this.dgvAllStudents.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.dgvAllStudents.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.None;
             this.dgvAllStudents.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvAllStudents.Name = "dgvAllStudents";
             this.dgvAllStudents.ReadOnly = true;
@@ -329,7 +330,6 @@ namespace NORDENIX.UI.SubjectAllocation
             this.pnlMainTBLegendOverallRanking.Controls.Add(this.lgdComBlockNotAllocated);
             this.pnlMainTBLegendOverallRanking.Controls.Add(this.label5);
             this.pnlMainTBLegendOverallRanking.Controls.Add(this.lgdPinned);
-            this.pnlMainTBLegendOverallRanking.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlMainTBLegendOverallRanking.Name = "pnlMainTBLegendOverallRanking";
             this.label1.AutoSize = true;
             this.label1.Name = "label1";
@@ -371,14 +371,14 @@ namespace NORDENIX.UI.SubjectAllocation
             // tableLayoutPanel5: the allocation settings and the satisfaction rate
             // 
             this.tableLayoutPanel5.AutoSize = true;
-            this.tableLayoutPanel5.ColumnCount = 2;
+            this.tableLayoutPanel5.ColumnCount = 1;
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel5.Controls.Add(this.flowLayoutPanel7, 0, 0);
-            this.tableLayoutPanel5.Controls.Add(this.pnlRecalculateSatRate, 1, 0);
+            this.tableLayoutPanel5.Controls.Add(this.pnlRecalculateSatRate, 0, 1);
             this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel5.Name = "tableLayoutPanel5";
-            this.tableLayoutPanel5.RowCount = 1;
+            this.tableLayoutPanel5.RowCount = 2;
+            this.tableLayoutPanel5.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel5.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             // 
             // flowLayoutPanel7
@@ -392,6 +392,7 @@ namespace NORDENIX.UI.SubjectAllocation
             this.flowLayoutPanel7.Controls.Add(this.lblCompulsoryBlock);
             this.flowLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
             this.flowLayoutPanel7.Name = "flowLayoutPanel7";
+            this.flowLayoutPanel7.WrapContents = false;
             this.lblAlgorithmChoiceHeader.AutoSize = true;
             this.lblAlgorithmChoiceHeader.Font = new System.Drawing.Font("Segoe UI Semibold", 13F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.lblAlgorithmChoiceHeader.Name = "lblAlgorithmChoiceHeader";

@@ -792,12 +792,12 @@ namespace NORDENIX.UI.SubjectAllocation
         private void ShowSubjectListPanel(bool show)
         {
             ShowSubjectTablePanel(show);
-            btnHideSubjectList.Visible = show;
         }
 
         private void ShowSubjectTablePanel(bool show)
         {
             borderDgvSubjectGroup.Visible = show;
+            btnHideSubjectList.Visible = show;
             pnlMainTBLegendSubjectRanking.Visible = show;
             tableLayoutPanel1.RowStyles[1].Height = show ? 50F : 0F;
             AdjustMainTableColumnWidth();
@@ -805,7 +805,7 @@ namespace NORDENIX.UI.SubjectAllocation
 
         private void ShowMainLegendOverallRankingAlightLeft(bool alignLeft)
         {
-            pnlMainTBLegendOverallRanking.FlowDirection = alignLeft ? FlowDirection.LeftToRight : FlowDirection.RightToLeft;
+            pnlMainTBLegendOverallRanking.Anchor = alignLeft ? AnchorStyles.Left : AnchorStyles.Right;
         }
 
         /// <summary>
@@ -815,9 +815,8 @@ namespace NORDENIX.UI.SubjectAllocation
         private void AdjustMainTableColumnWidth()
         {
             bool rightShown = tableLayoutPanel1.RowStyles[1].Height > 0 || tableLayoutPanel1.RowStyles[3].Height > 0;
-            pnlStudentAllocation.ColumnStyles[0].Width = rightShown ? 55F : 100F;
-            pnlStudentAllocation.ColumnStyles[1].Width = rightShown ? 45F : 0F;
-            tableLayoutPanel1.Visible = rightShown;
+            pnlStudentAllocation.ColumnStyles[0].Width = rightShown ? 50F : 100F;
+            pnlStudentAllocation.ColumnStyles[1].Width = rightShown ? 50F : 0F;
         }
 
         private void EnableAllocateWithdrawnButtons()
@@ -867,7 +866,8 @@ namespace NORDENIX.UI.SubjectAllocation
 
         /// <summary>
         /// Shows the students who chose or hold any ticked subject; "All" ticked, or nothing
-        /// ticked, shows everyone.
+        /// ticked, shows everyone. Binding and filtering select the first row by themselves; no
+        /// student stays chosen until one is clicked, so a run takes every student shown.
         /// </summary>
         private void dgvAllStudents_FilterStringChanged(object sender, EventArgs e)
         {
@@ -889,6 +889,8 @@ namespace NORDENIX.UI.SubjectAllocation
             }
             dt.DefaultView.RowFilter = string.Join(" OR ", conditions);
             txtNumberOfStudentsFiltered.Text = dt.DefaultView.Count.ToString();
+            dgvAllStudents.ClearDefaultSelection();
+            ShowSubjectAllocationDetailsPanel(false);
         }
 
         /// <summary>
