@@ -90,7 +90,6 @@ namespace NORDENIX.UI.SubjectAllocation
             // 
             this.dgvAllocations.AllowUserToAddRows = false;
             this.dgvAllocations.AllowUserToDeleteRows = false;
-            this.dgvAllocations.AutoGenerateColumns = false;
             this.dgvAllocations.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvAllocations.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.colStudentNumber,
@@ -105,41 +104,33 @@ namespace NORDENIX.UI.SubjectAllocation
             this.dgvAllocations.Name = "dgvAllocations";
             this.dgvAllocations.RowHeadersVisible = false;
             this.dgvAllocations.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvAllocations_CellValueChanged);
-            this.dgvAllocations.CurrentCellDirtyStateChanged += new System.EventHandler(this.dgvAllocations_CurrentCellDirtyStateChanged);
             // 
             // columns
             // 
-            this.colStudentNumber.DataPropertyName = "Student_Number";
             this.colStudentNumber.HeaderText = "Student No.";
             this.colStudentNumber.Name = "colStudentNumber";
             this.colStudentNumber.ReadOnly = true;
-            this.colStudentName.DataPropertyName = "Student_Name";
             this.colStudentName.HeaderText = "Student Name";
             this.colStudentName.Name = "colStudentName";
             this.colStudentName.ReadOnly = true;
-            this.colClass.DataPropertyName = "Class";
             this.colClass.HeaderText = "Class";
             this.colClass.Name = "colClass";
             this.colClass.ReadOnly = true;
-            this.colClassNumber.DataPropertyName = "Class_Number";
             this.colClassNumber.HeaderText = "Class No.";
             this.colClassNumber.Name = "colClassNumber";
             this.colClassNumber.ReadOnly = true;
-            this.colBlock.DataPropertyName = "Block";
             this.colBlock.HeaderText = "Block";
             this.colBlock.Name = "colBlock";
             this.colBlock.ReadOnly = true;
-            this.colSubject.DataPropertyName = "Subject";
             this.colSubject.HeaderText = "Subject / Module";
             this.colSubject.Name = "colSubject";
             this.colSubject.ReadOnly = true;
-            this.colSubjectGroupCode.DataPropertyName = "Subject_Group_Code";
             this.colSubjectGroupCode.HeaderText = "Subject Group Code";
             this.colSubjectGroupCode.Name = "colSubjectGroupCode";
             this.colSubjectGroupCode.ReadOnly = true;
-            this.colFixed.DataPropertyName = "Fixed";
             this.colFixed.HeaderText = "Fixed";
             this.colFixed.Name = "colFixed";
+            this.colFixed.ReadOnly = true;
             // 
             // FrmFixUnfixSubjects
             // 

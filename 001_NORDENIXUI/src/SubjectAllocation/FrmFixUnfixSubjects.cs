@@ -10,7 +10,6 @@ namespace NORDENIX.UI.SubjectAllocation
     public partial class FrmFixUnfixSubjects : BaseForm
     {
         private readonly NORDENIX.BLL.SubjectAllocation.StudentAllocationResultBLL _studentAllocationResultBLL = new NORDENIX.BLL.SubjectAllocation.StudentAllocationResultBLL();
-        private DataTable _dtAllocations;
 
         protected override bool IsInEditMode => false;
 
@@ -19,17 +18,6 @@ namespace NORDENIX.UI.SubjectAllocation
             InitializeComponent();
             this.nordenixBreadcrumb1.ParentBaseForm = this;
             saveAction = Save;
-
-            _dtAllocations = new DataTable();
-            _dtAllocations.Columns.Add("Student_Number", typeof(string));
-            _dtAllocations.Columns.Add("Student_Name", typeof(string));
-            _dtAllocations.Columns.Add("Class", typeof(string));
-            _dtAllocations.Columns.Add("Class_Number", typeof(string));
-            _dtAllocations.Columns.Add("Block", typeof(string));
-            _dtAllocations.Columns.Add("Subject", typeof(string));
-            _dtAllocations.Columns.Add("Subject_Group_Code", typeof(string));
-            _dtAllocations.Columns.Add("Fixed", typeof(bool));
-            _dtAllocations.Columns.Add("Saved_Fixed", typeof(bool));
 
             // One row per student and allocated block, in the allocation page's student order.
             foreach (DataRow student in frmAllocateSubjectsToStudents.DtAllStudents().Rows)
@@ -42,14 +30,15 @@ namespace NORDENIX.UI.SubjectAllocation
                     }
                     SubjectGroup subjectGroup = frmAllocateSubjectsToStudents.SubjectGroupSortedListInSubjectGroupCode()[student[block.BlockCode + "_SubjectGroupCode"].ToString()];
                     bool pinned = (bool)student[block.BlockCode + "_Fixed"];
-                    _dtAllocations.Rows.Add(
+                    int rowIndex = dgvAllocations.Rows.Add(
                         student["Student_Number"], student["Student_Name"], student["Class"], student["Converted_Class_Number"].ToString(),
                         block.Description.Trim(),
                         frmAllocateSubjectsToStudents.ElectiveSubjectSortedListInSubjectCode()[subjectGroup.ElectiveSubjectCode].ShortName,
-                        subjectGroup.SubjectGroupCode, pinned, pinned);
+                        subjectGroup.SubjectGroupCode, pinned);
+                    // The tag keeps the saved tick, so Save writes only the changed ones.
+                    dgvAllocations.Rows[rowIndex].Tag = pinned;
                 }
             }
-            dgvAllocations.DataSource = _dtAllocations;
         }
 
         /// <summary>
@@ -59,22 +48,21 @@ namespace NORDENIX.UI.SubjectAllocation
         {
             try
             {
-                dgvAllocations.EndEdit();
                 List<(string, string, bool)> pinnedAllocations = new List<(string, string, bool)>();
-                foreach (DataRow row in _dtAllocations.Rows)
+                foreach (DataGridViewRow row in dgvAllocations.Rows)
                 {
-                    if ((bool)row["Fixed"] != (bool)row["Saved_Fixed"])
+                    if (Convert.ToBoolean(row.Cells[colFixed.Index].Value) != (bool)row.Tag)
                     {
-                        pinnedAllocations.Add((row["Student_Number"].ToString(), row["Subject_Group_Code"].ToString(), (bool)row["Fixed"]));
+                        pinnedAllocations.Add((row.Cells[colStudentNumber.Index].Value.ToString(), row.Cells[colSubjectGroupCode.Index].Value.ToString(), !(bool)row.Tag));
                     }
                 }
                 if (!_studentAllocationResultBLL.FixedAllocations(pinnedAllocations))
                 {
                     return false;
                 }
-                foreach (DataRow row in _dtAllocations.Rows)
+                foreach (DataGridViewRow row in dgvAllocations.Rows)
                 {
-                    row["Saved_Fixed"] = row["Fixed"];
+                    row.Tag = Convert.ToBoolean(row.Cells[colFixed.Index].Value);
                 }
                 DataChanged = false;
                 return true;
@@ -121,15 +109,9 @@ namespace NORDENIX.UI.SubjectAllocation
             }
         }
 
-        private void dgvAllocations_CurrentCellDirtyStateChanged(object sender, EventArgs e)
-        {
-            // A tick counts at once, not when the cell is left.
-            if (dgvAllocations.IsCurrentCellDirty)
-            {
-                dgvAllocations.CommitEdit(DataGridViewDataErrorContexts.Commit);
-            }
-        }
-
+        /// <summary>
+        /// The grid turns a tick over itself when its box is clicked.
+        /// </summary>
         private void dgvAllocations_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex >= 0)
