@@ -801,6 +801,9 @@ namespace NORDENIX.UI.SubjectAllocation
             pnlMainTBLegendSubjectRanking.Visible = show;
             tableLayoutPanel1.RowStyles[1].Height = show ? 50F : 0F;
             AdjustMainTableColumnWidth();
+            // Showing the grid makes its first row current; no group stays chosen until one is
+            // clicked, so a run takes every subject.
+            dgvSubjectGroup.ClearDefaultSelection();
         }
 
         private void ShowMainLegendOverallRankingAlightLeft(bool alignLeft)

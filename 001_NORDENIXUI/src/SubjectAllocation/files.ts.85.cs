@@ -677,6 +677,7 @@ namespace NORDENIX.UI.SubjectAllocation
             }
             ShowSubjectAllocationDetailsPanel(false);
             cbSubjectSelected.CheckBoxItems[(int)SubjectSelectedType.NoChosenSubject].Checked = true;
+            dgvAllStudents.TriggerFilterStringChanged();
         }
 
         private string GetCurrentSelectedStudentNumber()
