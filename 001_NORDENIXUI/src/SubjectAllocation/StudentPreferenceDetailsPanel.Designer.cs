@@ -241,7 +241,7 @@ namespace NORDENIX.UI.SubjectAllocation
             this.dgvStudentPreference.AllowUserToResizeColumns = false;
             this.dgvStudentPreference.AllowUserToResizeRows = false;
             this.dgvStudentPreference.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.dgvStudentPreference.ColumnHeadersHeight = 4;
+            this.dgvStudentPreference.ColumnHeadersHeight = 48;
             this.dgvStudentPreference.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvStudentPreference.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvStudentPreference.Location = new System.Drawing.Point(1, 1);
