@@ -54,6 +54,7 @@ namespace NORDENIX.Tests
                 students.ClearSelection();
                 row.Selected = true;
                 Call(page, "dgvAllStudents_CellClick", students, new DataGridViewCellEventArgs(1, row.Index));
+                Application.DoEvents();
             }
             DataGridView options = Find<DataGridView>(page, "dgvStudentPreference");
             options.ClearSelection();

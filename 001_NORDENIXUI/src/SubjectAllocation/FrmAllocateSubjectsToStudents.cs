@@ -836,7 +836,8 @@ namespace NORDENIX.UI.SubjectAllocation
 
         /// <summary>
         /// One student chosen shows his options beside the table; clicking the chosen row again
-        /// clears the choice, as in the subject-group table.
+        /// clears the choice, as in the subject-group table. The grid may finish selecting the
+        /// clicked row after this event, so the work waits until then.
         /// </summary>
         private void dgvAllStudents_CellClick(object sender, DataGridViewCellEventArgs e)
         {
@@ -844,27 +845,31 @@ namespace NORDENIX.UI.SubjectAllocation
             {
                 return;
             }
-            try
+            bool clearChoice = dgvAllStudents_selectionHasChanged == false;
+            dgvAllStudents_selectionHasChanged = false;
+            BeginInvoke((Action)delegate
             {
-                if (dgvAllStudents_selectionHasChanged == false)
+                try
                 {
-                    dgvAllStudents.ClearSelection();
-                }
-                dgvAllStudents_selectionHasChanged = false;
-                EnableAllocateWithdrawnButtons();
+                    if (clearChoice)
+                    {
+                        dgvAllStudents.ClearDefaultSelection();
+                    }
+                    EnableAllocateWithdrawnButtons();
 
-                if (GetCurrentSelectedStudentNumber() == null)
-                {
-                    ShowSubjectAllocationDetailsPanel(false);
-                    return;
+                    if (GetCurrentSelectedStudentNumber() == null)
+                    {
+                        ShowSubjectAllocationDetailsPanel(false);
+                        return;
+                    }
+                    RefreshStudentPreferenceDataGridView();
+                    ShowSubjectAllocationDetailsPanel(true);
                 }
-                RefreshStudentPreferenceDataGridView();
-                ShowSubjectAllocationDetailsPanel(true);
-            }
-            catch (Exception ex)
-            {
-                ShowMessageBox(ex);
-            }
+                catch (Exception ex)
+                {
+                    ShowMessageBox(ex);
+                }
+            });
         }
 
         /// <summary>
