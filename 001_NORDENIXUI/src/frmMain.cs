@@ -58,7 +58,6 @@ namespace NORDENIX.UI
             ToolStripMenuItem mnuPreparation = AddMenu("Preparation");
             AddItem(mnuPreparation, "System Settings", true, () => ShowPage(new SubjectAllocation.FrmSystemSettings()));
             AddItem(mnuPreparation, "Student Particulars", true, () => ShowPage(new Preparation.frmStudentPaticular()));
-            AddItem(mnuPreparation, "Find Student...", true, () => OpenDialogForm(new Common.frmFindStudentAdvanced()));
             AddItem(mnuPreparation, "Subject Information", true, () => ShowPage(new Preparation.frmOfferSubject()));
 
             ToolStripMenuItem mnuOptions = AddMenu("Student Options");
@@ -73,7 +72,6 @@ namespace NORDENIX.UI
             ToolStripMenuItem mnuAllocation = AddMenu("Allocation");
             AddItem(mnuAllocation, "Allocation Order", true, () => ShowPage(new SubjectAllocation.FrmMaintainStudentAllocationOrder()));
             AddItem(mnuAllocation, "Allocate Subjects to Students", true, () => ShowPage(new SubjectAllocation.FrmAllocateSubjectsToStudents()));
-            AddItem(mnuAllocation, "Generate Allocation Order...", true, () => GenerateAllocationOrder());
 
             ToolStripMenuItem mnuReports = AddMenu("Reports");
             AddItem(mnuReports, "Reports", true, () => ShowPage(new Report.FrmReportListing()));
@@ -188,21 +186,6 @@ namespace NORDENIX.UI
                 }
             }
             return true;
-        }
-
-        /// <summary>
-        /// The dialog of the allocation-order page, here for every offered option.
-        /// </summary>
-        private void GenerateAllocationOrder()
-        {
-            OfferOptionBLL offerOptionBLL = new OfferOptionBLL();
-            DataTable offerOptions = offerOptionBLL.GetOfferOptionsAndShortName();
-            OpenDialogForm(new SubjectAllocation.FrmGenerationAllocationOrderMethod
-            {
-                OfferOptionBLL = offerOptionBLL,
-                OfferOptionSource = offerOptions,
-                SelectedSubjectList = offerOptions.AsEnumerable().Select(row => row["Option_Code"].ToString()).ToList(),
-            });
         }
 
         #endregion
