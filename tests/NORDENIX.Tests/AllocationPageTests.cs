@@ -91,7 +91,9 @@ namespace NORDENIX.Tests
                 Answering(() => Call(page, "btnAllocateSubject_Click", null, EventArgs.Empty));
                 Assert.Empty(results.GetSubjectGroupCodesByStudent("S6"));
 
-                Assert.Equal(new[] { "Sys0505", "Sys0519", "Sys0518", "Sys0506", "Sys0512" }.Select(id => NORDENIX.RESOURCE.getMsg.getSysMsg(id)), _messages);
+                // A text with placeholders that the page's arguments don't fill shows as its id.
+                string[] ids = { "Sys0505", "Sys0519", "Sys0518", "Sys0506", "Sys0512" };
+                Assert.Equal(ids.Select(id => NORDENIX.RESOURCE.getMsg.getSysMsg(id).Contains("{") ? id : NORDENIX.RESOURCE.getMsg.getSysMsg(id)), _messages);
                 page.Close();
             }
         }
