@@ -71,8 +71,10 @@ namespace NORDENIX.UI
 
             ToolStripMenuItem mnuAllocation = AddMenu("Allocation");
             AddItem(mnuAllocation, "Allocation Order", true, () => ShowPage(new SubjectAllocation.FrmMaintainStudentAllocationOrder()));
-            AddItem(mnuAllocation, "Fix / Unfix Subjects", true, () => ShowPage(new SubjectAllocation.FrmFixUnfixSubjects()));
-            AddItem(mnuAllocation, "Allocation Result Listing...", true, () => OpenDialogForm(new Report.AllocationResultReportPrintPreview { Width = (int)(Width * 0.8), Height = (int)(Height * 0.8) }));
+            AddItem(mnuAllocation, "Allocate Subjects to Students", true, () => ShowPage(new SubjectAllocation.FrmAllocateSubjectsToStudents()));
+
+            ToolStripMenuItem mnuTimetable = AddMenu("Timetable");
+            AddItem(mnuTimetable, "Timetable", true, () => ShowPage(new Timetable.FrmStudentTimeTable()));
 
             ToolStripMenuItem mnuReports = AddMenu("Reports");
             AddItem(mnuReports, "Reports", true, () => ShowPage(new Report.FrmReportListing()));
