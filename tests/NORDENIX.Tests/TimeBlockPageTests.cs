@@ -106,6 +106,9 @@ namespace NORDENIX.Tests
                     .Select(row => row["Subject_Group_Code_1"] + " " + row["Subject_Group_Code_2"] + " " + row["Action"]));
                 Assert.Equal(1, FrmGenerateAndMaintainTimeBlock.GenerateLayouts(1, new List<TimeBlockAssignment>(), AllocationAlgorithmOption.OnePass,
                     AllocationDistributionOption.Evenly, new List<string>(), null));
+                // ECON1_2 pinned in a layout made before is refused with a message, not the solver's missing key.
+                Assert.Throws<NORDENIXExclamationException>(() => FrmGenerateAndMaintainTimeBlock.GenerateLayouts(1, new List<TimeBlockAssignment> { new TimeBlockAssignment(0, "ECON1_2", "Block 1", true) },
+                    AllocationAlgorithmOption.OnePass, AllocationDistributionOption.Evenly, new List<string>(), null));
             }
         }
     }

@@ -334,6 +334,10 @@ namespace NORDENIX.UI.Timeblock
             StudentAllocationResultBLL studentAllocationResultBLL = new StudentAllocationResultBLL();
             IsStopping isStopping = () => worker != null && worker.CancellationPending;
             int made = 0;
+            // A group pinned in a layout made before the groups were rebuilt may be gone.
+            SortedList<string, SubjectGroup> groups = new SubjectGroupBLL().GetSortedList();
+            if (pinned.Any(p => !groups.ContainsKey(p.SubjectGroupCode)))
+                throw new NORDENIXExclamationException("Err0422");
             generator.PrepareSolver(pinned);
             try
             {
