@@ -94,7 +94,7 @@ namespace NORDENIX.UI.Timetable
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.Color.FromArgb(54, 54, 54);
             dataGridViewCellStyle1.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             dgvTimeTable.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
-            dgvTimeTable.ColumnHeadersHeight = 4;
+            dgvTimeTable.ColumnHeadersHeight = 48;
             dgvTimeTable.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             dgvTimeTable.Dock = System.Windows.Forms.DockStyle.Fill;
             dgvTimeTable.Location = new System.Drawing.Point(1, 1);
