@@ -112,6 +112,7 @@ namespace NORDENIX.Tests
                 {
                     DataGridView allocations = Find<DataGridView>(fixPage, "dgvAllocations");
                     Assert.Equal(new[] { "BIO1_1 True", "CHEM1_1 False" }, allocations.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colSubjectGroupCode"].Value + " " + r.Cells["colFixed"].Value));
+                    Assert.False(fixPage.DataChanged);
                     // Both ticks turned over, as a click on each box does.
                     foreach (DataGridViewRow row in allocations.Rows)
                         row.Cells["colFixed"].Value = !(bool)row.Cells["colFixed"].Value;

@@ -39,6 +39,8 @@ namespace NORDENIX.UI.SubjectAllocation
                     dgvAllocations.Rows[rowIndex].Tag = pinned;
                 }
             }
+            // Filling the grid raises CellValueChanged under Mono; nothing is changed yet.
+            DataChanged = false;
         }
 
         /// <summary>
