@@ -334,10 +334,9 @@ namespace NORDENIX.UI.Timeblock
             StudentAllocationResultBLL studentAllocationResultBLL = new StudentAllocationResultBLL();
             IsStopping isStopping = () => worker != null && worker.CancellationPending;
             int made = 0;
-            // A group pinned in a layout made before the groups were rebuilt may be gone.
-            SortedList<string, SubjectGroup> groups = new SubjectGroupBLL().GetSortedList();
-            if (pinned.Any(p => !groups.ContainsKey(p.SubjectGroupCode)))
-                throw new NORDENIXExclamationException("Err0422");
+            RefuseGroupsGone(pinned);
+            Dictionary<int, TimeBlockResult> stored = generator.QueryTimeBlockResults();
+            int nextId = (stored.Count > 0 ? stored.Keys.Max() : 0) + 1;
             generator.PrepareSolver(pinned);
             try
             {
@@ -351,9 +350,8 @@ namespace NORDENIX.UI.Timeblock
                     runner.RunSimulation(compulsoryBlockCodes, isStopping, algorithmOption, distributionOption, false, new StudentParticularBLL().GetSortedList().Values,
                         layout, false, false, new BackgroundWorker { WorkerReportsProgress = true }, new AutoResetEvent(false));
 
-                    Dictionary<int, TimeBlockResult> results = generator.QueryTimeBlockResults();
                     TimeBlockResult result = new TimeBlockResult();
-                    result.Id = (results.Count > 0 ? results.Keys.Max() : 0) + 1;
+                    result.Id = nextId++;
                     result.Name = "Combination " + result.Id;
                     result.AlgorithmChoice = ((int)algorithmOption).ToString();
                     result.SubjectGroupDistribution = ((int)distributionOption).ToString();
@@ -425,6 +423,17 @@ namespace NORDENIX.UI.Timeblock
         #region Confirm, delete, import
 
         /// <summary>
+        /// A layout made before the groups were rebuilt may name a group that is gone: it is
+        /// refused before anything is changed.
+        /// </summary>
+        private static void RefuseGroupsGone(IEnumerable<TimeBlockAssignment> assignments)
+        {
+            SortedList<string, SubjectGroup> groups = new SubjectGroupBLL().GetSortedList();
+            if (assignments.Any(a => !groups.ContainsKey(a.SubjectGroupCode)))
+                throw new NORDENIXExclamationException("Err0422");
+        }
+
+        /// <summary>
         /// Marks the layout confirmed (any other confirmed one goes back to generated) and gives
         /// every subject group its block in that layout; groups it leaves out lose their block.
         /// </summary>
@@ -433,11 +442,7 @@ namespace NORDENIX.UI.Timeblock
             GenerateTimeBlockBLL generateTimeBlockBLL = new GenerateTimeBlockBLL();
             Dictionary<int, TimeBlockResult> results = generateTimeBlockBLL.QueryTimeBlockResults();
             TimeBlockResult result = results[id];
-            SubjectGroupBLL subjectGroupBLL = new SubjectGroupBLL();
-            // A layout made before the groups were rebuilt may name a group that is gone: nothing is changed.
-            SortedList<string, SubjectGroup> groups = subjectGroupBLL.GetSortedList();
-            if (result.Assignments.Any(a => !groups.ContainsKey(a.SubjectGroupCode)))
-                throw new NORDENIXExclamationException("Err0422");
+            RefuseGroupsGone(result.Assignments);
             foreach (TimeBlockResult other in results.Values.Where(r => r.IsConfirmed && r.Id != id))
             {
                 other.Status = TimeBlockResult.ResultStatus.ReadyToDisplay;
@@ -447,6 +452,7 @@ namespace NORDENIX.UI.Timeblock
             result.Status = TimeBlockResult.ResultStatus.MarkAsConfirmed;
             if (!generateTimeBlockBLL.UpdateTimeResult(result))
                 throw new NORDENIXErrorException("Err0418");
+            SubjectGroupBLL subjectGroupBLL = new SubjectGroupBLL();
             subjectGroupBLL.UpdateAllSubjectGroupResetBlockCode();
             if (!subjectGroupBLL.UpdateSubjectGroups(result.Assignments.ToDictionary(a => a.SubjectGroupCode, a => a.BlockCode)))
                 throw new NORDENIXErrorException("Err0011");
