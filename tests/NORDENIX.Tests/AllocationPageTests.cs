@@ -20,11 +20,6 @@ namespace NORDENIX.Tests
             return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
         }
 
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         /// <summary>Runs the step while a timer answers each message box the step opens.</summary>
         private void Answering(Action step)
         {
@@ -47,7 +42,7 @@ namespace NORDENIX.Tests
         /// in the block, as the two clicks do.</summary>
         private static void Choose(FrmAllocateSubjectsToStudents page, string student, string subject, string block)
         {
-            DataGridView students = Find<DataGridView>(page, "dgvAllStudents");
+            DataGridView students = Pages.Find<DataGridView>(page, "dgvAllStudents");
             DataGridViewRow row = students.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["StudentNumber"].Value.ToString() == student);
             if (students.SelectedRows.Count != 1 || students.SelectedRows[0] != row)
             {
@@ -56,7 +51,7 @@ namespace NORDENIX.Tests
                 Call(page, "dgvAllStudents_CellClick", students, new DataGridViewCellEventArgs(1, row.Index));
                 Application.DoEvents();
             }
-            DataGridView options = Find<DataGridView>(page, "dgvStudentPreference");
+            DataGridView options = Pages.Find<DataGridView>(page, "dgvStudentPreference");
             options.ClearSelection();
             options.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["SubjectCode"].Value.ToString() == subject).Cells[block].Selected = true;
         }
@@ -110,7 +105,7 @@ namespace NORDENIX.Tests
 
                 using (FrmFixUnfixSubjects fixPage = new FrmFixUnfixSubjects(page))
                 {
-                    DataGridView allocations = Find<DataGridView>(fixPage, "dgvAllocations");
+                    DataGridView allocations = Pages.Find<DataGridView>(fixPage, "dgvAllocations");
                     Assert.Equal(new[] { "BIO1_1 True", "CHEM1_1 False" }, allocations.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colSubjectGroupCode"].Value + " " + r.Cells["colFixed"].Value));
                     Assert.False(fixPage.DataChanged);
                     // Both ticks turned over, as a click on each box does.

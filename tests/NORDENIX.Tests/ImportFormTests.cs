@@ -29,9 +29,7 @@ namespace NORDENIX.Tests
         /// message box; the timer, run by the box's modal loop, closes it, so the test fails instead of waiting.</summary>
         private static DialogResult OpenAndImport(Form form, Action open)
         {
-            using System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 3000 };
-            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(shown => shown != form).ToList().ForEach(shown => shown.Close());
-            timer.Start();
+            using System.Windows.Forms.Timer timer = Pages.ClosingOthers(form);
             open();
             (form is FrmImport ? typeof(FrmImport) : form.GetType()).GetMethod("btnImport_Click", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(form, new object[] { null, EventArgs.Empty });

@@ -30,16 +30,6 @@ namespace NORDENIX.Tests
             return row;
         }
 
-        /// <summary>Runs the page's Save. A failure shows a message box; the timer, run by the box's modal loop, closes
-        /// it, so the test goes on instead of waiting.</summary>
-        private static bool Save(BaseForm page)
-        {
-            using System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 3000 };
-            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(shown => shown != page).ToList().ForEach(shown => shown.Close());
-            timer.Start();
-            return page.saveAction();
-        }
-
         [Fact]
         public void StudentPageSavesAddedChangedAndDeletedStudents()
         {
@@ -55,7 +45,7 @@ namespace NORDENIX.Tests
                 typeof(frmStudentPaticular).GetMethod("btnDelete_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty });
                 // The number of electives is left to the file's usual 2.
                 Add(students, ("Student_Number", "S8"), ("Student_Name", "Lee Siu Ling"), ("Gender", "f"), ("Class", "3B"), ("Rank", 8));
-                Assert.True(Save(page));
+                Assert.True(Pages.Save(page));
 
                 SortedList<string, StudentParticular> saved = new StudentParticularBLL().GetSortedList();
                 Assert.Equal("Chan Tai Man", saved["S1"].StudentName);
@@ -77,7 +67,7 @@ namespace NORDENIX.Tests
                 Add(subjects, ("Elective_Subject_Code", "ICT2"), ("Short_Name", "ICT"), ("Description", "ICT"), ("MOI", "2"), ("Seq", 6));
                 Add(Rows(page, "dgvOfferOptions"), ("Option_Code", "GEOG2"), ("Description", "Geography"), ("Elective_Subject_Code", "GEOG2"), ("Offer", true));
                 Add(Rows(page, "dgvCombineOptions"), ("Combine_Option_Code", "(2Sci)GEOG2+ICT2"), ("Description", "Geography + ICT"), ("Elective_Subjects", "GEOG2 + ICT2"));
-                Assert.True(Save(page));
+                Assert.True(Pages.Save(page));
 
                 ElectiveSubject geography = new ElectiveSubjectBLL().GetElectiveSubjectByElectiveSubjectCode("GEOG2");
                 Assert.Equal((DefinedBy.School, ElectiveSubjectType.N, '2', true), (geography.DefinedBy, geography.Type, geography.MOI, geography.Enable));
@@ -106,7 +96,7 @@ namespace NORDENIX.Tests
                 page.Show();
                 // PHY1 and HIST1 each have one group, both in Block 3.
                 Add(Rows(page, "dgvCombineOptions"), ("Combine_Option_Code", "(2Sci)PHY1+HIST1"), ("Description", "Physics + History"), ("Elective_Subjects", "PHY1+HIST1"));
-                Assert.False(Save(page));
+                Assert.False(Pages.Save(page));
 
                 Assert.DoesNotContain("(2Sci)PHY1+HIST1", new CombineOptionBLL().GetCombineOptions().Rows.Cast<DataRow>().Select(row => row["Combine_Option_Code"].ToString()));
                 Assert.False(new CombineOptionTreeBLL().GetElectiveSubjectListDictionary().ContainsKey("(2Sci)PHY1+HIST1"));

@@ -97,10 +97,7 @@ namespace NORDENIX.Tests
                 // the timer closes.
                 NORDENIXDataGridView subjects = page.GetAllChildren(page).OfType<NORDENIXDataGridView>().Single(grid => grid.Name == "dgvSubjects");
                 subjects.Rows.Cast<DataGridViewRow>().Single(row => row.Cells[0].Value.ToString() == "ECON1").Cells["colNoOfGroups"].Value = "1";
-                using System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 3000 };
-                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(shown => shown != page).ToList().ForEach(shown => shown.Close());
-                timer.Start();
-                Assert.True(page.saveAction());
+                Assert.True(Pages.Save(page));
 
                 Assert.Equal(new[] { "PHY1_1 HIST1_1 S" }, constraints.GetSubjectGroupConstraints().Rows.Cast<DataRow>()
                     .Select(row => row["Subject_Group_Code_1"] + " " + row["Subject_Group_Code_2"] + " " + row["Action"]));

@@ -13,17 +13,12 @@ namespace NORDENIX.Tests
     /// CloudSAMS exports of the time blocks and of the allocation results, and the export of imported timetables.</summary>
     public class TimetablePageTests
     {
-        private static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true).Single();
-        }
-
         /// <summary>Opens the page and shows each tab once, so that every panel loads as it does for the user.</summary>
         private static FrmStudentTimeTable OpenPage()
         {
             FrmStudentTimeTable page = new FrmStudentTimeTable();
             page.Show();
-            TabControl tabs = Find<TabControl>(page, "tabTimeTable");
+            TabControl tabs = Pages.Find<TabControl>(page, "tabTimeTable");
             for (int i = tabs.TabCount - 1; i >= 0; i--)
             {
                 tabs.SelectedIndex = i;
@@ -53,10 +48,10 @@ namespace NORDENIX.Tests
                 Allocate();
                 using (FrmStudentTimeTable page = OpenPage())
                 {
-                    ExportResultsToWebSAMSPanel timeBlocks = Find<ExportResultsToWebSAMSPanel>(page, "exportTimeBlockPanel");
-                    ExportResultsToWebSAMSPanel allocation = Find<ExportResultsToWebSAMSPanel>(page, "exportAllocationPanel");
-                    Find<TextBox>(timeBlocks, "txtSchoolYear").Text = " 2027";
-                    Find<TextBox>(allocation, "txtSchoolYear").Text = "2027";
+                    ExportResultsToWebSAMSPanel timeBlocks = Pages.Find<ExportResultsToWebSAMSPanel>(page, "exportTimeBlockPanel");
+                    ExportResultsToWebSAMSPanel allocation = Pages.Find<ExportResultsToWebSAMSPanel>(page, "exportAllocationPanel");
+                    Pages.Find<TextBox>(timeBlocks, "txtSchoolYear").Text = " 2027";
+                    Pages.Find<TextBox>(allocation, "txtSchoolYear").Text = "2027";
 
                     StringWriter writer = new StringWriter();
                     timeBlocks.GetTimeBlockReportCells(",", writer).ToList();
@@ -89,8 +84,8 @@ namespace NORDENIX.Tests
                 using (FrmStudentTimeTable page = OpenPage())
                 {
                     // The one timetable is shown at once, and exported, under the import's own headers.
-                    ManageTimeTablePanel manage = Find<ManageTimeTablePanel>(page, "manageTimeTablePanel");
-                    DataGridView grid = Find<DataGridView>(manage, "dgvTimeTable");
+                    ManageTimeTablePanel manage = Pages.Find<ManageTimeTablePanel>(page, "manageTimeTablePanel");
+                    DataGridView grid = Pages.Find<DataGridView>(manage, "dgvTimeTable");
                     IEnumerable<string> imported = table.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).OrderBy(l => l);
                     Assert.Equal(imported, grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", columns.Select(c => r.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(h => h.HeaderText == c).Index].Value))).OrderBy(l => l));
                     Assert.Equal(imported, manage.GetRows().Select(r => string.Join("|", columns.Select(c => r[c]))).OrderBy(l => l));
