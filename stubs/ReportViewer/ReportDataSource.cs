@@ -1,6 +1,6 @@
 // Stand-in for the ReportViewer control's ReportDataSource type: a named set of report rows. No
 // renderer is rebuilt; the viewer stand-in shows the rows in a grid and Render writes them to a sheet,
-// both through ToTable.
+// both through ToTable, which reads the rows once.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,12 +22,17 @@ namespace Microsoft.Reporting.WinForms
 
         public object Value { get; }
 
+        private DataTable table;
+
         /// <summary>
         /// The rows as a table: a DataTable as it is, other rows by the public instance properties of
         /// their element type (of the first row where the sequence names no class), numbers, dates and
-        /// flags kept as they are and other values as their text (the table converts them).
+        /// flags kept as they are and other values as their text (the table converts them). The rows are read
+        /// on the first call only: the grid and every export show what was read then.
         /// </summary>
-        internal DataTable ToTable()
+        internal DataTable ToTable() => table ?? (table = ReadTable());
+
+        private DataTable ReadTable()
         {
             if (Value is DataTable dataTable)
                 return dataTable;

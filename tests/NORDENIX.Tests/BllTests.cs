@@ -211,10 +211,12 @@ namespace NORDENIX.Tests
                 {
                     report.SetFilter(new Dictionary<string, string> { ["txtFromClass"] = "3A", ["txtToClass"] = "3A" });
                     Assert.Single(report.ReportParameters);
-                    // The rows are read as the viewer reads them, through the ReportDataSource's Value (once the stand-in keeps it).
-                    foreach (Microsoft.Reporting.WinForms.ReportDataSource source in report.DataSources)
-                        if (source.GetType().GetProperty("Value")?.GetValue(source) is IEnumerable rows)
-                            Assert.NotEmpty(rows.Cast<object>().Select(row => row.GetType().GetProperties().Select(p => p.GetValue(row)).ToList()).ToList());
+                    // The viewer reads each data source once: a second export writes what the first one wrote.
+                    Microsoft.Reporting.WinForms.LocalReport viewer = new Microsoft.Reporting.WinForms.LocalReport();
+                    report.DataSources.ToList().ForEach(viewer.DataSources.Add);
+                    Assert.Equal(viewer.Render("Excel", null, out _, out _, out _, out _, out _), viewer.Render("Excel", null, out _, out _, out _, out _, out _));
+                    foreach (Microsoft.Reporting.WinForms.ReportDataSource source in viewer.DataSources)
+                        Assert.NotEmpty(((IEnumerable)source.Value).Cast<object>().Select(row => row.GetType().GetProperties().Select(p => p.GetValue(row)).ToList()).ToList());
                 }
             }
         }

@@ -89,6 +89,13 @@ namespace NORDENIX.Tests
                     IEnumerable<string> imported = table.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).OrderBy(l => l);
                     Assert.Equal(imported, grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", columns.Select(c => r.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(h => h.HeaderText == c).Index].Value))).OrderBy(l => l));
                     Assert.Equal(imported, manage.GetRows().Select(r => string.Join("|", columns.Select(c => r[c]))).OrderBy(l => l));
+                    // Two timetables imported: the print tab has none chosen, and no preview to ask for.
+                    foreach (DataRow row in table.Rows)
+                        row["Timetable ID"] = "TT" + table.Rows.IndexOf(row) % 2;
+                    Assert.True(Pages.Find<Button>(page, "btnPrintPreview").Enabled);
+                    new TimetableDetailBLL().Import(table, p => { });
+                    manage.TimetableImported();
+                    Assert.False(Pages.Find<Button>(page, "btnPrintPreview").Enabled);
                 }
             }
         }

@@ -1311,6 +1311,7 @@ namespace NORDENIX.UI.Timetable
         public void ReloadTimeTableID()
         {
             this.sbSelectTimeTable.ReloadCboTimetable();
+            this.btnPrintPreview.Enabled = (this.CboTimetable.SelectedIndex >= 0);
         }
     }
 }
