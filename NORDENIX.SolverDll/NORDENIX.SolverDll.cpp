@@ -2,7 +2,8 @@
  * NORDENIX.SolverDll - the native solvers of the NORDENIX elective-subject planner.
  *
  * The .NET BLL calls this library through DllImport("NORDENIX.SolverDll.dll"); on Linux,
- * Mono loads libNORDENIX.SolverDll.so (see dllmap.txt). The library holds two independent
+ * the BLL's build puts libNORDENIX.SolverDll.so beside NORDENIX.BLL.dll, where Mono finds it
+ * under that name. The library holds two independent
  * solvers. Each one reads CSV files from a folder named by the caller and writes its
  * answer back into that folder, one answer per call.
  *

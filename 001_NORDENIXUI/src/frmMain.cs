@@ -5,7 +5,6 @@ using NORDENIX.BLL;
 using NORDENIX.BLL.DBUpgrade;
 using NORDENIX.BLL.FileOperation;
 using NORDENIX.BLL.Main;
-using NORDENIX.BLL.Preparation;
 using NORDENIX.MODEL.Main;
 using NORDENIX.UI.Common.Control.ToolStripItems;
 using NORDENIX.UI.FileOperation;

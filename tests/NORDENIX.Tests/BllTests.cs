@@ -110,42 +110,6 @@ namespace NORDENIX.Tests
         }
 
         [Fact]
-        public void AllocationOrderImportReplacesTheOrdersOfTheOptionsItNames()
-        {
-            using (new School(1))
-            {
-                StudentAllocationOrderBLL orders = new StudentAllocationOrderBLL();
-                orders.ImportAllocationOrder(School.Table(new[] { "Student No.", "BIO1 Order", "CHEM1 Order" }, new object[] { "S1", "2", "1" }, new object[] { "S2", "1", "NA" }), p => { });
-                orders.ImportAllocationOrder(School.Table(new[] { "Student No.", "CHEM1 Order", "2Sci Order" }, new object[] { "S2", "3", "" }), p => { });
-                Dictionary<string, List<StudentAllocationOrderByOption>> read = orders.GetStudentAllocationOrderDictionaryByOption();
-                Assert.Equal(new[] { "BIO1", "CHEM1" }, read.Keys.OrderBy(k => k));
-                Assert.Equal(new[] { "S2 1", "S1 2" }, read["BIO1"].Select(o => o.StudentNumber + " " + o.AllocationOrder).OrderBy(o => o.Substring(3)));
-                Assert.Equal(new[] { "S2 3" }, read["CHEM1"].Select(o => o.StudentNumber + " " + o.AllocationOrder));
-            }
-        }
-
-        [Fact]
-        public void TimeBlockLayoutImportReportsABrokenConstraintAndIsSavedAsANewLayout()
-        {
-            using (new School())
-            {
-                BlockBLL blocks = new BlockBLL();
-                blocks.DeleteAllBlocks();
-                for (int i = 1; i <= 3; i++)
-                    Assert.True(blocks.InsertBlock(new Block("Block " + i, "Block " + i, 2)));
-                Assert.True(new SubjectGroupConstraintBLL().InsertSubjectGroupConstraint(new SubjectGroupConstraint("BIO1_1", "ECON1_1", 'D')));
-                DataTable layout = School.Table(new[] { "Block 1", "Block 2", "Block 3" }, new object[] { "BIO1_1", "CHEM1_1", "PHY1_1" }, new object[] { "ECON1_1", "ECON1_2", "HIST1_1" });
-                GenerateTimeBlockBLL timeBlocks = new GenerateTimeBlockBLL();
-                string breach = NORDENIX.RESOURCE.getMsg.getError("Err0409", "Group BIO1_1", "Group ECON1_1");
-                Assert.Equal(new Dictionary<int, string> { [0] = breach, [1] = breach }, timeBlocks.CheckImportError(layout));
-                timeBlocks.Import(layout, p => { });
-                TimeBlockResult saved = Assert.Single(timeBlocks.QueryTimeBlockResults().Values);
-                Assert.Equal(new object[] { "Combination 1", TimeBlockResult.ResultStatus.Imported }, new object[] { saved.Name, saved.Status });
-                Assert.Equal(School.Groups.Select(g => g.Item1 + " " + g.Item3).OrderBy(g => g), saved.Assignments.Select(a => a.SubjectGroupCode + " " + a.BlockCode).OrderBy(g => g));
-            }
-        }
-
-        [Fact]
         public void MigrationCopiesAnOldFileIntoANewFileFromTheTemplate()
         {
             // The old program named combinations by its short subject codes.

@@ -14,14 +14,6 @@ namespace NORDENIX.Tests
             Assert.Equal("NoSuchId", getMsg.getError("NoSuchId", "x"));
         }
 
-        [Fact]
-        public void ExceptionCarriesItsResolvedMessageAndSeverity()
-        {
-            NORDENIXException ex = new NORDENIXExclamationException("NoSuchId");
-            Assert.Equal(NORDENIXExceptionType.Exclamation, ex.Type);
-            Assert.Equal("NoSuchId", ex.Message);
-        }
-
         private static DataTable Names()
         {
             DataTable table = new DataTable();

@@ -46,12 +46,16 @@ namespace NORDENIX.Tests
             Assert.Equal("3", settings.NumSubjectStudentTaken.Value);
             Assert.Equal(ApplicationSettingBLL.AllocationMethodType.ByOverallRanking, settings.GetAllocationMethod());
             Assert.Equal(4, new BlockBLL().GetBlocks().Rows.Count);
+            Assert.Equal(DateTime.Now.Year.ToString(), settings.GetApplicationSettingBySettingKey("1000000014").Value);
         }
 
         [Fact]
         public void OpenTakesOnlyTheRightPasswordThenLocksAndListsTheFile()
         {
             Assert.True(BaseBLL.IsFileValid(_path));
+            string notes = Path.Combine(_folder, "notes.nordenix"), missing = Path.Combine(_folder, "missing.nordenix");
+            File.WriteAllText(notes, "not a data file");
+            Assert.False(BaseBLL.IsFileValid(notes) || BaseBLL.IsFileValid(missing) || File.Exists(missing));
             Assert.False(BaseBLL.CheckUserPassword(_path, "passw0rd!"));
             Assert.True(BaseBLL.CheckUserPassword(_path, "Passw0rd!"));
             Assert.False(new Database1_2BLL(_path).RequireUpgrade());

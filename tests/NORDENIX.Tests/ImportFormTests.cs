@@ -3,11 +3,15 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using NORDENIX.BLL.Main;
 using NORDENIX.BLL.Preparation;
 using NORDENIX.BLL.StudentInformation;
 using NORDENIX.BLL.SubjectAllocation;
 using NORDENIX.BLL.Timeblock;
+using NORDENIX.MODEL.Main;
 using NORDENIX.MODEL.Preparation;
+using NORDENIX.MODEL.SubjectAllocation;
+using NORDENIX.MODEL.Timeblock;
 using NORDENIX.UI.Common;
 using NORDENIX.UI.WebSAMS;
 using Xunit;
@@ -56,21 +60,34 @@ namespace NORDENIX.Tests
         public void WizardImportsAllocationOrderPerSubjectQueueInAFileOfThatMethod()
         {
             using School school = new School(1);
-            string path = Csv(school, "order.csv", "Student No.,BIO1 Order", "S1,2", "S2,1", "S3,NA");
-            using FrmImportWizard wizard = new FrmImportWizard(FrmImportWizard.ImportDataType.AllocationOrder);
-            Assert.Equal(DialogResult.OK, OpenAndImport(wizard, () => wizard.OpenFile(path)));
-            Assert.Equal(new[] { ("S1", 2), ("S2", 1) }, new StudentAllocationOrderBLL().GetStudentAllocationOrderDictionaryByOption()["BIO1"]
-                .Select(order => (order.StudentNumber, order.AllocationOrder)).OrderBy(order => order.Item1));
+            // The second file replaces the orders of the options it names (CHEM1, 2Sci) and keeps BIO1's; NA or a blank is no order.
+            foreach (string[] lines in new[] { new[] { "Student No.,BIO1 Order,CHEM1 Order", "S1,2,1", "S2,1,NA" }, new[] { "Student No.,CHEM1 Order,2Sci Order", "S2,3," } })
+            {
+                using FrmImportWizard wizard = new FrmImportWizard(FrmImportWizard.ImportDataType.AllocationOrder);
+                Assert.Equal(DialogResult.OK, OpenAndImport(wizard, () => wizard.OpenFile(Csv(school, "order.csv", lines))));
+            }
+            Dictionary<string, List<StudentAllocationOrderByOption>> read = new StudentAllocationOrderBLL().GetStudentAllocationOrderDictionaryByOption();
+            Assert.Equal(new[] { "BIO1", "CHEM1" }, read.Keys.OrderBy(option => option));
+            Assert.Equal(new[] { ("S1", 2), ("S2", 1) }, read["BIO1"].Select(order => (order.StudentNumber, order.AllocationOrder)).OrderBy(order => order.Item1));
+            Assert.Equal(new[] { ("S2", 3) }, read["CHEM1"].Select(order => (order.StudentNumber, order.AllocationOrder)));
         }
 
         [Fact]
         public void WizardShowsTimeBlockRowErrorsAndImportsNothing()
         {
             using School school = new School();
-            string path = Csv(school, "blocks.csv", "Block 1,Block 2,Block 3", "BIO1_1,CHEM1_1,PHY1_1", "BIO1_1,ECON1_2,HIST1_1");
+            // Blocks of 2 classes and BIO1_1 apart from ECON1_1; the file puts them in one block, and its last row repeats BIO1_1 there.
+            BlockBLL blocks = new BlockBLL();
+            blocks.DeleteAllBlocks();
+            for (int i = 1; i <= 3; i++)
+                Assert.True(blocks.InsertBlock(new Block("Block " + i, "Block " + i, 2)));
+            Assert.True(new SubjectGroupConstraintBLL().InsertSubjectGroupConstraint(new SubjectGroupConstraint("BIO1_1", "ECON1_1", 'D')));
+            string path = Csv(school, "blocks.csv", "Block 1,Block 2,Block 3", "BIO1_1,CHEM1_1,PHY1_1", "ECON1_1,ECON1_2,HIST1_1", "BIO1_1,,");
             int results = new GenerateTimeBlockBLL().QueryTimeBlockResults().Count;
             using FrmImportWizard wizard = new FrmImportWizard(FrmImportWizard.ImportDataType.TimeBlock);
             Assert.NotEqual(DialogResult.OK, OpenAndImport(wizard, () => wizard.OpenFile(path)));
+            Assert.Equal(new[] { "", NORDENIX.RESOURCE.getMsg.getError("Err0409", "Group BIO1_1", "Group ECON1_1"), NORDENIX.RESOURCE.getMsg.getError("Err0019", "Elective Subject Group in the same block") },
+                Pages.Find<DataGridView>(wizard, "dgvPreview").Rows.Cast<DataGridViewRow>().Select(row => row.ErrorText));
             Assert.Equal(results, new GenerateTimeBlockBLL().QueryTimeBlockResults().Count);
         }
 

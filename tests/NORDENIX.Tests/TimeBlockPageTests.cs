@@ -14,6 +14,16 @@ namespace NORDENIX.Tests
     /// <summary>The jobs of the time-block page through the code it runs, on the small school.</summary>
     public class TimeBlockPageTests
     {
+        /// <summary>The expected number of students whose two first subjects meet in one block: each pair of their
+        /// groups sharing a block counts the product of the groups' shares of their subjects' capacity.</summary>
+        private static double Clashes(TimeBlockResult result)
+        {
+            Dictionary<string, string> layout = result.Assignments.ToDictionary(a => a.SubjectGroupCode, a => a.BlockCode);
+            double Share((string, string, string, short) g) => (double)g.Item4 / School.Groups.Where(h => h.Item2 == g.Item2).Sum(h => h.Item4);
+            return School.Choices.Sum(c => School.Groups.Where(a => a.Item2 == c[1]).SelectMany(a => School.Groups.Where(b => b.Item2 == c[2] && layout[a.Item1] == layout[b.Item1]),
+                (a, b) => Share(a) * Share(b)).Sum());
+        }
+
         [Fact]
         public void GeneratedLayoutsKeepTheRulesAndAreScoredAndStored()
         {
@@ -37,8 +47,10 @@ namespace NORDENIX.Tests
                 {
                     Dictionary<string, TimeBlockAssignment> layout = result.Assignments.ToDictionary(a => a.SubjectGroupCode);
                     Assert.Equal(School.Groups.Select(g => g.Item1).OrderBy(g => g), layout.Keys.OrderBy(g => g));
-                    Assert.Equal(new[] { true, true, true, true }, new[] { layout["PHY1_1"].BlockCode == layout["HIST1_1"].BlockCode,
-                        layout["BIO1_1"].BlockCode != layout["ECON1_1"].BlockCode, layout["ECON1_2"].BlockCode == "Block 1", layout["ECON1_2"].Pinned });
+                    Assert.All(layout.Values.GroupBy(a => a.BlockCode), b => Assert.True(b.Count() <= blocks.GetSortedList()[b.Key].NumberOfClasses));
+                    Assert.Equal(new[] { true, true, true, true, true }, new[] { layout["PHY1_1"].BlockCode == layout["HIST1_1"].BlockCode,
+                        layout["BIO1_1"].BlockCode != layout["ECON1_1"].BlockCode, layout["ECON1_2"].BlockCode == "Block 1", layout["ECON1_2"].Pinned,
+                        layout["ECON1_1"].BlockCode != layout["ECON1_2"].BlockCode });
                     Assert.Equal(new object[] { "1", "2", "Block 3", TimeBlockResult.ResultStatus.ReadyToDisplay },
                         new object[] { result.AlgorithmChoice, result.SubjectGroupDistribution, result.CompulsoryBlock, result.Status });
                     // Scored by a simulated allocation: a share of the students' top choices met, as a percentage.
@@ -46,6 +58,11 @@ namespace NORDENIX.Tests
                     Assert.NotNull(result.Rating);
                 }
                 Assert.Equal(made, stored.Select(r => string.Join(",", r.Assignments.OrderBy(a => a.SubjectGroupCode).Select(a => a.BlockCode))).Distinct().Count());
+                // The solver hands out the layouts cheapest first.
+                Assert.True(Clashes(stored[0]) <= Clashes(stored[1]));
+                // Two groups of one subject cannot share a block: no layout is made.
+                Assert.True(constraints.InsertSubjectGroupConstraint(new SubjectGroupConstraint("ECON1_1", "ECON1_2", 'S')));
+                Assert.Equal(0, FrmGenerateAndMaintainTimeBlock.GenerateLayouts(1, new List<TimeBlockAssignment>(), AllocationAlgorithmOption.OnePass, AllocationDistributionOption.Evenly, new List<string>(), null));
             }
         }
 
@@ -58,6 +75,7 @@ namespace NORDENIX.Tests
                 string[] columns = { "Block 1", "Block 2", "Block 3" };
                 timeBlocks.Import(School.Table(columns, new object[] { "BIO1_1", "CHEM1_1", "PHY1_1" }, new object[] { "ECON1_1", "ECON1_2", "HIST1_1" }), p => { });
                 timeBlocks.Import(School.Table(columns, new object[] { "CHEM1_1", "PHY1_1", "BIO1_1" }, new object[] { "HIST1_1", "ECON1_1", "ECON1_2" }), p => { });
+                Assert.Equal(new[] { "Combination 1 Imported", "Combination 2 Imported" }, timeBlocks.QueryTimeBlockResults().Values.Select(r => r.Name + " " + r.Status));
 
                 FrmGenerateAndMaintainTimeBlock.ConfirmTimeBlockResult(2);
                 FrmGenerateAndMaintainTimeBlock.ConfirmTimeBlockResult(1);
