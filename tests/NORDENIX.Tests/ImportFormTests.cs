@@ -3,12 +3,10 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using NORDENIX.BLL.Main;
 using NORDENIX.BLL.Preparation;
 using NORDENIX.BLL.StudentInformation;
 using NORDENIX.BLL.SubjectAllocation;
 using NORDENIX.BLL.Timeblock;
-using NORDENIX.MODEL.Main;
 using NORDENIX.MODEL.Preparation;
 using NORDENIX.MODEL.SubjectAllocation;
 using NORDENIX.MODEL.Timeblock;
@@ -77,10 +75,7 @@ namespace NORDENIX.Tests
         {
             using School school = new School();
             // Blocks of 2 classes and BIO1_1 apart from ECON1_1; the file puts them in one block, and its last row repeats BIO1_1 there.
-            BlockBLL blocks = new BlockBLL();
-            blocks.DeleteAllBlocks();
-            for (int i = 1; i <= 3; i++)
-                Assert.True(blocks.InsertBlock(new Block("Block " + i, "Block " + i, 2)));
+            School.Blocks(2, 2, 2);
             Assert.True(new SubjectGroupConstraintBLL().InsertSubjectGroupConstraint(new SubjectGroupConstraint("BIO1_1", "ECON1_1", 'D')));
             string path = Csv(school, "blocks.csv", "Block 1,Block 2,Block 3", "BIO1_1,CHEM1_1,PHY1_1", "ECON1_1,ECON1_2,HIST1_1", "BIO1_1,,");
             int results = new GenerateTimeBlockBLL().QueryTimeBlockResults().Count;

@@ -61,6 +61,15 @@ namespace NORDENIX.Tests
             Directory.Delete(Folder, true);
         }
 
+        /// <summary>Replaces the file's blocks by Block 1, Block 2, ... holding the given numbers of classes.</summary>
+        public static void Blocks(params short[] classes)
+        {
+            BlockBLL blocks = new BlockBLL();
+            blocks.DeleteAllBlocks();
+            for (int i = 1; i <= classes.Length; i++)
+                Assert.True(blocks.InsertBlock(new Block("Block " + i, "Block " + i, classes[i - 1])));
+        }
+
         public static DataTable Table(string[] columns, params object[][] rows)
         {
             DataTable table = new DataTable();

@@ -29,10 +29,7 @@ namespace NORDENIX.Tests
         {
             using (new School())
             {
-                BlockBLL blocks = new BlockBLL();
-                blocks.DeleteAllBlocks();
-                for (int i = 1; i <= 3; i++)
-                    Assert.True(blocks.InsertBlock(new Block("Block " + i, "Block " + i, (short)(i < 3 ? 3 : 2))));
+                School.Blocks(3, 3, 2);
                 SubjectGroupConstraintBLL constraints = new SubjectGroupConstraintBLL();
                 Assert.True(constraints.InsertSubjectGroupConstraint(new SubjectGroupConstraint("PHY1_1", "HIST1_1", 'S')));
                 Assert.True(constraints.InsertSubjectGroupConstraint(new SubjectGroupConstraint("BIO1_1", "ECON1_1", 'D')));
@@ -41,13 +38,14 @@ namespace NORDENIX.Tests
                 int made = FrmGenerateAndMaintainTimeBlock.GenerateLayouts(3, pinned, AllocationAlgorithmOption.OnePass, AllocationDistributionOption.Evenly, new List<string> { "Block 3" }, null);
 
                 List<TimeBlockResult> stored = new GenerateTimeBlockBLL().QueryTimeBlockResults().Values.ToList();
+                SortedList<string, Block> blocks = new BlockBLL().GetSortedList();
                 Assert.True(made >= 2);
                 Assert.Equal(Enumerable.Range(1, made).Select(i => "Combination " + i), stored.Select(r => r.Name));
                 foreach (TimeBlockResult result in stored)
                 {
                     Dictionary<string, TimeBlockAssignment> layout = result.Assignments.ToDictionary(a => a.SubjectGroupCode);
                     Assert.Equal(School.Groups.Select(g => g.Item1).OrderBy(g => g), layout.Keys.OrderBy(g => g));
-                    Assert.All(layout.Values.GroupBy(a => a.BlockCode), b => Assert.True(b.Count() <= blocks.GetSortedList()[b.Key].NumberOfClasses));
+                    Assert.All(layout.Values.GroupBy(a => a.BlockCode), b => Assert.True(b.Count() <= blocks[b.Key].NumberOfClasses));
                     Assert.Equal(new[] { true, true, true, true, true }, new[] { layout["PHY1_1"].BlockCode == layout["HIST1_1"].BlockCode,
                         layout["BIO1_1"].BlockCode != layout["ECON1_1"].BlockCode, layout["ECON1_2"].BlockCode == "Block 1", layout["ECON1_2"].Pinned,
                         layout["ECON1_1"].BlockCode != layout["ECON1_2"].BlockCode });
@@ -75,7 +73,9 @@ namespace NORDENIX.Tests
                 string[] columns = { "Block 1", "Block 2", "Block 3" };
                 timeBlocks.Import(School.Table(columns, new object[] { "BIO1_1", "CHEM1_1", "PHY1_1" }, new object[] { "ECON1_1", "ECON1_2", "HIST1_1" }), p => { });
                 timeBlocks.Import(School.Table(columns, new object[] { "CHEM1_1", "PHY1_1", "BIO1_1" }, new object[] { "HIST1_1", "ECON1_1", "ECON1_2" }), p => { });
-                Assert.Equal(new[] { "Combination 1 Imported", "Combination 2 Imported" }, timeBlocks.QueryTimeBlockResults().Values.Select(r => r.Name + " " + r.Status));
+                Dictionary<int, TimeBlockResult> imported = timeBlocks.QueryTimeBlockResults();
+                Assert.Equal(new[] { "Combination 1 Imported", "Combination 2 Imported" }, imported.Values.Select(r => r.Name + " " + r.Status));
+                Assert.Equal(School.Groups.Select(g => g.Item1 + " " + g.Item3).OrderBy(g => g), imported[1].Assignments.Select(a => a.SubjectGroupCode + " " + a.BlockCode).OrderBy(g => g));
 
                 FrmGenerateAndMaintainTimeBlock.ConfirmTimeBlockResult(2);
                 FrmGenerateAndMaintainTimeBlock.ConfirmTimeBlockResult(1);
@@ -106,10 +106,7 @@ namespace NORDENIX.Tests
                 SubjectGroupConstraintBLL constraints = new SubjectGroupConstraintBLL();
                 Assert.True(constraints.InsertSubjectGroupConstraint(new SubjectGroupConstraint("PHY1_1", "HIST1_1", 'S')));
                 Assert.True(constraints.InsertSubjectGroupConstraint(new SubjectGroupConstraint("BIO1_1", "ECON1_2", 'D')));
-                BlockBLL blocks = new BlockBLL();
-                blocks.DeleteAllBlocks();
-                for (int i = 1; i <= 3; i++)
-                    Assert.True(blocks.InsertBlock(new Block("Block " + i, "Block " + i, (short)(i < 3 ? 2 : 1))));
+                School.Blocks(2, 2, 1);
                 page.Show();
                 // ECON1 down to one group, typed in the subjects' grid; the page's Save shows its success box, which
                 // the timer closes.

@@ -92,10 +92,11 @@ namespace NORDENIX.Tests
                     // Two timetables imported: the print tab has none chosen, and no preview to ask for.
                     foreach (DataRow row in table.Rows)
                         row["Timetable ID"] = "TT" + table.Rows.IndexOf(row) % 2;
-                    Assert.True(Pages.Find<Button>(page, "btnPrintPreview").Enabled);
+                    Button preview = Pages.Find<Button>(page, "btnPrintPreview");
+                    Assert.True(preview.Enabled);
                     new TimetableDetailBLL().Import(table, p => { });
                     manage.TimetableImported();
-                    Assert.False(Pages.Find<Button>(page, "btnPrintPreview").Enabled);
+                    Assert.False(preview.Enabled);
                 }
             }
         }
