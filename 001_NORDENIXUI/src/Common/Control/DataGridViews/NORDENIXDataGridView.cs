@@ -31,8 +31,8 @@ namespace NORDENIX.UI.Common.Control.DataGridViews
         private static readonly System.Drawing.Color ErrorCellBorderColor = System.Drawing.Color.FromArgb(225, 0, 0);
         private static readonly System.Drawing.Color DefaultBackgroundColor = System.Drawing.Color.FromArgb(239, 239, 239);
         /// <summary>
-        /// These static style and row objects are shared by every grid instance. Changing one
-        /// through a grid's property changes it for all grids that still use it.
+        /// These static objects hold the defaults. The constructor gives each grid its own copy of
+        /// the two cell styles; the row template and the Reset methods still use the shared objects.
         /// </summary>
         private static readonly DataGridViewCellStyle DefaultColumnHeadersCellStyle = CreateColumnHeaderCellStyle();
         private static readonly DataGridViewCellStyle CustomDefaultCellStyle = CreateCustomCellStyle();
@@ -391,8 +391,8 @@ namespace NORDENIX.UI.Common.Control.DataGridViews
 
             BackgroundColor = DefaultBackgroundColor;
 
-            ColumnHeadersDefaultCellStyle = DefaultColumnHeadersCellStyle;
-            DefaultCellStyle = CustomDefaultCellStyle;
+            ColumnHeadersDefaultCellStyle = new DataGridViewCellStyle(DefaultColumnHeadersCellStyle);
+            DefaultCellStyle = new DataGridViewCellStyle(CustomDefaultCellStyle);
             GridColor = DefaultGridColor;
 
             RowTemplate = DefaultRowTemplate;
@@ -601,7 +601,7 @@ namespace NORDENIX.UI.Common.Control.DataGridViews
                 // glyph is never drawn. Disabled grids get the greyed images.
                 e.PaintBackground(e.CellBounds, true);
                 System.Drawing.Image image;
-                if (Convert.ToBoolean(tCell.Value))
+                if (!(tCell.Value is DBNull) && Convert.ToBoolean(tCell.Value))
                 {
                     image = (_is_enabled ? global::NORDENIX.UI.Properties.Resources.icon_checked : global::NORDENIX.UI.Properties.Resources.icon_checked_disabled);
                 }
@@ -1009,7 +1009,7 @@ namespace NORDENIX.UI.Common.Control.DataGridViews
                         this.EndEdit();
 
                         var chkCell = cell;
-                        bool val = Convert.ToBoolean(chkCell.Value);
+                        bool val = !(chkCell.Value is DBNull) && Convert.ToBoolean(chkCell.Value);
                         chkCell.Value = !val;
                         this.InvalidateCell(chkCell);
                     }
@@ -1033,13 +1033,15 @@ namespace NORDENIX.UI.Common.Control.DataGridViews
             if (e.RowIndex < 0) return;
 
             // Opens the drop-down on the first click instead of needing a second click.
-            // EditingControl is cast straight to ComboBox, so this relies on BeginEdit having
-            // produced a combo box editor.
+            // The drop-down is only opened when BeginEdit has produced a combo box editor.
             if (Columns[e.ColumnIndex] is DataGridViewComboBoxColumn)
             {
                 // put the cell in edit mode
                 this.BeginEdit(true);
-                ((ComboBox)this.EditingControl).DroppedDown = true;
+                if (this.EditingControl is ComboBox comboBox)
+                {
+                    comboBox.DroppedDown = true;
+                }
             }
             
         }
