@@ -38,15 +38,15 @@ namespace NORDENIX.UI.Common.Control
             // draw the border
             System.Drawing.Pen pen = new System.Drawing.Pen(new System.Drawing.SolidBrush(colorBorder), 4F);
 
-            // The edges are pushed one pixel outside the clip rectangle, so the 4-pixel pen shows
-            // about half its width inside the area being repainted.
-            int top = e.ClipRectangle.Top - 1;
-            int left = e.ClipRectangle.Left - 1;
-            int bottom = e.ClipRectangle.Bottom + 1;
-            int right = e.ClipRectangle.Right + 1;
+            // The edges are pushed one pixel outside the client rectangle, so the 4-pixel pen shows
+            // about half its width inside the panel.
+            int top = base.ClientRectangle.Top - 1;
+            int left = base.ClientRectangle.Left - 1;
+            int bottom = base.ClientRectangle.Bottom + 1;
+            int right = base.ClientRectangle.Right + 1;
 
-            // The lines follow the clip rectangle rather than the client area, so a partial
-            // repaint draws its border around the invalidated region.
+            // The lines follow the client area rather than the clip rectangle, so a partial
+            // repaint still draws its border around the panel's edges.
             e.Graphics.DrawLine(pen, left, top, right, top);
             e.Graphics.DrawLine(pen, left, bottom, right, bottom);
             e.Graphics.DrawLine(pen, left, top, left, bottom);
