@@ -45,10 +45,10 @@ namespace NORDENIX.UI.Common.Control
             get { return rtxtForm.Font; }
             set
             {
-                rtxtForm.SelectionFont = value;
-                cboFont.SelectedItem = value.FontFamily.Name;
-                cboFontSize.SelectedItem = value.Size;
                 _fontStyle = value.Style;
+                cboFont.SelectedItem = value.FontFamily.Name;
+                cboFontSize.SelectedItem = value.Size.ToString();
+                rtxtForm.SelectionFont = value;
                 _font = value;
             }
         }
@@ -104,8 +104,8 @@ namespace NORDENIX.UI.Common.Control
 
         private void btnColour_Click(object sender, EventArgs e)
         {
-            cdHeader.ShowDialog();
-            rtxtForm.SelectionColor = cdHeader.Color;
+            if (cdHeader.ShowDialog() == DialogResult.OK)
+                rtxtForm.SelectionColor = cdHeader.Color;
         }
 
         private void btnBold_Click(object sender, EventArgs e)
