@@ -29,6 +29,7 @@ namespace NORDENIX.UI.Common
             using (FileStream fs = File.OpenRead(filename))
             {
                 // Feeds the stream and lets the detector do its job
+                cdet.Reset();
                 cdet.Feed(fs);
                 // DataEnd must follow Feed so the detector settles on a final Charset; before that
                 // Charset can still be null.
@@ -47,7 +48,7 @@ namespace NORDENIX.UI.Common
             {
                 // Read the file into a byte [].
                 byte[] data;
-                using ( FileStream sr = new FileStream(filename, FileMode.Open))
+                using ( FileStream sr = new FileStream(filename, FileMode.Open, FileAccess.Read))
                 {
                     data = new byte[sr.Length];
                     sr.Read(data, 0, (int)sr.Length);
@@ -121,7 +122,7 @@ namespace NORDENIX.UI.Common
             string result = Path.GetTempFileName();
             // Read the raw bytes
             byte[] data;
-            using (FileStream sr = new FileStream(filename, FileMode.Open))
+            using (FileStream sr = new FileStream(filename, FileMode.Open, FileAccess.Read))
             {
                 data = new byte[sr.Length];
                 sr.Read(data, 0, (int)sr.Length);
