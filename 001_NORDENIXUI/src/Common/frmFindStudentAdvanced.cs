@@ -164,6 +164,8 @@ namespace NORDENIX.UI.Common
         {
             // The returned table reuses the full list's schema but holds only the chosen student,
             // so the caller reads one row through FindStudentResults after the dialog closes.
+            if (e.RowIndex < 0)
+                return;
             _updateFindStudentList = findStudentList.Clone();
             DataRow dr = _updateFindStudentList.NewRow();
             // Values come from CurrentRow, not e.RowIndex, and every cell is turned into a string
