@@ -188,7 +188,8 @@ namespace NORDENIX.UI.FileOperation
                 {
                     // Cancelling here keeps the save dialog open, so the user can pick another
                     // name instead of overwriting the source file.
-                    if (OriginalDataFile == sfd.FileName)
+                    if (!string.IsNullOrEmpty(OriginalDataFile)
+                        && string.Equals(Path.GetFullPath(OriginalDataFile), Path.GetFullPath(sfd.FileName), StringComparison.OrdinalIgnoreCase))
                     {
                         string[] param = { Path.GetFileName(sfd.FileName) };
                         var ex = new NORDENIXExclamationException("Err0802", param);
