@@ -855,10 +855,11 @@ namespace NORDENIX.UI.Preference
                             ((studentSelectedOption["Elective_Subject_Code"].ToString().Length > 0) ? NORDENIXCommon.ConvertUnicodeForRTF(studentSelectedOption["Short_Name"].ToString()) : NORDENIXCommon.ConvertUnicodeForRTF(studentSelectedOption["Option_Code"].ToString()))));
                         if (studentSelectedOption["Type"].ToString() == "C")
                         {
-                            // Each combined-option selection is matched by its ID. Select must
-                            // return at least one row, because CopyToDataTable throws on an empty
+                            // Each combined-option selection is matched by its ID. An empty match
+                            // gives an empty table, since CopyToDataTable throws on an empty
                             // result.
-                            DataTable studentSelectedCombineOptionList = selectedCombineOptions.Select("Selected_option_ID = " + studentSelectedOption["Selected_option_ID"].ToString()).CopyToDataTable();
+                            DataRow[] studentSelectedCombineOptionRows = selectedCombineOptions.Select("Selected_option_ID = " + studentSelectedOption["Selected_option_ID"].ToString());
+                            DataTable studentSelectedCombineOptionList = (studentSelectedCombineOptionRows.Length > 0) ? studentSelectedCombineOptionRows.CopyToDataTable() : selectedCombineOptions.Clone();
                             if (studentSelectedCombineOptionList.Rows.Count > 0)
                             {
                                 foreach (DataRow ssco in studentSelectedCombineOptionList.Rows)
