@@ -177,6 +177,7 @@ namespace NORDENIX.UI.Report
                 report.ReportPath = NORDENIX.UI.Common.Control.NORDENIXReportViewer.GetReportPath(_curGenerator.ReportPath);
 
                 // Report Detail
+                report.DataSources.Clear();
                 foreach (ReportDataSource dataSource in _curGenerator.DataSources)
                 {
                     // Each generator data source is added to the report's data source collection
