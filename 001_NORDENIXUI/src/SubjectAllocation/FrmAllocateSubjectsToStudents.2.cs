@@ -214,8 +214,8 @@ namespace NORDENIX.UI.SubjectAllocation
         private void btnRecalculate_Click(object sender, EventArgs e)
         {
             // Both labels show the calculating state until RunWorkerCompleted runs
-            // ReloadSatsifactionRate. RunWorkerAsync throws if the worker is still busy, so a
-            // second click during a run fails.
+            // ReloadSatsifactionRate. A click while the worker is still busy is ignored.
+            if (bgCalculateWorker.IsBusy) return;
             SetCalculatingState(lblTopPriorities);
             SetCalculatingState(lblAllOptions);
 
