@@ -193,6 +193,15 @@ namespace NORDENIX.UI.SubjectAllocation
             timerProcess.Stop();
             string resMessageID;
 
+            Exception runError = e.Error ?? (e.Result as Exception);
+            if (runError != null)
+            {
+                lblBacktrackingResults.Text = runError.Message;
+                progressStatus = StatusCompleted;
+                setUI();
+                return;
+            }
+
             // The message depends on two things. One is the stored backtracking status after the
             // run. The other is whether the time limit was hit, so four outcomes map to four
             // message IDs.
