@@ -87,6 +87,7 @@ namespace NORDENIX.UI.SubjectAllocation
             dgvGenAllocationOrderMethod.Columns[0].FillWeight = 300;
             dgvGenAllocationOrderMethod.Columns[0].HeaderText = "Subject / Module";
             dgvGenAllocationOrderMethod.Columns[0].ReadOnly = true;
+            dgvGenAllocationOrderMethod.Columns[0].SortMode = DataGridViewColumnSortMode.NotSortable;
             dgvGenAllocationOrderMethod.Columns[0].DefaultCellStyle.Padding = new Padding(6, 6, 13, 6);
 
             var comboBoxColumn = new NORDENIXComboBoxColumn();
