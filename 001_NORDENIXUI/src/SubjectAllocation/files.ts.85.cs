@@ -84,7 +84,7 @@ namespace NORDENIX.UI.SubjectAllocation
             foreach (ElectiveSubject sub in list)
             {
                 _offerOptionSortedListInSubjectCode.TryGetValue(sub.ElectiveSubjectCode, out OfferOption offerOption);
-                if (offerOption.Offer)
+                if (offerOption == null || offerOption.Offer)
                 {
 
                     _combineOptionListDictionaryInSubjectCode.TryGetValue(sub.ElectiveSubjectCode, out List<string> combineOptionCode);   // get combine option 
@@ -579,7 +579,7 @@ namespace NORDENIX.UI.SubjectAllocation
         private double? GetPriorityValue(string subjCode, List<StudentSelectedOption> options, List<StudentSelectedCombineOption> combinedOptions)
         {
             _offerOptionSortedListInSubjectCode.TryGetValue(subjCode, out OfferOption offerOption);
-            if (!offerOption.Offer)
+            if (offerOption != null && !offerOption.Offer)
             {
                 return null;
             }
