@@ -59,9 +59,10 @@ namespace NORDENIX.UI.Timeblock
                 cboTimetable.Items.Add(item.TimetableID);
                 
                 // Quotes are doubled so an ID containing ' stays literal in the filter.
-                // CopyToDataTable throws when no detail rows match, and a repeated ID overwrites
-                // its earlier cache entry.
-                masterTimeTable[item.TimetableID] = masterDetail.Select("Timetable_ID = '" + item.TimetableID?.Replace("'", "''") + "'").CopyToDataTable();
+                // An ID with no detail rows gets an empty table of the same schema, and a repeated
+                // ID overwrites its earlier cache entry.
+                DataRow[] detailRows = masterDetail.Select("Timetable_ID = '" + item.TimetableID?.Replace("'", "''") + "'");
+                masterTimeTable[item.TimetableID] = detailRows.Length > 0 ? detailRows.CopyToDataTable() : masterDetail.Clone();
                 
             }
 
