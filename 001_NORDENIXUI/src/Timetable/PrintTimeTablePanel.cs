@@ -666,7 +666,7 @@ namespace NORDENIX.UI.Timetable
             {
                 if (this.subjectCode != other.subjectCode)
                 {
-                    return this.subjectCode.CompareTo(other.subjectCode);
+                    return string.Compare(this.subjectCode, other.subjectCode);
                 }
                 else if (this.subjectGroupCode != null && other.subjectGroupCode != null)
                 {
@@ -949,6 +949,7 @@ namespace NORDENIX.UI.Timetable
             LocalReport report = reportViewer.LocalReport;
             report.ReportPath = NORDENIX.UI.Common.Control.NORDENIXReportViewer.GetReportPath("TimetableReport");
 
+            report.DataSources.Clear();
             report.DataSources.Add(new ReportDataSource("NORDENIX_UI_Report_Student", this.GetStudents()));
 
             reportViewer.RefreshReport();
