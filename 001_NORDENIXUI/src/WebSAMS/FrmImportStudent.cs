@@ -68,7 +68,8 @@ namespace NORDENIX.UI.WebSAMS
             }
 
             bool hasNullKey = false;
-            _students = new List<Student>();
+            _students = null;
+            List<Student> students = new List<Student>();
             foreach (DataRow row in dataTable.Rows)
             {
                 foreach (DataColumn column in dataTable.Columns)
@@ -93,7 +94,7 @@ namespace NORDENIX.UI.WebSAMS
                 // A registration number of only spaces counts as missing.
                 if(student.RegNumber != null && student.RegNumber.Trim().Length > 0)
                 {
-                    _students.Add(student);
+                    students.Add(student);
                 }
                 else if(!student.IsNullRecord())
                 {
@@ -102,11 +103,13 @@ namespace NORDENIX.UI.WebSAMS
             }
 
             // Raised after the loop so every row is still scanned first, but no preview is shown
-            // and the previous _students list has already been replaced.
+            // and _students is left unset.
             if (hasNullKey)
             {
                 throw new NORDENIXExclamationException("Err0030", "Reg_Number");
             }
+
+            _students = students;
 
             SetPreviewData(StudentFieldCollection.Singleton, GetEntities(_students));
         }
