@@ -300,12 +300,12 @@ namespace NORDENIX.BLL.DBUpgrade
                     if (!ebdDefined.ContainsKey(subject))
                     {
                         importedSubjects[subject] = record;
+                        existingSubjectCodes.Add(subject);
                         // Codes are grouped by dropping their last character, so "BIO1" and "BIO2"
                         // share the key "BIO". Only the first offered code of a group reserves a
                         // new Seq. Every code in that group later gets the same Seq.
                         if (!selectedSubject.ContainsKey(subject.Substring(0, subject.Length - 1)))
                         {
-                            existingSubjectCodes.Add(subject);
                             selectedSubject[subject.Substring(0, subject.Length - 1)] = new_seq;
                             new_seq++;
                         }
