@@ -133,7 +133,7 @@ namespace NORDENIX.BLL.Preparation
                 {
                     var rt = _electiveSubjectDAL.GetElectiveSubjectByElectiveSubjectCode(electiveSubject.ElectiveSubjectCode, database);
 
-                    if (electiveSubject.DefinedBy == DefinedBy.SchoolPlan)
+                    if (rt != null && rt.DefinedBy == DefinedBy.SchoolPlan)
                     {
                        isSuccess = _electiveSubjectDAL.UpdateElectiveSubjectByElectiveSubjectCode(electiveSubject, database, dbTransaction);
                     }
