@@ -220,13 +220,13 @@ namespace NORDENIX.BLL.Report
             }
             else
             {
-                // Student numbers are read before the class de-duplication below, which replaces
-                // studentReportList and would change which rows are first and last.
+                // Student numbers are read from the full table; the class de-duplication below
+                // works on a copy that RemoveDuplicateRows makes, so studentReportList keeps every row.
                 string firstStudentNumber = studentReportList.Rows[0]["Student_Number"].ToString();
                 string lastStudentNumber = studentReportList.Rows[studentReportList.Rows.Count - 1]["Student_Number"].ToString();
-                studentReportList = NORDENIXCommon.RemoveDuplicateRows(studentReportList, "Class");
-                string firstClass = studentReportList.Rows[0]["Class"].ToString();
-                string lastClass = studentReportList.Rows[studentReportList.Rows.Count - 1]["Class"].ToString();
+                DataTable classList = NORDENIXCommon.RemoveDuplicateRows(studentReportList, "Class");
+                string firstClass = classList.Rows[0]["Class"].ToString();
+                string lastClass = classList.Rows[classList.Rows.Count - 1]["Class"].ToString();
 
                 yield return new SubjectCriteria("Student Class:", firstClass + " to " + lastClass);
                 yield return new SubjectCriteria("Student Number:", firstStudentNumber + " to " + lastStudentNumber);
