@@ -108,11 +108,10 @@ namespace NORDENIX.BLL.StudentInformation {
         }
 
         /// <summary>
-        /// This reads the rank-ordered table, not GetStudentOrderByAllocationOrder, so rows arrive
-        /// in rank order.
+        /// This reads GetStudentOrderByAllocationOrder, so rows arrive in allocation order.
         /// </summary>
         public IEnumerable<MODEL.Preparation.StudentParticular> GetStudentOrderByAllocationOrderEnum() {
-            var dataTable = GetStudentParticularsOrderByRank();
+            var dataTable = GetStudentOrderByAllocationOrder();
             if (dataTable == null) yield break;
             foreach (System.Data.DataRow dataRow in dataTable.Rows) {
                 yield return new MODEL.Preparation.StudentParticular(dataRow);
