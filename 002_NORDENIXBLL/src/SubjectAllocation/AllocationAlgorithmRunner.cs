@@ -214,11 +214,11 @@ namespace NORDENIX.BLL.SubjectAllocation
                             foreach (string subjectCode in _combineOptionTreeBLL.DictionaryInCombineOption[combineOption.CombineOptionCode]) {
                                 multSubjects.Add(subjects[subjectCode]);
                             }
-                            // If any subject in the combination is not offered, the loop stops.
-                            // This also skips the remaining lower-priority combinations of the
-                            // same option, not only this one.
+                            // If any subject in the combination is not offered, only this
+                            // combination is skipped. The remaining lower-priority combinations of
+                            // the same option are still considered.
                             if (multSubjects.Exists(s => s == null)) {
-                                break; // cannot create this choice because one subject is missing
+                                continue; // cannot create this choice because one subject is missing
                             }
                             // The same Choice object is shared by the student and by every subject
                             // in the combination, so any change to it is seen from all of them.
