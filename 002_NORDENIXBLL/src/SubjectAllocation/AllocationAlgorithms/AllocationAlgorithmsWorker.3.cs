@@ -323,7 +323,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                             {
                                 compulsoryBlockCodes = new List<string>();
 
-                                if (student.Allocations.Count > student.NumberOfUnit && blockCollection.CompulsoryBlocks.Count > 0 && !student.CompulsoryBlockAllocated && student.Allocations.Count + choice.Subjects.Count >= student.NumberOfUnit)
+                                if (blockCollection.Count > student.NumberOfUnit && blockCollection.CompulsoryBlocks.Count > 0 && !student.CompulsoryBlockAllocated && student.Allocations.Count + choice.Subjects.Count >= student.NumberOfUnit)
                                 {
                                     foreach (Block cmpBlock in blockCollection.CompulsoryBlocks)
                                     {
@@ -333,6 +333,12 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
 
 
                                 classes = choice.GetBestClassAllocationCombination(isSearchMaxAllocationScore, distributionOption, compulsoryBlockCodes);
+                                // With no class in a compulsory block, the choice is searched again without
+                                // them, and the compulsory check below decides whether to take it.
+                                if ((classes == null || classes.Count == 0) && compulsoryBlockCodes.Count > 0)
+                                {
+                                    classes = choice.GetBestClassAllocationCombination(isSearchMaxAllocationScore, distributionOption, new List<string>());
+                                }
 
                                 // An empty or null result means no class combination fits.
                                 // Fine-tuning is only attempted when the student is not at the
