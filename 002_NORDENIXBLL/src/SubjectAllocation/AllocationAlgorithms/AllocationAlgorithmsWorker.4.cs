@@ -123,11 +123,13 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                     // This frees the seats, including the one in cp,
                                                     // before the new classes are filled, so a chain that
                                                     // reuses a seat it just freed still fits.
+                                                    Dictionary<Class, List<Class>> keptClassLists_forTgtStd = new Dictionary<Class, List<Class>>();
                                                     foreach ((Class, Class) ic in tempMovedClass_forTgtStd)
                                                     {
                                                         // The fallback GetChoiceByClass covers a subject the
                                                         // target had no allocation for in the snapshot.
                                                         Choice withdrawnChoice_forTgtStd = customedChoiceBySubject_forTgtStd.GetValueOrDefault(ic.Item1.Subject, tgtStd.GetChoiceByClass(ic.Item1));
+                                                        keptClassLists_forTgtStd[ic.Item2] = getClassListByChoice(tgtStd, withdrawnChoice_forTgtStd, ic.Item1).Where(c => !tempMovedClass_forTgtStd.Exists(m => m.Item1 == c)).ToList();
                                                         tgtStd.Withdraw(withdrawnChoice_forTgtStd);
                                                         LogFineTuningResults(tgtStd, "FineTuneSwapOther31 Withdrawn", "", ic.Item1.ToString());
                                                     }
@@ -136,7 +138,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                     foreach ((Class, Class) ic in tempMovedClass_forTgtStd)
                                                     {
                                                         Choice addChoiceByClass_forTgtStd = customedChoiceBySubject_forTgtStd.GetValueOrDefault(ic.Item2.Subject, tgtStd.GetChoiceByClass(ic.Item2));
-                                                        List<Class> addClasses_forTgtStd = new List<Class> { ic.Item2 };
+                                                        List<Class> addClasses_forTgtStd = new List<Class>(keptClassLists_forTgtStd[ic.Item2]) { ic.Item2 };
                                                         tgtStd.Allocate(addChoiceByClass_forTgtStd, addClasses_forTgtStd);
                                                         LogFineTuningResults(tgtStd, "FineTuneSwapOther31 Successfully", ic.Item2.ToString(), "");
                                                     }
@@ -500,6 +502,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                                                         {
                                                                                             withdrawCheck_forStd.Add(preAssignedClass);
                                                                                         }
+                                                                                        extraClassList_forStd = getClassListByChoice(student, addChoiceByClass_101, cp);
                                                                                         withdrawCheck_forStd.AddRange(extraClassList_forStd);
 
                                                                                         // The same two-sided compulsory check as above, but
