@@ -728,7 +728,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                                                         lstClass2t.Add(preAssignedClass);
                                                                                     }
 
-                                                                                    if (!isCompulsoryBecomeEmpty(lstClass2t, lstClass2b))
+                                                                                    if (!isCompulsoryBecomeEmpty(lstClass2t, lstClass1t))
                                                                                     {
                                                                                         // Withdraws come first so that every seat and block
                                                                                         // is free before the allocates below. The second
