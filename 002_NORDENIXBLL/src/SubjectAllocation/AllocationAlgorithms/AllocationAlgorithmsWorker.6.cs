@@ -247,8 +247,12 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                                                     selectedClassList.AddRange(studentXList);
                                                                                     selectedClassList.AddRange(targetStudentXList);
                                                                                 }
+                                                                                if (preAssignedClass != null)
+                                                                                {
+                                                                                    selectedClassList.Add(preAssignedClass);
+                                                                                }
 
-                                                                                if (!isCompulsoryBecomeEmpty(allClassList, conflictClassList))
+                                                                                if (!isCompulsoryBecomeEmpty(selectedClassList, allSelectedClassList))
                                                                                 {
                                                                                     targetStudent.Withdraw(tagetChoice);
                                                                                     LogFineTuningResults(targetStudent, "FineTuneSwapOther60 Withdraw", "", fetchClassResultO1.ToString());
