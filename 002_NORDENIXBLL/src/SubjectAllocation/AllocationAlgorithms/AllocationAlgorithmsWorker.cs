@@ -580,9 +580,8 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                 backWorker.ReportProgress(Math.Min(99, (int)((nIteration + 1) * 100.0 / NumberOfLoop)));
 
                 // The outer loop repeats until one full pass over every subject leaves nothing
-                // newly queued, and it also ends after a stop request, because a pass cut short by
-                // the stop check usually reports no success.
-                if (success is false)
+                // newly queued, and it also ends after a stop request.
+                if (success is false || isStopping.Invoke())
                     break;
 
                 nIteration++;
