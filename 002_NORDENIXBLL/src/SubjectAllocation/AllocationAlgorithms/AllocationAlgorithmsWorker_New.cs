@@ -112,6 +112,9 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                 // without touching other students.
                                 if (!firstSwap.Item2.ReachCapacity)
                                 {
+                                    if (isCompulsoryBecomeEmpty(singleChain.Select(m => m.Item2).Concat(new[] { cls }).ToList(), singleChain.Select(m => m.Item1).ToList()))
+                                        continue;
+
                                     //swap directly without conflicts (single step)
                                     foreach (var move in singleChain)
                                     {
@@ -124,6 +127,9 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         Choice affectedChoice = choices.GetValueOrDefault(move.Item2.Subject, student.GetChoiceByClass(move.Item2));
                                         student.Allocate(affectedChoice, new List<Class> { move.Item2 });
                                     }
+
+                                    Choice directChoice = choices.GetValueOrDefault(cls.Subject, student.GetChoiceByClass(cls));
+                                    student.Allocate(directChoice, new List<Class> { cls });
 
                                     return true;
                                 }
@@ -416,6 +422,9 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                 // applied directly.
                                 if (!lastSwap.Item2.ReachCapacity)
                                 {
+                                    if (isCompulsoryBecomeEmpty(singleChain.Select(m => m.Item2).Concat(new[] { cls }).ToList(), singleChain.Select(m => m.Item1).ToList()))
+                                        continue;
+
                                     //swap directly without conflicts (single step)
                                     foreach (var move in singleChain)
                                     {
@@ -428,6 +437,9 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         Choice affectedChoice = choices.GetValueOrDefault(move.Item2.Subject, student.GetChoiceByClass(move.Item2));
                                         student.Allocate(affectedChoice, new List<Class> { move.Item2 });
                                     }
+
+                                    Choice directChoice = choices.GetValueOrDefault(cls.Subject, student.GetChoiceByClass(cls));
+                                    student.Allocate(directChoice, new List<Class> { cls });
 
                                     return true;
                                 }
