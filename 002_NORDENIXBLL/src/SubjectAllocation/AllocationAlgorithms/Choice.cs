@@ -387,10 +387,10 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms {
                 List<Class> combination = allPossibleCombinations[i];
                 Student.Allocate(this, combination);
                 Trace.Assert(Student.ValidAllocation);
-                // When isSearchMaxAllocationScore is true, or there is no next choice, only the
+                // When isSearchMaxAllocationScore is false, or there is no next choice, only the
                 // immediate score is used. Otherwise each candidate is judged by the best outcome
                 // reachable through the later choices.
-                if (nextChoice == null || isSearchMaxAllocationScore) {
+                if (nextChoice == null || !isSearchMaxAllocationScore) {
                     scores[i] = Student.AllocationScore;
                 } else {
                     scores[i] = nextChoice.GetMaxAllocationScore(distributionOption);
