@@ -46,8 +46,8 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
         {
             this.code = code;
             this.capacity = capacity;
-            // Classes made without a block have a null Block, so ToString and
-            // IsOtherClassAvailableInOtherBlock throw a NullReferenceException for them.
+            // Classes made without a block have a null Block, so
+            // IsOtherClassAvailableInOtherBlock throws a NullReferenceException for them.
             this.block = null;
             this.subject = subject;
 
@@ -283,7 +283,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
         }
         public override string ToString()
         {
-            return this.Subject.ToString() + " : " + this.Block.ToString();
+            return this.Subject.ToString() + " : " + (this.Block == null ? "" : this.Block.ToString());
         }
     }
 }
