@@ -86,6 +86,22 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
         }
 
         /// <summary>
+        /// Return an iterator of (v1, v2) where v1 in a and v2 in b, empty when a is empty.
+        /// </summary>
+        private static IEnumerable<IEnumerable<T>> Product<T>(
+            IEnumerable<IEnumerable<T>> a,
+            IEnumerable<IEnumerable<T>> b)
+        {
+            foreach (IEnumerable<T> x in a)
+            {
+                foreach (IEnumerable<T> y in b)
+                {
+                    yield return Append<T>(x, y);
+                }
+            }
+        }
+
+        /// <summary>
         /// Wraps each input item in a single-item sequence
         /// </summary>
         /// <typeparam name="T">
@@ -125,15 +141,19 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
             // For example, lists {1,2} and {3} give {1},{2} after the first step and {1,3},{2,3}
             // after the second.
             IEnumerable<IEnumerable<T>> ret = new T[0][];
+            bool first = true;
             foreach (var item in input)
             {
                 // The cast selects the private single-item overload instead of recursing into this
                 // method.
-                ret = Combine(ret, CartesianProducts((IEnumerable<T>)item));
+                ret = first
+                    ? Combine(ret, CartesianProducts((IEnumerable<T>)item))
+                    : Product(ret, CartesianProducts((IEnumerable<T>)item));
+                first = false;
             }
 
-            // An empty input yields no combinations. If any list is empty after the first, every
-            // combination is dropped, but an empty first list is skipped by the fallback.
+            // An empty input yields no combinations. If any list is empty, every combination is
+            // dropped.
             return ret;
         }
 
@@ -152,11 +172,15 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
         public static IEnumerable<IEnumerable<T>> CartesianProducts<T>(IEnumerable<IEnumerable<T>> input)
         {
             IEnumerable<IEnumerable<T>> ret = new T[0][];
+            bool first = true;
             foreach (var item in input)
             {
                 // This overload is picked for any IEnumerable<T> item, so each inner sequence
                 // becomes one axis of the product.
-                ret = Combine(ret, CartesianProducts(item));
+                ret = first
+                    ? Combine(ret, CartesianProducts(item))
+                    : Product(ret, CartesianProducts(item));
+                first = false;
             }
 
             return ret;
