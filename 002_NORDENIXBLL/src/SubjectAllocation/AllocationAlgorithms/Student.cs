@@ -374,14 +374,14 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                 reachCapacity = false;
                             }
                         }
-                        if (!reachCapacity)
+                        if (reachCapacity)
                         {
                             isClassCapacityOK = false;
                         }
                     }
                 }
 
-                if (!isClassCapacityOK)
+                if (isClassCapacityOK)
                 {
                     skipCurrentPriority = false;
                 }
@@ -1389,19 +1389,24 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                     {
                         continue;
                     }
+                    bool fixedSubjectFound = false;
                     foreach (Subject subject in choice.Subjects)
                     {
                         if (subject != null)
                         {
                             if (GetAllocation(subject).isFixed)
                             {
-                                continue;
+                                fixedSubjectFound = true;
                             }
                         }
                         else
                         {
                             continue;
                         }
+                    }
+                    if (fixedSubjectFound)
+                    {
+                        continue;
                     }
 
                     bool sameConflictedChoiceFound = false;
