@@ -127,6 +127,10 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
         /// </summary>
         public static bool operator ==(WithdrawCase x, WithdrawCase y)
         {
+            if (ReferenceEquals(x, y))
+                return true;
+            if (x is null || y is null)
+                return false;
             if (x.student != y.student)
                 return false;
 
