@@ -239,10 +239,22 @@ namespace NORDENIX.BLL.SubjectAllocation
                 // example, 50 of 200 rows gives 25.
                 reportProgressPcnt(Math.Min(99.0, progress * 1.0 / total * 100));
             };
-            // Delete and insert run in separate transactions, and their boolean results are
-            // ignored. A failed insert can leave an option's orders removed.
-            DeleteByOptionCodes(affectedOption.ToList());
-            InsertStudentAllocationOrder(modelToInsert, incrementProgress);
+            // Delete and insert run in one transaction, and a failure of either throws.
+            bool success = TransactionalAccessTemplateMethod((Database database, DbTransaction dbTransaction) =>
+            {
+                foreach (var optionCode in affectedOption)
+                {
+                    if (!this.studentAllocationOrderDAL.DeleteAllocationOrderByOption(optionCode, database, dbTransaction))
+                    {
+                        return false;
+                    }
+                }
+                return BatchInsertStudentAllocationOrderByOption(modelToInsert, database, dbTransaction, incrementProgress);
+            });
+            if (!success)
+            {
+                throw new Exception("Allocation order import failed.");
+            }
             reportProgressPcnt(100.0);
         }
     }
