@@ -133,26 +133,18 @@ namespace NORDENIX.BLL.Timeblock
             });
         }
         /// <summary>
-        /// The delete and the re-insert run in two separate transactions, so a failed insert leaves
-        /// the result with no assignments.
+        /// The delete and the re-insert run in one transaction, so a failed insert leaves the
+        /// previous assignments in place.
         /// </summary>
         public bool UpdateTimeAssignment(TimeBlockResult updatedResults)
         {
-            if (!TransactionalAccessTemplateMethod(delegate (Database database, DbTransaction dbTransaction)
-            {
-                return this.timeBlockResultDAL.DeleteTimeBlockAssignment(updatedResults, database, dbTransaction);
-            }))
-            {
-                return false;
-            }
-
             return TransactionalAccessTemplateMethod(delegate (Database database, DbTransaction dbTransaction)
             {
-                bool result = true;
+                bool result = this.timeBlockResultDAL.DeleteTimeBlockAssignment(updatedResults, database, dbTransaction);
 
                 foreach (TimeBlockAssignment ass in updatedResults.Assignments)
                 {
-                    if (!this.timeBlockResultDAL.InsertBlockAssignment(ass, database, dbTransaction))
+                    if (!result || !this.timeBlockResultDAL.InsertBlockAssignment(ass, database, dbTransaction))
                     {
                         result = false;
                         break;
@@ -427,7 +419,10 @@ namespace NORDENIX.BLL.Timeblock
 
             result.Status = TimeBlockResult.ResultStatus.Imported;
 
-            CreateNewTimeBlockResults(result, reportProgressPcnt);
+            if (!CreateNewTimeBlockResults(result, reportProgressPcnt))
+            {
+                throw new InvalidOperationException("The imported result could not be saved.");
+            }
         }
 
         /// <summary>
@@ -746,10 +741,13 @@ namespace NORDENIX.BLL.Timeblock
         /// <param name="subjectGroupModel"></param>
         public void assigSubjectGroup(SubjectGroup subjectGroupModel)
         {
-            // The group list of a new block is null, so adding to it here throws until a list has
-            // been assigned.
+            // The group list of a new block is null, so a list is created before the first add.
             if (_subjectGroupList.ContainsKey(subjectGroupModel.BlockCode))
             {
+                if (_subjectGroupList[subjectGroupModel.BlockCode] == null)
+                {
+                    _subjectGroupList[subjectGroupModel.BlockCode] = new SortedList<string, SubjectGroup>();
+                }
                 _subjectGroupList[subjectGroupModel.BlockCode].Add(subjectGroupModel.SubjectGroupCode, subjectGroupModel);
             }
 
