@@ -234,9 +234,9 @@ namespace NORDENIX.COMMON
                 if (dataTable.Rows[idx][colName] == DBNull.Value)
                     dataTable.Rows[idx][colName] = 0;
 
-                // Values must fit Int16 (-32768 to 32767) or Convert throws; on ties the earlier
+                // Values must fit Int64 or Convert throws; on ties the earlier
                 // row is kept.
-                if (Convert.ToInt16(retRow[colName]) < Convert.ToInt16(dataTable.Rows[idx][colName]))
+                if (Convert.ToInt64(retRow[colName]) < Convert.ToInt64(dataTable.Rows[idx][colName]))
                     retRow = dataTable.Rows[idx];
             }
             return retRow;
