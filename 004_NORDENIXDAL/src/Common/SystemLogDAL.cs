@@ -444,7 +444,7 @@ namespace NORDENIX.DAL.Common {
         {
             DbCommand dbCommand = database.GetStoredProcCommand(_SPDeleteAllSystemLog);
 
-            return (database.ExecuteNonQuery(dbCommand, dbTransaction) == 1);
+            return (database.ExecuteNonQuery(dbCommand, dbTransaction) >= 0);
         }
 
         #endregion
