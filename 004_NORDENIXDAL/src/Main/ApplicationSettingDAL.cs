@@ -68,8 +68,8 @@ namespace NORDENIX.DAL.Main
 		{
 			// Length 10000 allows long setting values.
 			OleDbParameter p = new OleDbParameter("@Val", OleDbType.WChar, 10000);
-            // A null value is sent as DBNull so the column can hold no value. Description gets no
-            // such mapping.
+            // A null value is sent as DBNull so the column can hold no value. Description gets the
+            // same mapping.
             p.Value = applicationSetting.Value == null ? (object)DBNull.Value : applicationSetting.Value;
 			return p;
 		}
@@ -80,7 +80,7 @@ namespace NORDENIX.DAL.Main
 		/// <returns>The Db parameter for use</returns>
 		public static OleDbParameter CreateDescriptionDbParameter(ApplicationSetting applicationSetting)
 		{
-            return new OleDbParameter("@Description", OleDbType.WChar, 255) { Value = applicationSetting.Description };
+            return new OleDbParameter("@Description", OleDbType.WChar, 255) { Value = applicationSetting.Description == null ? (object)DBNull.Value : applicationSetting.Description };
 		}
         #endregion Public static method
         #region Public Database Access Method
