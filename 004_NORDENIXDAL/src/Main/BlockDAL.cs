@@ -129,9 +129,9 @@ namespace NORDENIX.DAL.Main
         public bool DeleteAllBlocks(Database database, DbTransaction dbTransaction)
         {
             DbCommand dbCommand = database.GetStoredProcCommand(_SPDeleteAllBlocks);
-            // Unlike DeleteAll for students, this returns true only when exactly one row is
-            // affected. Deleting several blocks, or none, returns false.
-            return (database.ExecuteNonQuery(dbCommand, dbTransaction) == 1);
+            // Any number of affected rows, including none, counts as success; errors throw.
+            database.ExecuteNonQuery(dbCommand, dbTransaction);
+            return true;
         }
         #endregion Public Database Access Method
     }
