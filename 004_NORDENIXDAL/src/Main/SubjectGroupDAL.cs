@@ -350,9 +350,9 @@ namespace NORDENIX.DAL.Main
         public bool DeleteAllSubjectGroups(Database database, DbTransaction dbTransaction)
         {
             DbCommand sqlText = database.GetStoredProcCommand(SubjectGroupDAL._SPDeleteAllSubjectGroups);
-            // This returns true only when exactly one row was deleted. Deleting a table of zero or
-            // several groups reports false even though the statement succeeded.
-            return database.ExecuteNonQuery(sqlText, dbTransaction) == 1;
+            // This returns true whenever the statement completes, whether zero, one or several
+            // groups were deleted.
+            return database.ExecuteNonQuery(sqlText, dbTransaction) >= 0;
         }
         /// <summary>
         /// UpdateSubjectGroupResetBlockCode
@@ -364,9 +364,9 @@ namespace NORDENIX.DAL.Main
         {
             DbCommand sqlText = database.GetStoredProcCommand(SubjectGroupDAL._SPUpdateAllSubjectGroupResetBlockCode);
             AddCommonField(sqlText);
-            // As with the delete, the result is true only when exactly one group's block code was
-            // reset.
-            return database.ExecuteNonQuery(sqlText, dbTransaction) == 1;
+            // As with the delete, the result is true whenever the statement completes, however
+            // many groups' block codes were reset.
+            return database.ExecuteNonQuery(sqlText, dbTransaction) >= 0;
         }
         #endregion
     }
