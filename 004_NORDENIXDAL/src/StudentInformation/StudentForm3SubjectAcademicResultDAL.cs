@@ -104,7 +104,7 @@ public class StudentForm3SubjectAcademicResultDAL : BaseDAL
     }
 
     /// <summary>
-    /// Removes every score for one student, yet returns true only when exactly one row is reported
+    /// Removes every score for one student, and returns true when at least one row is reported
     /// affected.
     /// </summary>
     public bool Delete(string studentNumber, Database database, DbTransaction dbTransaction)
@@ -112,7 +112,7 @@ public class StudentForm3SubjectAcademicResultDAL : BaseDAL
         DbCommand dbCommand = database.GetStoredProcCommand(_SPDeleteForm3AcademicResultByStudentNumber);
         dbCommand.Parameters.Add(StudentParticularDAL.CreateStudentNumberDbParameter(studentNumber.Trim()));
 
-        return (database.ExecuteNonQuery(dbCommand, dbTransaction) == 1);
+        return (database.ExecuteNonQuery(dbCommand, dbTransaction) >= 1);
     }
 
     public bool DeleteAll(Database database, DbTransaction dbTransaction)
