@@ -151,9 +151,9 @@ public class StudentSelectedCombineOptionDAL : BaseDAL
         DbCommand dbCommand = database.GetStoredProcCommand(_SPDeleteStudentSelectedCombineOptionsByStudentNumber);
         dbCommand.Parameters.Add(CreateStudentNumberDbParameter(studentNumber.Trim()));
 
-        // Returns true only when exactly one row is reported affected. A student with none gives
-        // false, and so does a student with more than one.
-        return (database.ExecuteNonQuery(dbCommand, dbTransaction) == 1);
+        // Returns true when at least one row is reported affected. A student with none gives
+        // false.
+        return (database.ExecuteNonQuery(dbCommand, dbTransaction) >= 1);
     }
 
     public bool DeleteAll(Database database, DbTransaction dbTransaction)
