@@ -205,9 +205,9 @@ public class StudentSelectedOptionDAL : BaseDAL
         DbCommand dbCommand = database.GetStoredProcCommand(_SPDeleteStudentSelectedOptionsByStudentNumber);
         dbCommand.Parameters.Add(CreateStudentNumberDbParameter(studentNumber.Trim()));
 
-        // True only for exactly one reported affected row. A student with several selected options
-        // therefore gives false even when they were all removed.
-        return (database.ExecuteNonQuery(dbCommand, dbTransaction) == 1);
+        // True when at least one row was reported affected. A student with no selected options
+        // therefore gives false.
+        return (database.ExecuteNonQuery(dbCommand, dbTransaction) >= 1);
     }
 
     public bool DeleteAllStudentSelectedOption(Database database, DbTransaction dbTransaction)
