@@ -250,10 +250,9 @@ namespace NORDENIX.DAL.SubjectAllocation
         {
             DbCommand dbCommand = database.GetStoredProcCommand(_SPDeleteStudentAllocationResultByStudentNumber);
             dbCommand.Parameters.Add(StudentParticularDAL.CreateStudentNumberDbParameter(studentNumber.Trim()));
-            // A delete by student number returns true only when that student had exactly one
-            // result row. A student with several subject groups has all of them removed, but the
-            // method still reports false.
-            return (database.ExecuteNonQuery(dbCommand, dbTransaction) == 1);
+            // A delete by student number returns true when at least one result row of that
+            // student was removed. A student with several subject groups has all of them removed.
+            return (database.ExecuteNonQuery(dbCommand, dbTransaction) > 0);
         }
 
         /// <summary>
