@@ -165,8 +165,8 @@ namespace NORDENIX.DAL.Timeblock
         }
 
         /// <summary>
-        /// Returns true only when exactly one row is reported as affected. A table holding several
-        /// constraints, or none, gives false.
+        /// Returns true when the delete completes with a row count reported, whether the table held
+        /// several constraints, one, or none.
         /// </summary>
         public bool DeleteAllSubjectGroupConstraints(Database database, DbTransaction dbTransaction)
         {
@@ -174,7 +174,7 @@ namespace NORDENIX.DAL.Timeblock
 
             int result = database.ExecuteNonQuery(dbCommand, dbTransaction);
 
-            return (result == 1);
+            return (result >= 0);
         }
     }
 }
