@@ -86,7 +86,7 @@ namespace NORDENIX.DAL.Timetable
 
         public static OleDbParameter CreateDbParameterSubjectDescription(Model.Timetable.TimetableDetail timetableDetail)
         {
-            OleDbParameter result = new OleDbParameter("@Subject_Description", OleDbType.WChar, 10);
+            OleDbParameter result = new OleDbParameter("@Subject_Description", OleDbType.WChar, 255);
             if (string.IsNullOrEmpty(timetableDetail.SubjectDescription))
             {
                 result.Value = DBNull.Value;
