@@ -59,11 +59,11 @@ public class OfferOption : BaseModel
         if (dataRow.Table.Columns.Contains("RankBy"))
         {
             // The stored value is matched on its first digit: '2' gives ByOverallRanking, '3'
-            // gives ByRandom, and anything else gives KeepExisting. ToString never returns null
-            // here, but an empty value fails on s[0].
-            if ((s = dataRow["RankBy"].ToString()) != null && char.ToUpper(s[0]) == '2')
+            // gives ByRandom, and anything else gives KeepExisting. An empty value, as from a
+            // null cell, gives KeepExisting.
+            if ((s = dataRow["RankBy"].ToString()).Length > 0 && char.ToUpper(s[0]) == '2')
                 _rankBy = OrderAllocationAssignmentMethod.ByOverallRanking;
-            else if (s != null && char.ToUpper(s[0]) == '3')
+            else if (s.Length > 0 && char.ToUpper(s[0]) == '3')
                 _rankBy = OrderAllocationAssignmentMethod.ByRandom;
             else
                 _rankBy = OrderAllocationAssignmentMethod.KeepExisting;
