@@ -169,7 +169,7 @@ namespace NORDENIX.DAL.Preparation
 
             int result = database.ExecuteNonQuery(dbCommand, dbTransaction);
 
-            return (result == 1);
+            return (result >= 1);
         }
     }
 }

@@ -198,12 +198,12 @@ namespace NORDENIX.DAL.Preparation
         public bool DeleteCombineOptionTree(string combineOptionCode, Database database, DbTransaction dbTransaction)
         {
             var dbCommand = database.GetStoredProcCommand(_SPDeleteCombineOptionTree);
-            // Returns false when nothing matched, and also when more than one row was removed.
+            // Returns false when nothing matched.
             dbCommand.Parameters.Add(CreateCombineOptionCodeDbParameter(combineOptionCode.Trim()));
 
             // if the data deleted to database successfully then returns true;
             // otherwise return false.           
-            return database.ExecuteNonQuery(dbCommand, dbTransaction) == 1;
+            return database.ExecuteNonQuery(dbCommand, dbTransaction) >= 1;
         }
     }
 }
