@@ -323,12 +323,12 @@ namespace NORDENIX.BLL.DBUpgrade
                     if (!ebdDefined.ContainsKey(electiveCode))
                     {
                         importedSubjects[electiveCode] = drv;
+                        existingSubjectCodes.Add(electiveCode);
                         // Codes are grouped by dropping their last character, so "BIO1" and "BIO2"
                         // share the stem "BIO". Only the first offered code of a stem claims a new
                         // Seq; later levels reuse it.
                         if (!selectedSubject.ContainsKey(electiveCode.Substring(0, electiveCode.Length - 1)))
                         {
-                            existingSubjectCodes.Add(electiveCode);
                             selectedSubject[electiveCode.Substring(0, electiveCode.Length - 1)] = maxSeq++;
                         }
                     }
