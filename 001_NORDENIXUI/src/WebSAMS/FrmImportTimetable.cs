@@ -49,7 +49,8 @@ namespace NORDENIX.UI.WebSAMS
                 dataTable.Columns.Add(fieldName);
             }
 
-            _timetables = new List<Timetable>();
+            _timetables = null;
+            List<Timetable> timetables = new List<Timetable>();
             foreach (DataRow dataRow in dataTable.Rows)
             {
                 Timetable timetable = new(dataRow);
@@ -58,9 +59,10 @@ namespace NORDENIX.UI.WebSAMS
                 // the import.
                 if(timetable.DataSetName != null && timetable.DataSetName.Length > 0)
                 {
-                    _timetables.Add(timetable);
+                    timetables.Add(timetable);
                 }
             }
+            _timetables = timetables;
             SetPreviewData(TimetableFieldCollection.Singleton, GetEntities(_timetables));
         }
 
