@@ -111,10 +111,11 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                 // classmate is searched. If nothing below succeeds,
                                                 // the block after the loop undoes it.
                                                 Choice chWithdraw = hashSubjectChoice.GetValueOrDefault(allocatedClass.Subject, student.GetChoiceByClass(allocatedClass));
+                                                List<Class> lstKeptClass = getClassListByChoice(student, chWithdraw, allocatedClass);
                                                 student.Withdraw(chWithdraw);
 
                                                 Choice chAllocate = hashSubjectChoice.GetValueOrDefault(class3.Subject, student.GetChoiceByClass(class3));
-                                                student.Allocate(chAllocate, new List<Class>() { class3 });
+                                                student.Allocate(chAllocate, new List<Class>(lstKeptClass) { class3 });
 
                                                 Dictionary<Class, int> blockCountingRule = new Dictionary<Class, int>();
                                                 // The count of 1 on the full target is passed to
@@ -191,9 +192,11 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                                     // allocate. A later step may move into a block or
                                                                     // class freed by an earlier step, so interleaving
                                                                     // the two could fail on a slot that is still held.
+                                                                    Dictionary<Class, List<Class>> keptClassLists2 = new Dictionary<Class, List<Class>>();
                                                                     foreach (var pair2 in lstClasses2)
                                                                     {
                                                                         Choice origChoice2 = hashSubjectChoice2.GetValueOrDefault(pair2.Item1.Subject, student2.GetChoiceByClass(pair2.Item1));
+                                                                        keptClassLists2[pair2.Item2] = getClassListByChoice(student2, origChoice2, pair2.Item1).Where(c => !lstClasses2.Exists(m => m.Item1 == c)).ToList();
                                                                         student2.Withdraw(origChoice2);
                                                                         LogFineTuningResults(student2, callerName + " Successfully", pair2.Item1.ToString(), "");
                                                                     }
@@ -201,7 +204,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                                     foreach (var pair2 in lstClasses2)
                                                                     {
                                                                         Choice origChoice2 = hashSubjectChoice2.GetValueOrDefault(pair2.Item2.Subject, student2.GetChoiceByClass(pair2.Item2));
-                                                                        List<Class> lstClass2C = new List<Class>();
+                                                                        List<Class> lstClass2C = new List<Class>(keptClassLists2[pair2.Item2]);
                                                                         lstClass2C.Add(pair2.Item2);
                                                                         student2.Allocate(origChoice2, lstClass2C);
                                                                         LogFineTuningResults(student2, callerName + " Successfully", pair2.Item2.ToString(), "");
@@ -215,11 +218,12 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                                     // still has for that subject before the target is
                                                                     // allocated.
                                                                     Choice origChoice = hashSubjectChoice.GetValueOrDefault(originalClass2.Subject, student.GetChoiceByClass(originalClass2));
+                                                                    List<Class> lstKeptClass1 = getClassListByChoice(student, origChoice, originalClass2).Where(c => c.Subject.Code != classToAllocated.Subject.Code).ToList();
                                                                     student.Withdraw(origChoice);
                                                                     List<Class> lstClass1 = new List<Class>();
                                                                     lstClass1.Add(classToAllocated);
                                                                     Choice chAllocate2 = hashSubjectChoice.GetValueOrDefault(classToAllocated.Subject, student.GetChoiceByClass(classToAllocated));
-                                                                    student.Allocate(chAllocate2, lstClass1);
+                                                                    student.Allocate(chAllocate2, lstKeptClass1.Concat(lstClass1));
 
                                                                     LogFineTuningResults(student, callerName + " Withdraw", "", originalClass2.ToString());
                                                                     LogFineTuningResults(student, callerName + " Successfully", classToAllocated.ToString(), "");
@@ -295,7 +299,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                 student.Withdraw(chWithdraw);
 
                                                 chAllocate = hashSubjectChoice.GetValueOrDefault(allocatedClass.Subject, student.GetChoiceByClass(allocatedClass));
-                                                student.Allocate(chAllocate, new List<Class>() { allocatedClass }, allocation.SubjectSeq);
+                                                student.Allocate(chAllocate, new List<Class>(lstKeptClass) { allocatedClass }, allocation.SubjectSeq);
                                             }
                                         }
                                     }
@@ -402,7 +406,9 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                 // the open target straight away. This leaves the
                                                 // displaced subject unallocated until class3 is
                                                 // granted or the rollback runs.
+                                                List<Class> lstKeptClass = getClassListByChoice(student, chWithdraw, allocatedClass);
                                                 student.Withdraw(chWithdraw);
+                                                student.Allocate(chWithdraw, lstKeptClass);
 
                                                 Choice chAllocate = hashSubjectChoice.GetValueOrDefault(classToAllocated.Subject, student.GetChoiceByClass(classToAllocated));
                                                 student.Allocate(chAllocate, new List<Class>() { classToAllocated });
@@ -472,9 +478,11 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                                     // All of the classmate's withdraws come before the
                                                                     // allocates, so a seat freed by one step is free
                                                                     // when another step takes it.
+                                                                    Dictionary<Class, List<Class>> keptClassLists2 = new Dictionary<Class, List<Class>>();
                                                                     foreach (var pair2 in lstClasses2)
                                                                     {
                                                                         Choice origChoice2 = hashSubjectChoice2.GetValueOrDefault(pair2.Item1.Subject, student2.GetChoiceByClass(pair2.Item1));
+                                                                        keptClassLists2[pair2.Item2] = getClassListByChoice(student2, origChoice2, pair2.Item1).Where(c => !lstClasses2.Exists(m => m.Item1 == c)).ToList();
                                                                         student2.Withdraw(origChoice2);
                                                                         LogFineTuningResults(student2, callerName + " Withdraw", "", pair2.Item1.ToString());
                                                                     }
@@ -482,7 +490,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                                     foreach (var pair2 in lstClasses2)
                                                                     {
                                                                         Choice origChoice2 = hashSubjectChoice2.GetValueOrDefault(pair2.Item2.Subject, student2.GetChoiceByClass(pair2.Item2));
-                                                                        List<Class> lstClass2C = new List<Class>();
+                                                                        List<Class> lstClass2C = new List<Class>(keptClassLists2[pair2.Item2]);
                                                                         lstClass2C.Add(pair2.Item2);
                                                                         student2.Allocate(origChoice2, lstClass2C);
                                                                         LogFineTuningResults(student2, callerName + " Successfully", pair2.Item2.ToString(), "");
@@ -563,7 +571,9 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                 // allocatedClass is taken back with its saved
                                                 // subject sequence. Then the next full candidate is
                                                 // tried.
+                                                lstKeptClass = getClassListByChoice(student, chWithdraw, classToAllocated);
                                                 student.Withdraw(chWithdraw);
+                                                student.Allocate(chWithdraw, lstKeptClass);
 
                                                 chAllocate = hashSubjectChoice.GetValueOrDefault(allocatedClass.Subject, student.GetChoiceByClass(allocatedClass));
                                                 student.Allocate(chAllocate, new List<Class>() { allocatedClass }, allocation.SubjectSeq);

@@ -116,16 +116,18 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         continue;
 
                                     //swap directly without conflicts (single step)
+                                    Dictionary<Class, List<Class>> keptClassLists = new Dictionary<Class, List<Class>>();
                                     foreach (var move in singleChain)
                                     {
                                         Choice withdrawChoice = choices.GetValueOrDefault(move.Item1.Subject, student.GetChoiceByClass(move.Item1));
+                                        keptClassLists[move.Item2] = getClassListByChoice(student, withdrawChoice, move.Item1).Where(c => !singleChain.Exists(m => m.Item1 == c)).ToList();
                                         student.Withdraw(withdrawChoice);
                                     }
 
                                     foreach (var move in singleChain)
                                     {
                                         Choice affectedChoice = choices.GetValueOrDefault(move.Item2.Subject, student.GetChoiceByClass(move.Item2));
-                                        student.Allocate(affectedChoice, new List<Class> { move.Item2 });
+                                        student.Allocate(affectedChoice, new List<Class>(keptClassLists[move.Item2]) { move.Item2 });
                                     }
 
                                     Choice directChoice = choices.GetValueOrDefault(cls.Subject, student.GetChoiceByClass(cls));
@@ -160,10 +162,11 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         // student frees a seat in the first destination. The undo
                                         // after the student loop reverses this.
                                         Choice withdrawLast = choices.GetValueOrDefault(lastSwap.Item1.Subject, student.GetChoiceByClass(lastSwap.Item1));
+                                        List<Class> keptLastClasses = getClassListByChoice(student, withdrawLast, lastSwap.Item1);
                                         student.Withdraw(withdrawLast);
 
                                         Choice allocateLast = choices.GetValueOrDefault(lastSwap.Item2.Subject, student.GetChoiceByClass(lastSwap.Item2));
-                                        student.Allocate(allocateLast, new List<Class> { lastSwap.Item2 });
+                                        student.Allocate(allocateLast, new List<Class>(keptLastClasses) { lastSwap.Item2 });
 
                                         // offset adjusts allocation counts for the capacity test
                                         // in FindSwapChain without changing any class. This
@@ -244,6 +247,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                     // The other student's moves are applied next, before
                                                     // this student takes the seat they vacate.
                                                     Choice withdrawFirst = choices.GetValueOrDefault(firstSwap.Item1.Subject, student.GetChoiceByClass(firstSwap.Item1));
+                                                    List<Class> keptFirstClasses = getClassListByChoice(student, withdrawFirst, firstSwap.Item1);
                                                     student.Withdraw(withdrawFirst);
 
                                                     // The other student's choices are captured before
@@ -257,22 +261,24 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                     // The inner chain is built deepest move first.
                                                     // Withdrawing everything before allocating avoids a
                                                     // temporary block clash during the cycle.
+                                                    Dictionary<Class, List<Class>> currentKeptClassLists = new Dictionary<Class, List<Class>>();
                                                     foreach (var move in innerChain)
                                                     {
                                                         Choice withdrawChoice = currentChoices.GetValueOrDefault(move.Item1.Subject, currentStudent.GetChoiceByClass(move.Item1));
+                                                        currentKeptClassLists[move.Item2] = getClassListByChoice(currentStudent, withdrawChoice, move.Item1).Where(c => !innerChain.Exists(m => m.Item1 == c)).ToList();
                                                         currentStudent.Withdraw(withdrawChoice);
                                                     }
 
                                                     foreach (var move in innerChain)
                                                     {
                                                         Choice affectedChoice = currentChoices.GetValueOrDefault(move.Item2.Subject, currentStudent.GetChoiceByClass(move.Item2));
-                                                        currentStudent.Allocate(affectedChoice, new List<Class> { move.Item2 });
+                                                        currentStudent.Allocate(affectedChoice, new List<Class>(currentKeptClassLists[move.Item2]) { move.Item2 });
                                                     }
 
                                                     // Now the seat in firstSwap.Item2 is free, and the
                                                     // block of firstSwap.Item1 is empty for cls.
                                                     Choice alterSwap = choices.GetValueOrDefault(firstSwap.Item2.Subject, student.GetChoiceByClass(firstSwap.Item2));
-                                                    student.Allocate(alterSwap, new List<Class> { firstSwap.Item2 });
+                                                    student.Allocate(alterSwap, new List<Class>(keptFirstClasses) { firstSwap.Item2 });
 
                                                     Choice alterChoice = choices.GetValueOrDefault(cls.Subject, student.GetChoiceByClass(cls));
                                                     student.Allocate(alterChoice, new List<Class> { cls });
@@ -328,7 +334,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         student.Withdraw(revokeLast);
 
                                         Choice revokeLastToFirst = choices.GetValueOrDefault(lastSwap.Item1.Subject, student.GetChoiceByClass(lastSwap.Item1));
-                                        student.Allocate(revokeLastToFirst, new List<Class> { lastSwap.Item1 });
+                                        student.Allocate(revokeLastToFirst, new List<Class>(keptLastClasses) { lastSwap.Item1 });
                                      continue;
                             }
                         }
@@ -426,16 +432,18 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         continue;
 
                                     //swap directly without conflicts (single step)
+                                    Dictionary<Class, List<Class>> keptClassLists = new Dictionary<Class, List<Class>>();
                                     foreach (var move in singleChain)
                                     {
                                         Choice withdrawChoice = choices.GetValueOrDefault(move.Item1.Subject, student.GetChoiceByClass(move.Item1));
+                                        keptClassLists[move.Item2] = getClassListByChoice(student, withdrawChoice, move.Item1).Where(c => !singleChain.Exists(m => m.Item1 == c)).ToList();
                                         student.Withdraw(withdrawChoice);
                                     }
 
                                     foreach (var move in singleChain)
                                     {
                                         Choice affectedChoice = choices.GetValueOrDefault(move.Item2.Subject, student.GetChoiceByClass(move.Item2));
-                                        student.Allocate(affectedChoice, new List<Class> { move.Item2 });
+                                        student.Allocate(affectedChoice, new List<Class>(keptClassLists[move.Item2]) { move.Item2 });
                                     }
 
                                     Choice directChoice = choices.GetValueOrDefault(cls.Subject, student.GetChoiceByClass(cls));
@@ -463,13 +471,16 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         // move is applied. The last destination stays pending
                                         // until a seat is freed there.
                                         Choice withdrawFirst = choices.GetValueOrDefault(firstSwap.Item1.Subject, student.GetChoiceByClass(firstSwap.Item1));
+                                        List<Class> keptFirstClasses = getClassListByChoice(student, withdrawFirst, firstSwap.Item1).Where(c => !singleChain.Exists(m => m.Item1 == c)).ToList();
                                         student.Withdraw(withdrawFirst);
 
                                         Choice withdrawLast = choices.GetValueOrDefault(lastSwap.Item1.Subject, student.GetChoiceByClass(lastSwap.Item1));
+                                        List<Class> keptLastClasses = getClassListByChoice(student, withdrawLast, lastSwap.Item1);
                                         student.Withdraw(withdrawLast);
 
                                         Choice allocateFirst = choices.GetValueOrDefault(firstSwap.Item2.Subject, student.GetChoiceByClass(firstSwap.Item2));
-                                        student.Allocate(allocateFirst, new List<Class> { firstSwap.Item2 });
+                                        student.Allocate(allocateFirst, new List<Class>(keptFirstClasses) { firstSwap.Item2 });
+                                        student.Allocate(withdrawLast, keptLastClasses);
 
                                         // Only increments are recorded. This student is not yet
                                         // counted in lastSwap.Item2 or in cls, and has already
@@ -536,16 +547,18 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                         currentChoices[currentAlloc.Class.Subject] = currentAlloc.Choice;
                                                     }
 
+                                                    Dictionary<Class, List<Class>> currentKeptClassLists = new Dictionary<Class, List<Class>>();
                                                     foreach (var move in innerChain)
                                                     {
                                                         Choice withdrawChoice = currentChoices.GetValueOrDefault(move.Item1.Subject, currentStudent.GetChoiceByClass(move.Item1));
+                                                        currentKeptClassLists[move.Item2] = getClassListByChoice(currentStudent, withdrawChoice, move.Item1).Where(c => !innerChain.Exists(m => m.Item1 == c)).ToList();
                                                         currentStudent.Withdraw(withdrawChoice);
                                                     }
 
                                                     foreach (var move in innerChain)
                                                     {
                                                         Choice affectedChoice = currentChoices.GetValueOrDefault(move.Item2.Subject, currentStudent.GetChoiceByClass(move.Item2));
-                                                        currentStudent.Allocate(affectedChoice, new List<Class> { move.Item2 });
+                                                        currentStudent.Allocate(affectedChoice, new List<Class>(currentKeptClassLists[move.Item2]) { move.Item2 });
                                                     }
 
                                                     // After the other student leaves, the last
@@ -599,7 +612,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         student.Withdraw(revokeFirst);
 
                                         revokeFirst = choices.GetValueOrDefault(firstSwap.Item1.Subject, student.GetChoiceByClass(firstSwap.Item1));
-                                        student.Allocate(revokeFirst, new List<Class> { firstSwap.Item1 });
+                                        student.Allocate(revokeFirst, new List<Class>(keptFirstClasses) { firstSwap.Item1 });
 
                                         Choice revokeLastToFirst = choices.GetValueOrDefault(lastSwap.Item1.Subject, student.GetChoiceByClass(lastSwap.Item1));
                                         student.Allocate(revokeLastToFirst, new List<Class> { lastSwap.Item1 });
