@@ -63,6 +63,15 @@ namespace NORDENIX.Tests
             return lines.OrderBy(l => l).ToList();
         }
 
+        /// <summary>A second level of biology, offered with a group of its own in Block 3: the copies keep the groups of
+        /// every offered level of a subject.</summary>
+        private static void AddSecondBiology()
+        {
+            Assert.True(new ElectiveSubjectBLL().InsertElectiveSubject(new NORDENIX.MODEL.Preparation.ElectiveSubject("BIO2", "BIO", "Subject BIO2", 'N', '1', 6, "0BIO2", NORDENIX.MODEL.Preparation.DefinedBy.School, true)));
+            Assert.True(new OfferOptionBLL().InsertOfferOption(new NORDENIX.MODEL.Preparation.OfferOption("BIO2", "Subject BIO2", "BIO2", 'S', true, NORDENIX.MODEL.Preparation.OrderAllocationAssignmentMethod.KeepExisting)));
+            Assert.True(new SubjectGroupBLL().InsertSubjectGroup(new SubjectGroup("BIO2_1", "BIO2", "Block 3", "Group BIO2_1", 2)));
+        }
+
         [Fact]
         public void OverallRankingAllocationPlacesEveryStudentAndStoresTheSatisfactionRate()
         {
@@ -73,6 +82,13 @@ namespace NORDENIX.Tests
                 // S7's first option is the combined one: he gets both subjects of its first combination.
                 Assert.Equal(new[] { "BIO1_1", "CHEM1_1" }, Allocate().Where(r => r.StudentNumber == "S7").Select(r => r.SubjectGroupCode));
                 Assert.Equal("100.00", new ApplicationSettingBLL().CurrentSatisfactionRate.Value);
+                // With BIO1 no longer offered, and seats for all in PHY1, his second combination is the one he gets.
+                Assert.True(new SubjectGroupBLL().UpdateSubjectGroupCapacities(new Dictionary<string, int> { ["PHY1_1"] = 7 }));
+                OfferOptionBLL options = new OfferOptionBLL();
+                NORDENIX.MODEL.Preparation.OfferOption biology = options.GetOfferOptionByOptionCode("BIO1");
+                biology.Offer = false;
+                Assert.True(options.UpdateOfferOptionsByOptionCode(new List<NORDENIX.MODEL.Preparation.OfferOption> { biology }) && new StudentAllocationResultBLL().DeleteAll());
+                Assert.Equal(new[] { "CHEM1_1", "PHY1_1" }, Allocate().Where(r => r.StudentNumber == "S7").Select(r => r.SubjectGroupCode));
             }
         }
 
@@ -118,6 +134,7 @@ namespace NORDENIX.Tests
                 StudentAllocationResult pinned = Allocate()[0];
                 Assert.True(new StudentAllocationResultBLL().FixedAllocation(pinned.StudentNumber, pinned.SubjectGroupCode, true));
                 Assert.True(new SubjectGroupConstraintBLL().InsertSubjectGroupConstraint(new SubjectGroupConstraint("BIO1_1", "ECON1_1", 'D')));
+                AddSecondBiology();
                 List<string> before = Snapshot();
                 string old = BaseBLL.CurrentMainDataBasePath, migrated = Path.Combine(school.Folder, "old.nordenix");
                 new MigrationBLL().MigrateDataBase(old, migrated, "new secret", 0, p => { });
@@ -128,7 +145,7 @@ namespace NORDENIX.Tests
                 Assert.Equal(new[] { "1.42", "0" }, new[] { "Upgrade", "1000000004" }.Select(k => new ApplicationSettingBLL().GetApplicationSettingBySettingKey(k).Value));
                 TimeBlockResult layout = Assert.Single(new GenerateTimeBlockBLL().QueryTimeBlockResults().Values);
                 Assert.True(layout.IsConfirmed);
-                Assert.Equal(School.Groups.Select(g => g.Item1 + " " + g.Item3).OrderBy(g => g), layout.Assignments.Select(a => a.SubjectGroupCode + " " + a.BlockCode).OrderBy(g => g));
+                Assert.Equal(School.Groups.Select(g => g.Item1 + " " + g.Item3).Append("BIO2_1 Block 3").OrderBy(g => g), layout.Assignments.Select(a => a.SubjectGroupCode + " " + a.BlockCode).OrderBy(g => g));
                 Allocate();
             }
         }
@@ -142,6 +159,7 @@ namespace NORDENIX.Tests
                 Assert.True(new StudentAllocationResultBLL().FixedAllocation(pinned.StudentNumber, pinned.SubjectGroupCode, true));
                 new StudentAllocationOrderBLL().ImportAllocationOrder(School.Table(new[] { "Student No.", "BIO1 Order" }, new object[] { "S1", "1" }), p => { });
                 new GenerateTimeBlockBLL().Import(School.Table(new[] { "Block 1", "Block 2", "Block 3" }, new object[] { "BIO1_1", "CHEM1_1", "PHY1_1" }), p => { });
+                AddSecondBiology();
                 List<string> before = Snapshot();
                 string old = BaseBLL.CurrentMainDataBasePath, upgraded = Path.Combine(school.Folder, "new.nordenix");
                 // What 1.41 lacked: results without Fixed; compulsory blocks were written "12" for "Block 1,Block 2".

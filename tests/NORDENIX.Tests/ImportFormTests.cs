@@ -95,6 +95,11 @@ namespace NORDENIX.Tests
             string path = Csv(school, "cloudsams-students.csv", "Reg_Number,Student_Name_ENG,Student_Name_CHI,Gender,Class_Name,Class_Number,Next_School_Year_Class_Name," + ranks + "," + scores,
                 "#S2021001,Chan Tai Man,陳大文,M,3A,1,4A,5,12" + new string(',', 24 + 25), "#S2021002,Lee Siu Ming,李小明,F,3A,2,4B,3,9" + new string(',', 24 + 25),
                 new string(',', 6 + 26 + 25));
+            // A file with a row missing its registration number is refused, and Import then stores none of its rows.
+            string refused = Csv(school, "refused.csv", File.ReadAllLines(path).Take(3).Select(line => line.Replace("#S2021002", "")).ToArray());
+            using (FrmImportStudent refusing = new FrmImportStudent())
+                Assert.NotEqual(DialogResult.OK, OpenAndImport(refusing, () => refusing.OpenFile(refused)));
+            Assert.Equal(School.Choices.Length, new StudentParticularBLL().GetStudentParticulars().Rows.Count);
             using FrmImportStudent form = new FrmImportStudent();
             Assert.Equal(DialogResult.OK, OpenAndImport(form, () => form.OpenFile(path)));
             Assert.Equal(2, new StudentParticularBLL().GetStudentParticulars().Rows.Count);

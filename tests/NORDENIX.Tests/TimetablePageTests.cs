@@ -78,7 +78,7 @@ namespace NORDENIX.Tests
                 // A lesson of each group for class 4A, every value of a row a different one.
                 string[] columns = { "Timetable ID", "Block Code", "Subject Group Code", "Subject Description", "Subject Code", "Class Code", "Day Number", "Day Order",
                     "Class Length", "Start Hour", "Start Minute", "End Hour", "End Minute", "Duration", "Room Code", "Teacher Code" };
-                DataTable table = School.Table(columns, School.Groups.Select((g, i) => new object[] { "TT", g.Item3.Replace(' ', '_'), g.Item1, "G" + g.Item1, "0" + g.Item2, "4A", "D2", "2",
+                DataTable table = School.Table(columns, School.Groups.Select((g, i) => new object[] { "TT", g.Item3.Replace(' ', '_'), g.Item1, "Group " + g.Item1, "0" + g.Item2, "4A", "D2", "2",
                     "1", (8 + i).ToString(), "5", (9 + i).ToString(), "45", "100", "R" + g.Item1, "T" + g.Item1 }).ToArray());
                 new TimetableDetailBLL().Import(table, p => { });
                 using (FrmStudentTimeTable page = OpenPage())
