@@ -40,7 +40,6 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
             _totalAllocation = studentCollection.GetTotalAllocSubject;
             _currentAllocation = 0;
 
-            //Issue #21 bug fix for Logging
             foreach (Student student in this.StudentCollection)
             {
                 // A student whose units do not exceed the number of compulsory blocks can only be
@@ -202,7 +201,6 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                 //will not be processed
                 if (student.OnAllocationList && student.Allocations.Count < numSubjectToBeAllocated)
                 {
-                    // Issue Log #12 Solution 2
                     // rank choices by choice priority
                     IEnumerable<Choice> choices = student.ChoicesOrderByPrioriry;
 
@@ -306,7 +304,6 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                             // fine tunning is required
                             if (student.Allocations.Count + choice.Subjects.Count > student.NumberOfUnit)
                             {
-                                //Solution for Issue Log #13 - too much subject
                                 //The number of Subject to be allocated is more than the number of un-allocated subjects.
                                 resultOfLog = "Too much subject!";
 
@@ -367,7 +364,6 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                     // is checked again using the number of classes returned.
                                     if (student.Allocations.Count + classes.Count > student.NumberOfUnit)
                                     {
-                                        //Solution for Issue Log #13 - too much subject
                                         //The number of time block is more than the un-allocated subject.
                                         resultOfLog = "Too much subject!";
                                     }
@@ -438,7 +434,6 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         lastAllocations[student] = choice;
                                         isAnyAllocation = true;
 
-                                        //Solution to Issue Log #11 
                                         LogAllocationSuccess(student, choice);
 
                                         // Once the student's units are full, the allocations in
@@ -509,7 +504,6 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                 lastAllocations[student] = choice;
                                 isAnyAllocation = true;
 
-                                //Solution to Issue Log #11 
                                 LogAllocationSuccess(student, choice);
 
                                 _currentAllocation += 1;
@@ -610,7 +604,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                 FileLoggerBLL.ErrorRoutine(systemLogBLL.GetLatestSystemLogToDisplay(", "));
             }
 
-            //Step 2, Issue Log #11 Solution part.
+            //Step 2
             //Test each combination. Try to swap with other student.
 
             //Solution for swapping                
@@ -847,7 +841,6 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                 {
                     // finding what classes can be moved
 
-                    //Issue #17 - Action List#3
                     foreach (Subject subjectX in choice.Subjects)
                     {
                         // The argument is true when the student has fewer units than there are
@@ -855,7 +848,6 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                         // tried.
                         foreach (Class classY in subjectX.ClassesByOrder(student.NumberOfUnit < blockCollection.Count))
                         {
-                            //Issue #17 - Action List#3 bug fix
                             if (classY.Block != null)
                             {
                                 if (student.RestrictToCompulsory == false || classY.Block.IsCompulsory)
@@ -959,10 +951,9 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         }
                                     }
                                 }
-                            }//if (classY.Block != null) //Issue #17 - Action List#3 bug fix
+                            }//if (classY.Block != null)
                         }
                     }
-                    //end of Issue #17 - Action List#3 
                 }
                 return false;
             }
