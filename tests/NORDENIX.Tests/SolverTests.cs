@@ -25,7 +25,7 @@ namespace NORDENIX.Tests
                 List<StudentAllocationResult> stored = results.GetStudentAllocationResults().ToList();
                 Assert.Equal(new[] { "CHEM1_1", "ECON1_1" }, stored.Where(r => r.StudentNumber == "S3").Select(r => r.SubjectGroupCode).OrderBy(g => g));
                 Assert.All(new SubjectGroupBLL().GetSortedList().Values, g => Assert.True(stored.Count(r => r.SubjectGroupCode == g.SubjectGroupCode) <= g.ClassCapacity));
-                Assert.Equal(BacktrackingStatus.Continue, new ApplicationSettingBLL().GetBacktrackingStatus());
+                Assert.Equal(BacktrackingStatus.Complete, new ApplicationSettingBLL().GetBacktrackingStatus());
             }
         }
     }

@@ -565,7 +565,7 @@ namespace NORDENIX.BLL.DBUpgrade
             TimeBlockResult tbResult = new TimeBlockResult();
             tbResult.Id = 1;
             tbResult.Name = $"Combination {tbResult.Id}";
-            tbResult.Status = TimeBlockResult.ResultStatus.Planned;
+            tbResult.Status = TimeBlockResult.ResultStatus.MarkAsConfirmed;
             tbResult.IsConfirmed = true;
             TransactionalAccessTemplateMethod(dest, delegate (Database database, DbTransaction dbTransaction)
             {   

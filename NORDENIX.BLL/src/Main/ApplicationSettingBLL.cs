@@ -172,9 +172,7 @@ namespace NORDENIX.BLL.Main
         public enum AllocationMethodType
         {
             ByOverallRanking = 0,
-            BySubjectQueue,
-            OverallRanking = ByOverallRanking, Overall = ByOverallRanking, Rank = ByOverallRanking, Block = ByOverallRanking,
-            GroupThenStudent = BySubjectQueue, GradeBasedDataConsistency = BySubjectQueue, Manual = BySubjectQueue, Twice = BySubjectQueue
+            BySubjectQueue
         }
 
         //Section: Public methods of different databases

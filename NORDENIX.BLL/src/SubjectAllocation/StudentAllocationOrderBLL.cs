@@ -44,9 +44,9 @@ namespace NORDENIX.BLL.SubjectAllocation
         /// </summary>
         public bool IsStudentAllocationOrderReady(StudentParticularBLL studentParticularBLL)
         {
-            // Under the block method, readiness depends only on student particulars, not on this
+            // Under overall ranking, readiness depends only on student particulars, not on this
             // table.
-            if(this.allocationType == ApplicationSettingBLL.AllocationMethodType.Block)
+            if(this.allocationType == ApplicationSettingBLL.AllocationMethodType.ByOverallRanking)
             {
                 return !studentParticularBLL.IsAnyNullValueInAllocationOrder();
             }

@@ -347,7 +347,7 @@ public class StudentAllocationResultBLL : BaseBLL
         bool fileLog, bool debugLog,
         BackgroundWorker backWorker, System.Threading.AutoResetEvent allocationPauseEvent)
     {
-        SetBacktrackingStatus(BacktrackingStatus.Init);
+        SetBacktrackingStatus(BacktrackingStatus.NotReady);
         AllocationAlgorithmRunner runner = GetAllocationAlgorithmRunner();
         runner.Run(compulsoryBlockCodes, isStopping, algorithmOption, distributionOption,
             doLogging, studentList, subjectCodeList, fileLog, debugLog,
@@ -358,7 +358,7 @@ public class StudentAllocationResultBLL : BaseBLL
             runner.GetOverallSatisfactionRate(),
             runner.GetOverallRating()
         );
-        SetBacktrackingStatus(BacktrackingStatus.Completed);
+        SetBacktrackingStatus(BacktrackingStatus.Ready);
     }
 
     /// <summary>
@@ -642,7 +642,7 @@ public class StudentAllocationResultBLL : BaseBLL
     {
         if (resetConfig)
         {
-            SetBacktrackingStatus(BacktrackingStatus.Init);
+            SetBacktrackingStatus(BacktrackingStatus.NotReady);
             ResetAllocationConfiguration();
         }
 
@@ -764,9 +764,9 @@ public class StudentAllocationResultBLL : BaseBLL
                 throw new Exception("Class capacity reach limit for subject group: " + subjCode);
             }
         }
-        // The status is reset before the transaction, so it stays at Init even if the import later
+        // The status is reset before the transaction, so it stays at NotReady even if the import later
         // rolls back.
-        SetBacktrackingStatus(BacktrackingStatus.Init);
+        SetBacktrackingStatus(BacktrackingStatus.NotReady);
         double count = 0;
         foreach (string stuNum in studentToAllocations.Keys)
         {

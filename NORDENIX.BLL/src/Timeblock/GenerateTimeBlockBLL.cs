@@ -218,7 +218,7 @@ namespace NORDENIX.BLL.Timeblock
 
             foreach (DataRow row in resultTable.Rows)
             {
-                if (new TimeBlockResult(row).Status == TimeBlockResult.ResultStatus.Selected)
+                if (new TimeBlockResult(row).Status == TimeBlockResult.ResultStatus.MarkAsConfirmed)
                 {
                     hasSelected = true;
                 }
@@ -245,7 +245,7 @@ namespace NORDENIX.BLL.Timeblock
         }
         public bool DeleteTimeBlockResult(TimeBlockResult results)
         {
-            if (results.Status == TimeBlockResult.ResultStatus.Selected)
+            if (results.Status == TimeBlockResult.ResultStatus.MarkAsConfirmed)
             {
                 _studentAllocationResultBLL.DeleteAll(true, false);
 

@@ -23,7 +23,5 @@ public enum BacktrackingStatus
         NotReady = 10, 
         Ready = 11,
         Complete = 12,
-        CompleteNoImprovement = 13,
-        // Names the allocation code and the UI use for the stored codes above.
-        Init = NotReady, Completed = Ready, Continue = Complete
+        CompleteNoImprovement = 13
     };

@@ -29,7 +29,7 @@ namespace NORDENIX.MODEL.Timeblock
         /// The numeric values match the Status column; IsConfirmed is true only when the stored
         /// status is MarkAsConfirmed.
         /// </summary>
-        public enum ResultStatus { NotReady = 0, Calculating = 1, ReadyToDisplay = 2, MarkAsConfirmed = 3, Selected = MarkAsConfirmed, Planned = MarkAsConfirmed, Imported = 4 };
+        public enum ResultStatus { NotReady = 0, Calculating = 1, ReadyToDisplay = 2, MarkAsConfirmed = 3, Imported = 4 };
 
         /// <summary>
         /// Defaults: the algorithm and distribution are stored as the numeric text of their None

@@ -670,8 +670,8 @@ namespace NORDENIX.UI.SubjectAllocation
         private void RefreshAllocationResultDisplay()
         {
             RefreshAllStudentDataGridView(true);
-            // The subject-group counts are refreshed here only under the Twice allocation method.
-            if (_allocationMethod == ApplicationSettingBLL.AllocationMethodType.Twice)
+            // The subject-group counts are refreshed here only under the subject-queue method.
+            if (_allocationMethod == ApplicationSettingBLL.AllocationMethodType.BySubjectQueue)
             {
                 RefreshSubjectGroupDataGridView();
             }

@@ -265,7 +265,7 @@ namespace NORDENIX.UI.SubjectAllocation
             }
             #endregion
             //change labels based on method hidden controls
-            if (_allocationMethod == ApplicationSettingBLL.AllocationMethodType.GradeBasedDataConsistency)
+            if (_allocationMethod == ApplicationSettingBLL.AllocationMethodType.BySubjectQueue)
             {
                 ShowMainLegendOverallRankingAlightLeft(true);  //  red box and yellow box
                 ShowMainLegendOverallRankingAlightLeft(false);  //  red box and yellow box
@@ -551,8 +551,8 @@ namespace NORDENIX.UI.SubjectAllocation
             PriorityCol.DataPropertyName = "Priority";
             PriorityCol.ReadOnly = true;
             // The Priority column is added for every method, so lookups by name still work, but it
-            // is shown only under the data consistency method.
-            PriorityCol.Visible = this._allocationMethod == ApplicationSettingBLL.AllocationMethodType.GradeBasedDataConsistency;
+            // is shown only under the subject-queue method.
+            PriorityCol.Visible = this._allocationMethod == ApplicationSettingBLL.AllocationMethodType.BySubjectQueue;
 
             this.dgvAllStudents.Columns.Add(PriorityCol);
             #endregion

@@ -205,7 +205,7 @@ namespace NORDENIX.UI.SubjectAllocation
             // The message depends on two things. One is the stored backtracking status after the
             // run. The other is whether the time limit was hit, so four outcomes map to four
             // message IDs.
-            if (applicationSettingBLL.GetBacktrackingStatus() == BacktrackingStatus.Continue)
+            if (applicationSettingBLL.GetBacktrackingStatus() == BacktrackingStatus.Complete)
             {
                 // A timeout can still be reported after the worker ends by itself, because the
                 // flag is only set on ticks and the last tick may land near the end of the run.

@@ -97,9 +97,9 @@ namespace NORDENIX.UI.SubjectAllocation
         /// <param name="e"></param>
         private void FrmGenerateAllocationResult_Load(object sender, EventArgs e)
         {
-            // In manual method the algorithm choices are hidden and the form shrinks by that
+            // Under subject queue the algorithm choices are hidden and the form shrinks by that
             // panel's height, worked out from the fixed 590 set in the constructor.
-            if (_applicationSettingBLL.GetAllocationMethod() == AllocationMethodType.Manual)
+            if (_applicationSettingBLL.GetAllocationMethod() == AllocationMethodType.BySubjectQueue)
             {
                 pnlAllocationAlgorithmChoices.Visible = false;
                 this.Height = originalHeight - pnlAllocationAlgorithmChoices.Height; ;
@@ -300,12 +300,11 @@ namespace NORDENIX.UI.SubjectAllocation
                 pgbAllocation.Value = 0;
                 ShowMessageBox(InformationCode.Sys0509);
 
-                if(_applicationSettingBLL.GetAllocationMethod() == AllocationMethodType.Manual)
+                if(_applicationSettingBLL.GetAllocationMethod() == AllocationMethodType.BySubjectQueue)
                 {
-                    // In manual method -1 is saved and passed on, and it matches no option in the
-                    // panel. It is cast directly, so it relies on the allocation treating this
-                    // value as "no algorithm".
-                    allocationAlgorithmOption = (AllocationAlgorithmOption)(-1);
+                    // Under subject queue None (-1) is saved and passed on, and it matches no option
+                    // in the panel. It relies on the allocation treating this value as "no algorithm".
+                    allocationAlgorithmOption = AllocationAlgorithmOption.None;
                 }
                 else
                 {

@@ -199,7 +199,7 @@ namespace NORDENIX.UI.SubjectAllocation
             this.dgvStudentPreference.Columns.Add(column);
 
             // 3rd column - allocation order
-            if (AllocationMethod == ApplicationSettingBLL.AllocationMethodType.GroupThenStudent)
+            if (AllocationMethod == ApplicationSettingBLL.AllocationMethodType.BySubjectQueue)
             {
                 column = new DataGridViewTextBoxColumn();
                 column.Name = "AllocationOrder";

@@ -876,7 +876,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
         /// </summary>
         private List<(Student, List<Class>)> generateStudentClassByAllocationOrder(Student curStudent, Class cls, int dir, bool capByCurStudent = true)
         {
-            if (_allocationMethod == AllocationMethodType.Overall)
+            if (_allocationMethod == AllocationMethodType.ByOverallRanking)
             {
                 return generateStudentClassByAllocationOrderInOverallRanking(curStudent, dir, capByCurStudent);
             }

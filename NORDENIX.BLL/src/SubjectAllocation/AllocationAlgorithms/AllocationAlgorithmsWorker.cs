@@ -452,7 +452,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
 
         public void Run(IsStopping isStopping, AllocationAlgorithmOption algorithmOption, AllocationDistributionOption distributionOption, BackgroundWorker backWorker, AutoResetEvent allocationPauseEvent, bool runBacktracking, SystemLogBLL systemLogBLL, bool debugLog, bool fileLog)
         {
-            if (this._allocationMethod == AllocationMethodType.OverallRanking)
+            if (this._allocationMethod == AllocationMethodType.ByOverallRanking)
             {
                 OverallRankingAllocation(isStopping, algorithmOption, distributionOption, backWorker, allocationPauseEvent, systemLogBLL, debugLog, fileLog);
             }

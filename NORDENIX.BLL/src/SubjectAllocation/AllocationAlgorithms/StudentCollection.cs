@@ -40,11 +40,11 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
             studentListOrderByNumber = new SortedList<string, Student>();
             studentsInAllocationOrder = new SortedList<AllocationOrder, Student>();
 
-            // Under Rank allocation, students with no positive order are placed one after the
+            // Under overall-ranking allocation, students with no positive order are placed one after the
             // highest given order. Otherwise they all share order 1. For example, orders 3, 7,
             // null and 0 give 3, 7, 8, 8.
             int maxOrder = 0;//2017年修改
-            if(allocationMethod == ApplicationSettingBLL.AllocationMethodType.Rank)//2017年修改
+            if(allocationMethod == ApplicationSettingBLL.AllocationMethodType.ByOverallRanking)//2017年修改
             {
                 foreach (StudentParticular model in models)
                 {
