@@ -133,8 +133,7 @@ namespace NORDENIX.DAL
             if (password != null)
                 csb["Password"] = password;
 
-            Microsoft.Practices.EnterpriseLibrary.Data.Database database = new Microsoft.Practices.EnterpriseLibrary.Data.GenericDatabase(csb.ConnectionString, factory);
-            return database;
+            return new Microsoft.Practices.EnterpriseLibrary.Data.GenericDatabase(csb.ConnectionString, factory);
         }
 
         #endregion

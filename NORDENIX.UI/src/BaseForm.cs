@@ -98,8 +98,7 @@ namespace NORDENIX.UI
         /// </summary>
         protected virtual bool ShowUserConfirmation(bool leaveForm)
         {
-            string message = saveMsg;
-            return ShowCustomConfirmationBox(message);
+            return ShowCustomConfirmationBox(saveMsg);
 
         }
         #endregion

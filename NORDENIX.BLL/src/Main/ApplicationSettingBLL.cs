@@ -142,10 +142,10 @@ namespace NORDENIX.BLL.Main
         public AllocationDistributionOption GetDistributionOption()
         {
             // Any failure while reading or parsing, including a missing setting, gives None.
-            ApplicationSetting as1 = DistributionOptionApplicationSetting;
+            ApplicationSetting distributionOptionSetting = DistributionOptionApplicationSetting;
             try
             {
-                return (AllocationDistributionOption)int.Parse(as1.Value.ToString());
+                return (AllocationDistributionOption)int.Parse(distributionOptionSetting.Value.ToString());
             }
             catch (Exception)
             {

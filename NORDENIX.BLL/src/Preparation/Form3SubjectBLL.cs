@@ -47,8 +47,7 @@ namespace NORDENIX.BLL.Preparation
         {
             return TransactionalAccessTemplateMethod(delegate (Database database, DbTransaction dbTransaction)
             {
-                bool isSuccess = _form3SubjectDAL.Insert(form3Subject, database, dbTransaction);
-                return isSuccess;
+                return _form3SubjectDAL.Insert(form3Subject, database, dbTransaction);
             });
         }
         

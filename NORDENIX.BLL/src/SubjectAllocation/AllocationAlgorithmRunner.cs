@@ -814,9 +814,9 @@ namespace NORDENIX.BLL.SubjectAllocation
             _studentAllocationResultBLL.DeleteAll(false, false);
             _studentAllocationResultBLL.Allocate(listStudentAllocationResult);
             ApplicationSetting btSetting = _applicationSettingBLL.BacktrackingStatusSetting;
-            // The status value is 12 only when the rating strictly increased. An equal rating
-            // stores 13.
-            if (newRating > oldRating) btSetting.Value = @"12"; else btSetting.Value = @"13";
+            // The status is Complete only when the rating strictly increased. An equal rating
+            // stores CompleteNoImprovement.
+            if (newRating > oldRating) btSetting.Value = ((int)BacktrackingStatus.Complete).ToString(); else btSetting.Value = ((int)BacktrackingStatus.CompleteNoImprovement).ToString();
             _applicationSettingBLL.Update(btSetting);
         }
     }

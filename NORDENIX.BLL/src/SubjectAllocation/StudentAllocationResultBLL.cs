@@ -74,8 +74,8 @@ public class StudentAllocationResultBLL : BaseBLL
                 _applicationSettingBLL.CurrentSatisfactionRate,
                 _applicationSettingBLL.CurrentRating
             };
-        allocationConfig[0].Value = (-1).ToString();
-        allocationConfig[1].Value = (-1).ToString();
+        allocationConfig[0].Value = ((int)AllocationAlgorithmOption.None).ToString();
+        allocationConfig[1].Value = ((int)AllocationDistributionOption.None).ToString();
         allocationConfig[2].Value = "";
         allocationConfig[3].Value = "";
         allocationConfig[4].Value = "";

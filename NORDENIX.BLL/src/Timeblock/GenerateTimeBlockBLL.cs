@@ -453,7 +453,7 @@ namespace NORDENIX.BLL.Timeblock
                 }
             }
 
-            DataTable subjectSortedByCountry = _studentAllocationResultBLL.GetAllocationAlgorithmRunner().GetRepelIndexDataTable();
+            DataTable repelIndexTable = _studentAllocationResultBLL.GetAllocationAlgorithmRunner().GetRepelIndexDataTable();
             Dictionary<string, int> index = new Dictionary<string, int>();
             using (var writer = new StreamWriter(System.IO.Path.Combine(_dataFolder, "conflict_matrix.csv")))
             {
@@ -466,7 +466,7 @@ namespace NORDENIX.BLL.Timeblock
 
                 // Every non-"Subject" column names an elective subject; its running total of
                 // clashes starts at 0.
-                foreach (DataColumn dcol in subjectSortedByCountry.Columns)
+                foreach (DataColumn dcol in repelIndexTable.Columns)
                 {
                     if (dcol.ColumnName != "Subject")
                     {
@@ -474,11 +474,11 @@ namespace NORDENIX.BLL.Timeblock
                     }
                 }
 
-                foreach (DataColumn dcol in subjectSortedByCountry.Columns)
+                foreach (DataColumn dcol in repelIndexTable.Columns)
                 {
                     if (dcol.ColumnName != "Subject")
                     {
-                        foreach (DataRow row in subjectSortedByCountry.Rows)
+                        foreach (DataRow row in repelIndexTable.Rows)
                         {
                             // The diagonal entry of a subject against itself is left out of both
                             // the file and the clash total.

@@ -66,8 +66,7 @@ namespace NORDENIX.DAL.Preparation
         {
             // The value is trimmed again inside the string overload, so the extra Trim here only
             // matters for the null check. A null OptionCode throws before any command is built.
-            OleDbParameter optionCodeDbParameter = CreateOptionCodeDbParameter(offerOption.OptionCode.Trim());
-            return optionCodeDbParameter;
+            return CreateOptionCodeDbParameter(offerOption.OptionCode.Trim());
         }
 
         /// <summary>
@@ -117,8 +116,7 @@ namespace NORDENIX.DAL.Preparation
         {
             // Converting the char with ToString gives the one-character string the overload above
             // expects.
-            OleDbParameter TypeDbParameter = CreateTypeDbParameter(offerOption.Type.ToString());
-            return TypeDbParameter;
+            return CreateTypeDbParameter(offerOption.Type.ToString());
         }
 
         /// <summary>

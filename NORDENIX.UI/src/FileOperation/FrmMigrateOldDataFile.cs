@@ -137,8 +137,8 @@ namespace NORDENIX.UI.FileOperation
 
             // Integer division centres the form on its owner. For example, an owner at (100,100)
             // sized 800x600 and a form sized 400x205 give (300,297).
-            int x = (int) pos.X + (pSize.Width - Size.Width) / 2;
-            int y = (int) pos.Y + (pSize.Height - Size.Height) / 2;
+            int x = pos.X + (pSize.Width - Size.Width) / 2;
+            int y = pos.Y + (pSize.Height - Size.Height) / 2;
 
             Location = new Point(x, y);
         }

@@ -267,13 +267,13 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms {
                 // 25 and 20 become keys -30, -25 and -20. The class in the key breaks ties between
                 // equal capacities.
                 if (distributionOption == AllocationDistributionOption.Evenly) {
-                    // sort ajsegg by capcity in decreasing order
-                    SortedList<(int decresegCapacity, Class ajsegClass), Class> sortedAjsegCompClass = new SortedList<(int decresegCapacity, Class ajsegClass), Class>();
+                    // sort available classes by capacity in decreasing order
+                    SortedList<(int negatedCapacity, Class cls), Class> classesByCapacityDesc = new SortedList<(int negatedCapacity, Class cls), Class>();
                     foreach (Class c in availClasses) {
-                        sortedAjsegCompClass[(-1 * c.Capacity, c)] = c;
+                        classesByCapacityDesc[(-1 * c.Capacity, c)] = c;
                     }
                     availClasses.Clear();
-                    availClasses.AddRange(sortedAjsegCompClass.Values);
+                    availClasses.AddRange(classesByCapacityDesc.Values);
                 }
                 candidates.Add(availClasses);
             }

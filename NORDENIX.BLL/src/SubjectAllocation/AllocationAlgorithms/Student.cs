@@ -23,7 +23,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
         private int numberOfUnit;
         private Choice earmarkChoice;
         private bool restrictToCompulsory = false;
-        private bool onAllocatLionist;
+        private bool onAllocationList;
 
 
         public Student(StudentParticular model, int index)
@@ -1473,6 +1473,6 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
             return Number;
         }
 
-        public bool OnAllocationList { get { return onAllocatLionist; } set { onAllocatLionist = value; } }
+        public bool OnAllocationList { get { return onAllocationList; } set { onAllocationList = value; } }
     }
 }
