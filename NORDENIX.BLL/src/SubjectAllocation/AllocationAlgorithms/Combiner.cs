@@ -60,42 +60,13 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
             IEnumerable<IEnumerable<T>> a,
             IEnumerable<IEnumerable<T>> b)
         {
-            // An empty a means there is nothing to prefix, so b is passed through unchanged. This
-            // lets the fold start from an empty seed.
-            bool found = false;
+            // An empty a gives no pairs, so an empty list anywhere in the fold empties the product.
             foreach (IEnumerable<T> x in a)
             {
-                found = true;
                 foreach (IEnumerable<T> y in b)
                 {
                     // Each result is a lazy concatenation, not a copied list. Enumerating a
                     // combination re-walks x and y.
-                    yield return Append<T>(x, y);
-                }
-            }
-
-            // Without this fallback, the first fold step would combine an empty seed with the
-            // first list and yield nothing at all.
-            if (!found)
-            {
-                foreach (IEnumerable<T> y in b)
-                {
-                    yield return y;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Return an iterator of (v1, v2) where v1 in a and v2 in b, empty when a is empty.
-        /// </summary>
-        private static IEnumerable<IEnumerable<T>> Product<T>(
-            IEnumerable<IEnumerable<T>> a,
-            IEnumerable<IEnumerable<T>> b)
-        {
-            foreach (IEnumerable<T> x in a)
-            {
-                foreach (IEnumerable<T> y in b)
-                {
                     yield return Append<T>(x, y);
                 }
             }
@@ -137,9 +108,8 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
         /// </returns>
         public static IEnumerable<IEnumerable<T>> CartesianProducts<T>(IEnumerable<List<T>> input)
         {
-            // The seed is empty, not a single empty sequence, and Combine's fallback covers that.
-            // For example, lists {1,2} and {3} give {1},{2} after the first step and {1,3},{2,3}
-            // after the second.
+            // The first list starts the fold and each later one is combined with it. For example,
+            // lists {1,2} and {3} give {1},{2} after the first step and {1,3},{2,3} after the second.
             IEnumerable<IEnumerable<T>> ret = new T[0][];
             bool first = true;
             foreach (var item in input)
@@ -147,8 +117,8 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                 // The cast selects the private single-item overload instead of recursing into this
                 // method.
                 ret = first
-                    ? Combine(ret, CartesianProducts((IEnumerable<T>)item))
-                    : Product(ret, CartesianProducts((IEnumerable<T>)item));
+                    ? CartesianProducts((IEnumerable<T>)item)
+                    : Combine(ret, CartesianProducts((IEnumerable<T>)item));
                 first = false;
             }
 
@@ -178,8 +148,8 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                 // This overload is picked for any IEnumerable<T> item, so each inner sequence
                 // becomes one axis of the product.
                 ret = first
-                    ? Combine(ret, CartesianProducts(item))
-                    : Product(ret, CartesianProducts(item));
+                    ? CartesianProducts(item)
+                    : Combine(ret, CartesianProducts(item));
                 first = false;
             }
 
