@@ -129,7 +129,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                         // The fallback GetChoiceByClass covers a subject the
                                                         // target had no allocation for in the snapshot.
                                                         Choice withdrawnChoice_forTgtStd = customedChoiceBySubject_forTgtStd.GetValueOrDefault(ic.Item1.Subject, tgtStd.GetChoiceByClass(ic.Item1));
-                                                        keptClassLists_forTgtStd[ic.Item2] = getClassListByChoice(tgtStd, withdrawnChoice_forTgtStd, ic.Item1).Where(c => !tempMovedClass_forTgtStd.Exists(m => m.Item1 == c)).ToList();
+                                                        keptClassLists_forTgtStd[ic.Item2] = getClassListByChoice(tgtStd, withdrawnChoice_forTgtStd, ic.Item1, tempMovedClass_forTgtStd);
                                                         tgtStd.Withdraw(withdrawnChoice_forTgtStd);
                                                         LogFineTuningResults(tgtStd, "FineTuneSwapOther31 Withdrawn", "", ic.Item1.ToString());
                                                     }

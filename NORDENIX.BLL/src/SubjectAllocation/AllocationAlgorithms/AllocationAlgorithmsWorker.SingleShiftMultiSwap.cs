@@ -196,7 +196,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                                     foreach (var pair2 in lstClasses2)
                                                                     {
                                                                         Choice origChoice2 = hashSubjectChoice2.GetValueOrDefault(pair2.Item1.Subject, student2.GetChoiceByClass(pair2.Item1));
-                                                                        keptClassLists2[pair2.Item2] = getClassListByChoice(student2, origChoice2, pair2.Item1).Where(c => !lstClasses2.Exists(m => m.Item1 == c)).ToList();
+                                                                        keptClassLists2[pair2.Item2] = getClassListByChoice(student2, origChoice2, pair2.Item1, lstClasses2);
                                                                         student2.Withdraw(origChoice2);
                                                                         LogFineTuningResults(student2, callerName + " Successfully", pair2.Item1.ToString(), "");
                                                                     }
@@ -482,7 +482,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                                     foreach (var pair2 in lstClasses2)
                                                                     {
                                                                         Choice origChoice2 = hashSubjectChoice2.GetValueOrDefault(pair2.Item1.Subject, student2.GetChoiceByClass(pair2.Item1));
-                                                                        keptClassLists2[pair2.Item2] = getClassListByChoice(student2, origChoice2, pair2.Item1).Where(c => !lstClasses2.Exists(m => m.Item1 == c)).ToList();
+                                                                        keptClassLists2[pair2.Item2] = getClassListByChoice(student2, origChoice2, pair2.Item1, lstClasses2);
                                                                         student2.Withdraw(origChoice2);
                                                                         LogFineTuningResults(student2, callerName + " Withdraw", "", pair2.Item1.ToString());
                                                                     }

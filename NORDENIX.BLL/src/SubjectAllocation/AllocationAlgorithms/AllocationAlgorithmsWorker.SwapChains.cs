@@ -120,7 +120,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                     foreach (var move in singleChain)
                                     {
                                         Choice withdrawChoice = choices.GetValueOrDefault(move.Item1.Subject, student.GetChoiceByClass(move.Item1));
-                                        keptClassLists[move.Item2] = getClassListByChoice(student, withdrawChoice, move.Item1).Where(c => !singleChain.Exists(m => m.Item1 == c)).ToList();
+                                        keptClassLists[move.Item2] = getClassListByChoice(student, withdrawChoice, move.Item1, singleChain);
                                         student.Withdraw(withdrawChoice);
                                     }
 
@@ -265,7 +265,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                     foreach (var move in innerChain)
                                                     {
                                                         Choice withdrawChoice = currentChoices.GetValueOrDefault(move.Item1.Subject, currentStudent.GetChoiceByClass(move.Item1));
-                                                        currentKeptClassLists[move.Item2] = getClassListByChoice(currentStudent, withdrawChoice, move.Item1).Where(c => !innerChain.Exists(m => m.Item1 == c)).ToList();
+                                                        currentKeptClassLists[move.Item2] = getClassListByChoice(currentStudent, withdrawChoice, move.Item1, innerChain);
                                                         currentStudent.Withdraw(withdrawChoice);
                                                     }
 
@@ -436,7 +436,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                     foreach (var move in singleChain)
                                     {
                                         Choice withdrawChoice = choices.GetValueOrDefault(move.Item1.Subject, student.GetChoiceByClass(move.Item1));
-                                        keptClassLists[move.Item2] = getClassListByChoice(student, withdrawChoice, move.Item1).Where(c => !singleChain.Exists(m => m.Item1 == c)).ToList();
+                                        keptClassLists[move.Item2] = getClassListByChoice(student, withdrawChoice, move.Item1, singleChain);
                                         student.Withdraw(withdrawChoice);
                                     }
 
@@ -471,7 +471,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                         // move is applied. The last destination stays pending
                                         // until a seat is freed there.
                                         Choice withdrawFirst = choices.GetValueOrDefault(firstSwap.Item1.Subject, student.GetChoiceByClass(firstSwap.Item1));
-                                        List<Class> keptFirstClasses = getClassListByChoice(student, withdrawFirst, firstSwap.Item1).Where(c => !singleChain.Exists(m => m.Item1 == c)).ToList();
+                                        List<Class> keptFirstClasses = getClassListByChoice(student, withdrawFirst, firstSwap.Item1, singleChain);
                                         student.Withdraw(withdrawFirst);
 
                                         Choice withdrawLast = choices.GetValueOrDefault(lastSwap.Item1.Subject, student.GetChoiceByClass(lastSwap.Item1));
@@ -551,7 +551,7 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
                                                     foreach (var move in innerChain)
                                                     {
                                                         Choice withdrawChoice = currentChoices.GetValueOrDefault(move.Item1.Subject, currentStudent.GetChoiceByClass(move.Item1));
-                                                        currentKeptClassLists[move.Item2] = getClassListByChoice(currentStudent, withdrawChoice, move.Item1).Where(c => !innerChain.Exists(m => m.Item1 == c)).ToList();
+                                                        currentKeptClassLists[move.Item2] = getClassListByChoice(currentStudent, withdrawChoice, move.Item1, innerChain);
                                                         currentStudent.Withdraw(withdrawChoice);
                                                     }
 
@@ -825,6 +825,15 @@ namespace NORDENIX.BLL.SubjectAllocation.AllocationAlgorithms
             }
 
             return prevClasses;
+        }
+
+        /// <summary>
+        /// The classes that stay with the choice when the chain moves: those the chain takes away
+        /// (the first class of any of its moves) are left out.
+        /// </summary>
+        private List<Class> getClassListByChoice(Student student, Choice choice, Class excludeClass, List<(Class, Class)> chain)
+        {
+            return getClassListByChoice(student, choice, excludeClass).Where(c => !chain.Exists(m => m.Item1 == c)).ToList();
         }
 
         /// <summary>
