@@ -154,15 +154,20 @@ namespace NORDENIX.BLL.SubjectAllocation
         {
             return TransactionalAccessTemplateMethod((Database database, DbTransaction dbTransaction) => 
             {
-                foreach(var optionCode in optionCodes)
-                {
-                    if(!this.studentAllocationOrderDAL.DeleteAllocationOrderByOption(optionCode, database, dbTransaction))
-                    {
-                        return false;
-                    }
-                }
-                return true;
+                return DeleteByOptionCodes(optionCodes, database, dbTransaction);
             });
+        }
+
+        private bool DeleteByOptionCodes(IEnumerable<string> optionCodes, Database database, DbTransaction dbTransaction)
+        {
+            foreach(var optionCode in optionCodes)
+            {
+                if(!this.studentAllocationOrderDAL.DeleteAllocationOrderByOption(optionCode, database, dbTransaction))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         /// <summary>
@@ -242,14 +247,8 @@ namespace NORDENIX.BLL.SubjectAllocation
             // Delete and insert run in one transaction, and a failure of either throws.
             bool success = TransactionalAccessTemplateMethod((Database database, DbTransaction dbTransaction) =>
             {
-                foreach (var optionCode in affectedOption)
-                {
-                    if (!this.studentAllocationOrderDAL.DeleteAllocationOrderByOption(optionCode, database, dbTransaction))
-                    {
-                        return false;
-                    }
-                }
-                return BatchInsertStudentAllocationOrderByOption(modelToInsert, database, dbTransaction, incrementProgress);
+                return DeleteByOptionCodes(affectedOption, database, dbTransaction)
+                    && BatchInsertStudentAllocationOrderByOption(modelToInsert, database, dbTransaction, incrementProgress);
             });
             if (!success)
             {
