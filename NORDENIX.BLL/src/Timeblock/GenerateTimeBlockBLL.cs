@@ -140,11 +140,15 @@ namespace NORDENIX.BLL.Timeblock
         {
             return TransactionalAccessTemplateMethod(delegate (Database database, DbTransaction dbTransaction)
             {
-                bool result = this.timeBlockResultDAL.DeleteTimeBlockAssignment(updatedResults, database, dbTransaction);
+                if (!this.timeBlockResultDAL.DeleteTimeBlockAssignment(updatedResults, database, dbTransaction))
+                {
+                    return false;
+                }
+                bool result = true;
 
                 foreach (TimeBlockAssignment ass in updatedResults.Assignments)
                 {
-                    if (!result || !this.timeBlockResultDAL.InsertBlockAssignment(ass, database, dbTransaction))
+                    if (!this.timeBlockResultDAL.InsertBlockAssignment(ass, database, dbTransaction))
                     {
                         result = false;
                         break;
