@@ -20,10 +20,10 @@ namespace NORDENIX.Tests
     public class BllTests
     {
         /// <summary>Runs the allocation as the allocation page does, then checks the stored results against the school.</summary>
-        private static List<StudentAllocationResult> Allocate()
+        private static List<StudentAllocationResult> Allocate(AllocationDistributionOption distribution = AllocationDistributionOption.Evenly)
         {
             StudentAllocationResultBLL results = new StudentAllocationResultBLL();
-            results.RunAllocationAlgorithm(new List<string>(), () => false, AllocationAlgorithmOption.OnePass, AllocationDistributionOption.Evenly, false,
+            results.RunAllocationAlgorithm(new List<string>(), () => false, AllocationAlgorithmOption.OnePass, distribution, false,
                 new StudentParticularBLL().GetStudentParticularsAsEnum(), new List<string>(), false, false, new BackgroundWorker { WorkerReportsProgress = true }, new AutoResetEvent(false));
             List<StudentAllocationResult> stored = results.GetStudentAllocationResults().ToList();
             Dictionary<string, SubjectGroup> groups = new SubjectGroupBLL().GetSortedList().ToDictionary(g => g.Key, g => g.Value);
@@ -103,6 +103,11 @@ namespace NORDENIX.Tests
                 Assert.True(new SubjectGroupBLL().UpdateSubjectGroupCapacities(new Dictionary<string, int> { ["BIO1_1"] = 1 }));
                 // The one BIO1 seat goes to S5, first of those who chose BIO1 in its queue (S5, S3, S2, S1).
                 Assert.Equal(new[] { "S5" }, Allocate().Where(r => r.SubjectGroupCode == "BIO1_1").Select(r => r.StudentNumber));
+                // Ranked by the distribution score, S3, who finds no seat in CHEM1, takes ECON1 in Block 2 and keeps Block 1 for BIO1.
+                Assert.True(new SubjectGroupBLL().UpdateSubjectGroupCapacities(new Dictionary<string, int> { ["BIO1_1"] = 4, ["CHEM1_1"] = 1, ["PHY1_1"] = 1, ["HIST1_1"] = 1 })
+                    && new StudentAllocationResultBLL().DeleteAll());
+                Assert.Equal(new[] { "BIO1_1", "ECON1_2" }, Allocate(AllocationDistributionOption.by_student_distribution_score)
+                    .Where(r => r.StudentNumber == "S3").Select(r => r.SubjectGroupCode).OrderBy(g => g));
             }
         }
 

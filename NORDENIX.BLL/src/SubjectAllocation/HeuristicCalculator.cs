@@ -53,8 +53,8 @@ namespace NORDENIX.BLL.SubjectAllocation
             SetupPriority(student);
             List<Block> unallocatedBlocks = new List<Block>();
             Dictionary<Block, Subject> option = new Dictionary<Block, Subject>();
-            // With more than one class, blocks not taken by a class are appended again on each
-            // pass, so the list can repeat blocks.
+            // A block held by another class of the list is left to that class, and each free
+            // block is listed once.
             foreach (var cls in classList)
             {
                 foreach(var blk in this.blockCollection)
@@ -63,11 +63,15 @@ namespace NORDENIX.BLL.SubjectAllocation
                     {
                         option[blk] = cls.Subject;
                     }
+                    else if(classList.Exists(c => c.Block == blk))
+                    {
+                        continue;
+                    }
                     else if(blkAllocation.ContainsKey(blk))
                     {
                         option[blk] = blkAllocation[blk].Class.Subject;
                     }
-                    else
+                    else if(!unallocatedBlocks.Contains(blk))
                     {
                         unallocatedBlocks.Add(blk);
                     }
@@ -176,11 +180,15 @@ namespace NORDENIX.BLL.SubjectAllocation
                         break;
                     }
                 }
-                return String.Join("", result);
+                // A closing "999" sorts after every met priority's code, so an outcome that meets
+                // more priorities ranks before one that meets only some of them.
+                return String.Join("", result) + "999";
             }
             else
             {
-                string best_prediction = "";
+                // A block that no choice subject fits keeps the worst score, as if no priority
+                // were met.
+                string best_prediction = "999";
                 // Round 0 tries subjects the student already holds and round 1 tries the rest, so
                 // held subjects are explored first.
                 for(int round = 0; round < 2; round++)
@@ -214,10 +222,7 @@ namespace NORDENIX.BLL.SubjectAllocation
                             {
                                 future_allocation[unallocatedBlock[idx]] = subject;
                                 string predict = predictAllocation(future_allocation, unallocatedBlock, idx + 1, student, assigned);
-                                // An empty prediction from a deeper level replaces any best so
-                                // far. If no subject fits a block, the search ends there and
-                                // returns "".
-                                if (best_prediction == "" || best_prediction.CompareTo(predict) > 0)
+                                if (best_prediction.CompareTo(predict) > 0)
                                 {
                                     best_prediction = predict;
                                 }

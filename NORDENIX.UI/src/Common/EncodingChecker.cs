@@ -85,9 +85,10 @@ namespace NORDENIX.UI.Common
                     }
 
                     // For example, lead 0xA4 (164) followed by 0x40 (64) gives 164 * 256 + 64 =
-                    // 42048, the lower bound of the first range. One such pair anywhere switches
-                    // the result to BIG5.
-                    if ((42048 <= value && value <= 50814) || (51520 <= value && value <= 63957))
+                    // 42048, the lower bound of the first range. A BIG5 trail byte here is 0x40
+                    // to 0x7E, so a space or digit after an accented letter proves nothing. One
+                    // such pair anywhere switches the result to BIG5.
+                    if (64 <= data[i] && data[i] <= 126 && ((42048 <= value && value <= 50814) || (51520 <= value && value <= 63957)))
                     {
                         found = true;
                         break;
