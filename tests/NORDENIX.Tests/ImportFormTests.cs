@@ -52,12 +52,15 @@ namespace NORDENIX.Tests
             Assert.Equal(2, new StudentParticularBLL().GetStudentParticulars().Rows.Count);
             Assert.Equal("Lee, Siu Ming", Student("A2")["Student_Name"]);
             Assert.Equal("F", Student("A2")["Gender"]);
-            // A Western file: its accented letters before a space are read as windows-1252, not as BIG5.
-            File.WriteAllLines(path, new[] { "Student No.,Student Name,Gender,Class,Class No.,Next Year Class,Rank,No. of Elective Subjects",
-                "A3,André Dupont,M,3A,2,4A,3,2" }, Encoding.GetEncoding(1252));
-            using FrmImportWizard western = new FrmImportWizard(FrmImportWizard.ImportDataType.StudentParticular);
-            Assert.Equal(DialogResult.OK, OpenAndImport(western, () => western.OpenFile(path)));
-            Assert.Equal("André Dupont", Student("A3")["Student_Name"]);
+            // A Western file's accented letter before a space is read as windows-1252, not as BIG5; a BIG5 file as BIG5.
+            foreach ((string[] names, int codePage) in new[] { (new[] { "André Dupont" }, 1252), (new[] { "陳大文", "李小明" }, 950) })
+            {
+                File.WriteAllLines(path, names.Select((name, i) => $"A{i + 3},{name},M,3A,2,4A,3,2").Prepend("Student No.,Student Name,Gender,Class,Class No.,Next Year Class,Rank,No. of Elective Subjects"),
+                    Encoding.GetEncoding(codePage));
+                using FrmImportWizard again = new FrmImportWizard(FrmImportWizard.ImportDataType.StudentParticular);
+                Assert.Equal(DialogResult.OK, OpenAndImport(again, () => again.OpenFile(path)));
+                Assert.Equal(names, names.Select((name, i) => Student("A" + (i + 3))["Student_Name"]));
+            }
         }
 
         [Fact]

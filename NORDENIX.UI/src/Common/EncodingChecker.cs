@@ -150,7 +150,7 @@ namespace NORDENIX.UI.Common
         private static Dictionary<string, Encoding> KnownEncoding = new Dictionary<string, Encoding>()
         {
             {"ASCII", Encoding.ASCII},
-            {"Big-5", Encoding.GetEncoding("BIG5")},
+            {"Big5", Encoding.GetEncoding("BIG5")},
             {"UTF-8", Encoding.UTF8},
             {"UTF-16", Encoding.Unicode},
             {"UTF-16LE", Encoding.Unicode},
